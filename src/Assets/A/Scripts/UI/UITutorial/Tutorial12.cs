@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Tutorial12 : TutorialInterface
+{
+    public UILabel m_line0;
+
+    private void Awake()
+    {
+        m_line0.text = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Tutorial, GameDef.UsingLanguage, "12_0");
+    }
+
+    public override void End()
+    {
+    }
+}

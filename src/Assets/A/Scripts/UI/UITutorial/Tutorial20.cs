@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class Tutorial20 : TutorialInterface
+{
+    public UILabel m_line0;
+
+    private void Awake()
+    {
+        m_line0.text = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Tutorial, GameDef.UsingLanguage, "20_0");
+    }
+
+    public override void End()
+    {
+        UIArenaTeamList uiArenaTeamList = (UIArenaTeamList)FindObjectOfType(typeof(UIArenaTeamList));
+        if (uiArenaTeamList != null)
+        {
+            uiArenaTeamList.HightLightUnit(1);
+        }
+        TutoHelper.CheckAndRunTutorial(21);
+    }
+}

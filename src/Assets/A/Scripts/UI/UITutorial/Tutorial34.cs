@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class Tutorial34 : TutorialInterface
+{
+    public UILabel m_line0;
+    public UILabel m_line1;
+    public UILabel m_line2;
+
+    private void Awake()
+    {
+        m_line0.text = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Tutorial, GameDef.UsingLanguage, "34_0");
+        m_line1.text = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Skill, GameDef.UsingLanguage, "00900401_desc");
+        m_line2.text = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Skill, GameDef.UsingLanguage, "00900402_desc");
+    }
+
+    public override void End()
+    {
+        TutoHelper.CheckAndRunTutorial(35);
+    }
+}

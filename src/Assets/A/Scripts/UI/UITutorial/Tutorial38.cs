@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class Tutorial38 : TutorialInterface
+{
+    public UILabel m_line0;
+
+    private void Awake()
+    {
+        m_line0.text = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Tutorial, GameDef.UsingLanguage, "38_0");
+    }
+
+    public override void End()
+    {
+        LevelDirector levelDirector = (LevelDirector)FindObjectOfType(typeof(LevelDirector));
+        if (levelDirector != null)
+        {
+            levelDirector.StartFight();
+        }
+    }
+
+}

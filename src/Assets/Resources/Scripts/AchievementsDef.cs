@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AchievementsDef : MonoBehaviour {
+	
+	public int[] RewardAmount;
+	public int[] AchievementPoint;
+}

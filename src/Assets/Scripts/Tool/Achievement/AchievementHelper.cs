@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public static class AchievementHelper
+{
+	private static AchievementsDef m_achievementsDefRef;
+	public static int AchievementCount = 45;
+	
+	public static void CacheAchievementsDef()
+	{
+		if(m_achievementsDefRef == null)
+		{
+			Object obj = Resources.Load(ResourcePath.SystemDefPrefabPath + ResourcePath.AchievementsDefObjectName);
+			m_achievementsDefRef = ((GameObject)obj).GetComponent<AchievementsDef>();
+		}
+	}
+	
+	public static int GetReward(int id)
+	{
+		CacheAchievementsDef();
+		if(id >= 0 && id < AchievementCount)
+		{
+			return m_achievementsDefRef.RewardAmount[id];
+		}
+		return 0;
+	}
+
+	public static int GetPoint(int id)
+	{
+		CacheAchievementsDef();
+		if(id >= 0 && id < AchievementCount)
+		{
+			return m_achievementsDefRef.AchievementPoint[id];
+		}
+		return 0;
+	}
+}

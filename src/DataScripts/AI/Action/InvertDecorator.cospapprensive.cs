@@ -1,0 +1,32 @@
+using UnityEngine;
+
+// action修飾：反向，可控制回傳值的用途
+
+public class InvertDecorator : Decorator
+{
+    public InvertDecorator(Behavior behavior)
+    {
+        SetChild(behavior);
+    }
+
+    protected override BehaviorEnum.BehaviorStatus Update(Blackboard blackboard, float deltaTime)
+    {
+        if (m_child == null)
+        {
+            return BehaviorEnum.BehaviorStatus.INVALID;
+        }
+
+        BehaviorEnum.BehaviorStatus s = m_child.tick(blackboard, deltaTime);
+
+        if (s == BehaviorEnum.BehaviorStatus.SUCCESS)
+        {
+            return BehaviorEnum.BehaviorStatus.FAILURE;
+        }
+        else if (s == BehaviorEnum.BehaviorStatus.FAILURE)
+        {
+            return BehaviorEnum.BehaviorStatus.SUCCESS;
+        }
+
+        return s;
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UnitRef : MonoBehaviour
+{
+    public Unit ContainUnit;
+}
