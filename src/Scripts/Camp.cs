@@ -489,7 +489,7 @@ public class Camp : MonoBehaviour {
     }
 
     private void DecideContinue0_2(SelectDialog.ButtonType buttonSelect) {
-        if (buttonSelect == SelectDialog.ButtonType.ButtonNo) {        
+        if (buttonSelect == SelectDialog.ButtonType.ButtonTypeLeft) {        
             OnNPCActionEnd();
         }
         else {
@@ -707,7 +707,7 @@ public class Camp : MonoBehaviour {
     private void DecideSwitchToNormalMode(SelectDialog.ButtonType buttonSelect) {
         OnNPCActionEnd();
 
-        if (buttonSelect == SelectDialog.ButtonType.ButtonNo) {        
+        if (buttonSelect == SelectDialog.ButtonType.ButtonTypeLeft) {        
             SoundSpecific soundSpecific       =Hermes.GetSoundSpecific();
             Ekho.PlaySound(soundSpecific.m_closeWindowSE);
         }
@@ -724,7 +724,7 @@ public class Camp : MonoBehaviour {
     private void DecideSwitchToAdvanceMode(SelectDialog.ButtonType buttonSelect) {
         OnNPCActionEnd();
 
-        if (buttonSelect == SelectDialog.ButtonType.ButtonNo) {        
+        if (buttonSelect == SelectDialog.ButtonType.ButtonTypeLeft) {        
             SoundSpecific soundSpecific       =Hermes.GetSoundSpecific();
             Ekho.PlaySound(soundSpecific.m_closeWindowSE);
         }

@@ -26,7 +26,7 @@ public class Stage : MonoBehaviour
 		if(!string.IsNullOrEmpty(stageID))
 		{
 			StageCollection stageCollection = Hermes.GetStageCollection();
-			if( stageCollection.GetStageCompound(stageID, out m_stageCompound) )
+			if( stageCollection.GetStageCompound(stageID, ref m_stageCompound) )
 			{
 				//Layer01
 				if( !string.IsNullOrEmpty(m_stageCompound.m_layer01Sprite) )

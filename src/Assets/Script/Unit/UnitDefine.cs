@@ -14,6 +14,7 @@ public class UnitDefine
         Tank,    //刺客也很肉，甚至比坦克更肉...
         Damage, //输出
         Support,    //辅助
+        Assistant,
     }
     public enum UnitFacing
     {

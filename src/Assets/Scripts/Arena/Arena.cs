@@ -8,6 +8,7 @@ public class Arena : MonoBehaviour
     {
         Player,
         Enemy,
+        Ally = Player,
     }
     
 	public enum SpeedType

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using UnitDefine;
+using static UnitDefine;
 using UnityEngine;
 
 public abstract class Blackboard {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using BehaviorEnum;
 using UnityEngine;
-using UnitDefine;
+using static UnitDefine;
 
 #region Basic Action
 public class NothingToDoAction : Action {

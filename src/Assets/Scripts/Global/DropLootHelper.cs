@@ -115,23 +115,23 @@ public class DropLootHelper
 		}
 		else if (unitLevel < 9)
 		{
-			equipmentLevel = Util.RandomBool() ? Equipment.EquipmentLevel.Level0 : Equipment.EquipmentLevel.Level1;
+			equipmentLevel = Util.RandomBool() ? Equipment.EquipmentLevel.Level0 : Equipment.EquipmentLevel.Level5;
 		}
 		else if (unitLevel < 14)
 		{
-			equipmentLevel = Util.RandomBool() ? Equipment.EquipmentLevel.Level1 : Equipment.EquipmentLevel.Level2;
+			equipmentLevel = Util.RandomBool() ? Equipment.EquipmentLevel.Level5 : Equipment.EquipmentLevel.Level10;
 		}
 		else if (unitLevel < 19)
 		{
-			equipmentLevel = Util.RandomBool() ? Equipment.EquipmentLevel.Level2 : Equipment.EquipmentLevel.Level3;
+			equipmentLevel = Util.RandomBool() ? Equipment.EquipmentLevel.Level10 : Equipment.EquipmentLevel.Level15;
 		}
 		else if (unitLevel < 24)
 		{
-			equipmentLevel = Util.RandomBool() ? Equipment.EquipmentLevel.Level3 : Equipment.EquipmentLevel.Level4;
+			equipmentLevel = Util.RandomBool() ? Equipment.EquipmentLevel.Level15 : Equipment.EquipmentLevel.Level20;
 		}
 		else if (unitLevel < 29)
 		{
-			equipmentLevel = Util.RandomBool() ? Equipment.EquipmentLevel.Level4 : Equipment.EquipmentLevel.Level5;
+			equipmentLevel = Util.RandomBool() ? Equipment.EquipmentLevel.Level20 : Equipment.EquipmentLevel.Level25;
 		}
 		else
 		{

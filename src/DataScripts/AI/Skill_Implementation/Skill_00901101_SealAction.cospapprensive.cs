@@ -21,11 +21,11 @@ public class Skill_00901101_EndAction : Action
 
             if (targetUnit.IsResistToCC())
             {
-                targetUnit.AddEffect(new Effect_Seal(blackboard, targetUnit, skillSpecific.s00901101_effectTime[m_level] / 6.0f));
+                targetUnit.AddEffect(new Effect_Seal((Unit)blackboard, targetUnit, skillSpecific.s00901101_effectTime[m_level] / 6.0f));
             }
             else
             {
-                targetUnit.AddEffect(new Effect_Seal(blackboard, targetUnit, skillSpecific.s00901101_effectTime[m_level]));
+                targetUnit.AddEffect(new Effect_Seal((Unit)blackboard, targetUnit, skillSpecific.s00901101_effectTime[m_level]));
             }
 
             if (Util.RandomBool(0.09f))

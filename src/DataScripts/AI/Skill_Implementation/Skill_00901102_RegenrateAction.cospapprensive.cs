@@ -18,7 +18,7 @@ public class Skill_00901102_EndAction : Action
 
         foreach (Unit ally in allyList)
         {
-            ally.AddEffect(new Effect_Regenerate(blackboard, ally, skillSpecific.s00901102_effectTime[m_level], blackboard.Atk() * skillSpecific.s00901102_healRate[m_level], 1.0f));
+            ally.AddEffect(new Effect_Regenerate((Unit)blackboard, ally, skillSpecific.s00901102_effectTime[m_level], blackboard.Atk() * skillSpecific.s00901102_healRate[m_level], 1.0f));
         }
         
         if (Util.RandomBool(0.09f))

@@ -15,7 +15,7 @@ public class Skill_00901201_ActiveAction : Action
 
         if (targetUnit != null)
         {
-            targetUnit.AddEffect(new Effect_Stun(blackboard, targetUnit, 3.0f));
+            targetUnit.AddEffect(new Effect_Stun((Unit)blackboard, targetUnit, 3.0f));
             targetUnit.PlayParticle(skillSpecific.s00901201_hitParticle, false);
             
             if (TheStar.ExecuteRandomSlowMotion())

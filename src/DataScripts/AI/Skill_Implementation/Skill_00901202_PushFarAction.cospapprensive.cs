@@ -21,7 +21,7 @@ public class Skill_00901202_ActiveAction : Action
             // 暫時浮在空中
 
             targetUnit.PlayRootAnimation("bigJump");
-            targetUnit.AddEffect(new Effect_Stun(blackboard, targetUnit, 0.6f));
+            targetUnit.AddEffect(new Effect_Stun((Unit)blackboard, targetUnit, 0.6f));
 
             // 如可移動， 朝自己相反方向移形
 
@@ -37,7 +37,7 @@ public class Skill_00901202_ActiveAction : Action
                 }
             }
 
-            targetUnit.TakeSkillDamage((int)(blackboard.Atk() * skillSpecific.s00901202_atkMultiply[m_level]), Color.blue, true, string.Empty, string.Empty, blackboard.UnitAggroRate(), blackboard);
+            targetUnit.TakeSkillDamage((int)(blackboard.Atk() * skillSpecific.s00901202_atkMultiply[m_level]), Color.blue, true, string.Empty, string.Empty, blackboard.UnitAggroRate(), (Unit)blackboard);
         }
 
         if (targetUnitList.Count > 2 && TheStar.ExecuteRandomSlowMotion())

@@ -19,7 +19,7 @@ public class Skill_00950301_EndAction : Action
         {
             SkillSpecific skillSpecific = Hermes.GetSkillSpecific();
             blackboard.CauseSkillMultiplyDamageToTarget(skillSpecific.s00950301_atkMultiply[m_level], skillSpecific.s00950301_hitParticle, skillSpecific.s00950301_hitSound, Color.magenta);
-            targetUnit.AddEffect(new Effect_Stun(blackboard, targetUnit, skillSpecific.s00950301_effectTime[m_level]));
+            targetUnit.AddEffect(new Effect_Stun((Unit)blackboard, targetUnit, skillSpecific.s00950301_effectTime[m_level]));
         }
 
         blackboard.SwitchToDefaultAI();

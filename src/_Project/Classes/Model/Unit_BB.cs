@@ -1019,7 +1019,7 @@ public partial class Unit
     public override void DispelOneBuffEffect()
     {
         foreach (Effect e in m_effects) {
-            if (e.EffectType() == Effect.Type.buff) {
+            if (e.EffectType() == Effect.Type.Buff) {
                 m_scheduledWareoffEffectThisFrame.Add(e);
                 PlayParticle("Dispel", false);
                 SoundSpecific sfxSet = Hermes.GetSoundSpecific();

@@ -77,7 +77,7 @@ public class LevelDirector : MonoBehaviour
         m_sectionNum = section;        
         m_mode = mode;
 
-        if (m_mode == SectionData.Mode.NORMAL)
+        if (m_mode == SectionData.Mode.Story)
         {
             m_usingWaveList = m_sectionData.m_waveList;
         }
@@ -111,7 +111,7 @@ public class LevelDirector : MonoBehaviour
         {
             m_st = SLWiz.GetSave();
 
-            if (m_mode == SectionData.Mode.NORMAL)
+            if (m_mode == SectionData.Mode.Story)
             {
                if ( m_st.IsNewestNormalProgress(m_lineType, m_chapterNum, m_sectionNum))
                 {
@@ -299,7 +299,7 @@ public class LevelDirector : MonoBehaviour
 
         bool isGloomful = false;
 
-        if (m_mode == SectionData.Mode.NORMAL)
+        if (m_mode == SectionData.Mode.Story)
         {
             isGloomful = m_st.IsNewestNormalProgress(m_lineType, m_chapterNum, m_sectionNum);
         }
@@ -308,7 +308,7 @@ public class LevelDirector : MonoBehaviour
             isGloomful = false;
         }
 
-        if (m_mode == SectionData.Mode.NORMAL)
+        if (m_mode == SectionData.Mode.Story)
         {
             if (m_sectionData.m_sectionLevel > 0 && m_sectionData.m_sectionLevel <= 30)
             {
@@ -575,7 +575,7 @@ public class LevelDirector : MonoBehaviour
     {
         m_arena.TriggerAllLoots();
 
-        if (m_mode == SectionData.Mode.NORMAL)
+        if (m_mode == SectionData.Mode.Story)
         {
             m_arenaScoreBoard.Show(ExitPlayerUnit, m_arena.GetPlayerUnits(), m_arena.ExpGained());
         }
@@ -615,9 +615,9 @@ public class LevelDirector : MonoBehaviour
 
     void ArenaEnd()
     {      
-        if (m_mode == SectionData.Mode.NORMAL)
+        if (m_mode == SectionData.Mode.Story)
         {
-            if (m_lineType == ChapterCollection.LineType.NORMAL)
+            if (m_lineType == ChapterCollection.LineType.Main)
             {
 
                 if (m_st.m_chapterProgress == m_chapterNum)
@@ -771,7 +771,7 @@ public class LevelDirector : MonoBehaviour
 
         else
         {
-            if (m_lineType == ChapterCollection.LineType.NORMAL)
+            if (m_lineType == ChapterCollection.LineType.Main)
             {
                 if (m_st.m_advanceChapterProgress == m_chapterNum)
                 {

@@ -242,7 +242,7 @@ public class PlotDialogue : MonoBehaviour
             m_rightCharacter1Emo.color = new Color(m_rightCharacter1Emo.color.r, m_rightCharacter1Emo.color.g, m_rightCharacter1Emo.color.b, 1.0f);
         }
 
-		if(m_currentPlayingPlotClip.m_leftCharacterDirection == PlotClip.LeftCharacterDirection.Right)
+		if(m_currentPlayingPlotClip.m_leftCharacterDirection == PlotClip.SpriteDirection.Right)
 		{
 			m_leftCharacter.SetScale(new Vector3(-2.0f ,2.0f ,2.0f));
 		}
@@ -251,7 +251,7 @@ public class PlotDialogue : MonoBehaviour
 			m_leftCharacter.SetScale(new Vector3(2.0f ,2.0f ,2.0f));			
 		}
 
-		if(m_currentPlayingPlotClip.m_rightCharacterDirection == PlotClip.RightCharacterDirection.Left)
+		if(m_currentPlayingPlotClip.m_rightCharacterDirection == PlotClip.SpriteDirection.Left)
 		{
 			m_rightCharacter.SetScale(new Vector3(-2.0f ,2.0f ,2.0f));
 		}
@@ -260,7 +260,7 @@ public class PlotDialogue : MonoBehaviour
 			m_rightCharacter.SetScale(new Vector3(2.0f ,2.0f ,2.0f));			
 		}
 
-		if(m_currentPlayingPlotClip.m_leftCharacter1Direction == PlotClip.LeftCharacterDirection.Right)
+		if(m_currentPlayingPlotClip.m_leftCharacter1Direction == PlotClip.SpriteDirection.Right)
 		{
 			m_leftCharacter1.SetScale(new Vector3(-2.0f ,2.0f ,2.0f));
 		}
@@ -269,7 +269,7 @@ public class PlotDialogue : MonoBehaviour
 			m_leftCharacter1.SetScale(new Vector3(2.0f ,2.0f ,2.0f));			
 		}
 		
-		if(m_currentPlayingPlotClip.m_rightCharacter1Direction == PlotClip.RightCharacterDirection.Left)
+		if(m_currentPlayingPlotClip.m_rightCharacter1Direction == PlotClip.SpriteDirection.Left)
 		{
 			m_rightCharacter1.SetScale(new Vector3(-2.0f ,2.0f ,2.0f));
 		}

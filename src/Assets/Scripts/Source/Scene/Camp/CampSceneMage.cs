@@ -103,7 +103,7 @@ public class CampSceneMage : SceneMage
 		SoundSpecific soundSpecific = Hermes.GetSoundSpecific();
 		Ekho.PlaySound(soundSpecific.m_closeWindowSE);
 
-		if (btnType == SelectDialog.ButtonType.Left)
+		if (btnType == SelectDialog.ButtonType.ButtonTypeLeft)
 		{
 
 		}
@@ -153,7 +153,7 @@ public class CampSceneMage : SceneMage
 		SoundSpecific soundSpecific = Hermes.GetSoundSpecific();
 		Ekho.PlaySound(soundSpecific.m_closeWindowSE);		
 		
-		if (btnType == SelectDialog.ButtonType.Left)
+		if (btnType == SelectDialog.ButtonType.ButtonTypeLeft)
 		{
 		
 		}

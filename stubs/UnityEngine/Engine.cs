@@ -1,0 +1,275 @@
+// Stand-in for Unity's static services: Time, Debug, Application (scenes through PlayerLoop), Screen, Input
+// (nothing is pressed), Physics (no colliders, so no hits), Resources (data files as TextAssets, blank
+// placeholders for art), PlayerPrefs (kept in memory, saved to a file under persistentDataPath), RenderSettings,
+// and the attributes the game's scripts carry.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class SerializeField : Attribute { }
+    public class HideInInspector : Attribute { }
+    public class ExecuteInEditMode : Attribute { }
+    public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
+    public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
+    public class ContextMenu : Attribute { public ContextMenu(string item) { } }
+    public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+
+    public static class Time
+    {
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float timeScale { get; set; } = 1f;
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static int frameCount { get { return PlayerLoop.FrameCount; } }
+
+        internal static void Advance(float dt)
+        {
+            unscaledDeltaTime = dt;
+            realtimeSinceStartup += dt;
+            deltaTime = dt * timeScale;
+            time += deltaTime;
+        }
+        internal static void Reset() { time = 0; deltaTime = 0; realtimeSinceStartup = 0; unscaledDeltaTime = 0; timeScale = 1f; }
+    }
+
+    public static class Debug
+    {
+        /// <summary>Every line printed, for tests that look at what the game reported.</summary>
+        public static readonly List<string> History = new List<string>();
+        public static bool Quiet;
+
+        static void Write(string level, object message)
+        {
+            string line = string.Format(CultureInfo.InvariantCulture, "[{0,8:F2}] {1}{2}", Time.realtimeSinceStartup, level, message);
+            History.Add(line);
+            if (!Quiet) System.Console.WriteLine(line);
+        }
+        public static void Log(object message) { Write("", message); }
+        public static void Log(object message, Object context) { Write("", message); }
+        public static void LogWarning(object message) { Write("Warning: ", message); }
+        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
+        public static void LogError(object message) { Write("Error: ", message); }
+        public static void LogError(object message, Object context) { Write("Error: ", message); }
+        public static void LogException(Exception e) { Write("Exception: ", e); }
+        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
+        public static void Break() { }
+    }
+
+    public enum RuntimePlatform { WindowsPlayer, OSXPlayer, IPhonePlayer, Android, WindowsEditor, OSXEditor, LinuxPlayer }
+
+    public static class Application
+    {
+        static string s_persistentDataPath = Path.Combine(Path.GetTempPath(), "unity-standin");
+
+        /// <summary>The folder the save file goes to; the host sets it.</summary>
+        public static string persistentDataPath { get { return s_persistentDataPath; } set { s_persistentDataPath = value; PlayerPrefs.Forget(); } }
+        public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+        public static string loadedLevelName { get; internal set; } = string.Empty;
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static bool isEditor { get { return false; } }
+        public static bool isPlaying { get { return true; } }
+        public static int targetFrameRate { get; set; }
+        /// <summary>Every URL the game asked to open (nothing is opened here).</summary>
+        public static readonly List<string> OpenedURLs = new List<string>();
+
+        public static void LoadLevel(string name) { PlayerLoop.QueueLoad(name, false); }
+        public static void LoadLevelAdditive(string name) { PlayerLoop.QueueLoad(name, true); }
+        public static bool CanStreamedLevelBeLoaded(string name) { return PlayerLoop.HasScene(name); }
+        public static void Quit() { Debug.Log("[Application] Quit"); PlayerLoop.QuitRequested = true; }
+        public static void OpenURL(string url) { Debug.Log("[Application] OpenURL " + url); OpenedURLs.Add(url); }
+    }
+
+    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 960;
+        public static int height { get; set; } = 640;
+        public static int sleepTimeout { get; set; }
+    }
+
+    public enum KeyCode { None, Escape, Space, Return, Menu }
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public struct Touch
+    {
+        public Vector2 position;
+        public TouchPhase phase;
+        public int fingerId;
+    }
+
+    /// <summary>No keyboard, mouse or touch: nothing is ever pressed.</summary>
+    public static class Input
+    {
+        public static bool multiTouchEnabled { get; set; }
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        public static int touchCount { get { return 0; } }
+        public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException(nameof(index), "no touches"); }
+        public static bool GetMouseButton(int button) { return false; }
+        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetKey(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyUp(KeyCode key) { return false; }
+        internal static void Reset() { multiTouchEnabled = false; }
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider;
+        public Vector3 point;
+        public float distance;
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+    }
+
+    /// <summary>There are no colliders: no ray hits anything.</summary>
+    public static class Physics
+    {
+        public static bool Raycast(Ray ray, out RaycastHit hit) { hit = new RaycastHit(); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { hit = new RaycastHit(); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) { hit = new RaycastHit(); return false; }
+        public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
+        public static RaycastHit[] RaycastAll(Ray ray, float distance) { return new RaycastHit[0]; }
+        public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask) { return new RaycastHit[0]; }
+    }
+
+    public static class RenderSettings
+    {
+        public static Color ambientLight { get; set; } = new Color(0.2f, 0.2f, 0.2f, 1f);
+    }
+
+    public static class Resources
+    {
+        static readonly string[] DataExtensions = { ".xml", ".txt", ".bytes" };
+        static readonly Dictionary<string, Object> s_cache = new Dictionary<string, Object>();
+
+        /// <summary>Where the game's Resources folders are found: a "Resources" folder next to the build output.</summary>
+        public static string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
+
+        /// <summary>Art folders whose untyped loads are not prefabs.</summary>
+        static readonly Dictionary<string, Type> ArtFolders = new Dictionary<string, Type>
+        {
+            { "Sounds/", typeof(AudioClip) }, { "Animations/", typeof(AnimationClip) }, { "Fonts/", typeof(Font) },
+        };
+
+        public static Object Load(string path) { return Load(path, null); }
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+        public static Object Load(string path, Type type)
+        {
+            Object cached;
+            string key = path + "|" + type;
+            if (s_cache.TryGetValue(key, out cached) && cached != null) return cached;
+            Object result = LoadData(path, type);
+            if (result == null && (type == null || type != typeof(TextAsset)))
+            {
+                if (type == null || type == typeof(Object))
+                    type = ArtFolders.Where(a => path.StartsWith(a.Key)).Select(a => a.Value).FirstOrDefault() ?? typeof(GameObject);
+                string name = Path.GetFileName(path);
+                if (type == typeof(GameObject)) result = Blank.CreateAsset(name);
+                else if (typeof(Component).IsAssignableFrom(type)) result = Blank.CreateAsset(name).GetComponent(type);
+                else
+                {
+                    result = (Object)Activator.CreateInstance(type, true);
+                    result.name = name;
+                }
+            }
+            s_cache[key] = result;
+            return result;
+        }
+
+        static Object LoadData(string path, Type type)
+        {
+            if (type != null && type != typeof(TextAsset) && type != typeof(Object)) return null;
+            foreach (string ext in DataExtensions)
+            {
+                string file = Path.Combine(Root, path + ext);
+                if (File.Exists(file)) return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
+            }
+            return null;
+        }
+
+        public static void UnloadUnusedAssets() { }
+        internal static void ClearCache() { s_cache.Clear(); }
+    }
+
+    /// <summary>Keys kept in memory; Save() writes them to a file under Application.persistentDataPath.</summary>
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, string> s_values;
+        public const string FileName = "PlayerPrefs.txt";
+
+        public static string FilePath { get { return Path.Combine(Application.persistentDataPath, FileName); } }
+
+        static Dictionary<string, string> Values
+        {
+            get
+            {
+                if (s_values == null)
+                {
+                    s_values = new Dictionary<string, string>();
+                    if (File.Exists(FilePath))
+                        foreach (string line in File.ReadAllLines(FilePath))
+                        {
+                            int tab = line.IndexOf('\t');
+                            if (tab > 0) s_values[Unescape(line.Substring(0, tab))] = Unescape(line.Substring(tab + 1));
+                        }
+                }
+                return s_values;
+            }
+        }
+
+        internal static void Forget() { s_values = null; }
+
+        static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r"); }
+        static string Unescape(string s)
+        {
+            var sb = new StringBuilder();
+            for (int i = 0; i < s.Length; i++)
+            {
+                if (s[i] == '\\' && i + 1 < s.Length)
+                {
+                    char n = s[++i];
+                    sb.Append(n == 't' ? '\t' : n == 'n' ? '\n' : n == 'r' ? '\r' : n);
+                }
+                else sb.Append(s[i]);
+            }
+            return sb.ToString();
+        }
+
+        public static bool HasKey(string key) { return Values.ContainsKey(key); }
+        public static void DeleteKey(string key) { Values.Remove(key); }
+        public static void DeleteAll() { Values.Clear(); }
+        public static void SetInt(string key, int value) { Values[key] = "i" + value.ToString(CultureInfo.InvariantCulture); }
+        public static void SetFloat(string key, float value) { Values[key] = "f" + value.ToString("R", CultureInfo.InvariantCulture); }
+        public static void SetString(string key, string value) { Values[key] = "s" + value; }
+        public static int GetInt(string key) { return GetInt(key, 0); }
+        public static int GetInt(string key, int defaultValue)
+        {
+            string v;
+            return Values.TryGetValue(key, out v) && v[0] == 'i' ? int.Parse(v.Substring(1), CultureInfo.InvariantCulture) : defaultValue;
+        }
+        public static float GetFloat(string key) { return GetFloat(key, 0f); }
+        public static float GetFloat(string key, float defaultValue)
+        {
+            string v;
+            return Values.TryGetValue(key, out v) && v[0] == 'f' ? float.Parse(v.Substring(1), CultureInfo.InvariantCulture) : defaultValue;
+        }
+        public static string GetString(string key) { return GetString(key, string.Empty); }
+        public static string GetString(string key, string defaultValue)
+        {
+            string v;
+            return Values.TryGetValue(key, out v) && v[0] == 's' ? v.Substring(1) : defaultValue;
+        }
+        public static void Save()
+        {
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.WriteAllLines(FilePath, Values.Select(p => Escape(p.Key) + "\t" + Escape(p.Value)));
+        }
+    }
+}

@@ -1,0 +1,273 @@
+// Stand-in for the Unity engine's object model (UnityEngine.Object, GameObject, Component, Behaviour,
+// MonoBehaviour): a plain in-memory scene of game objects and their components, driven by PlayerLoop.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum HideFlags { None = 0, HideAndDontSave = 61 }
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
+    public class Object
+    {
+        [NonSerialized] internal bool m_destroyed;
+        [NonSerialized] string m_objectName;
+
+        public virtual string name { get { return m_objectName; } set { m_objectName = value; } }
+        public HideFlags hideFlags { get; set; }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool aNull = ReferenceEquals(a, null) || a.m_destroyed;
+            bool bNull = ReferenceEquals(b, null) || b.m_destroyed;
+            if (aNull || bNull) return aNull && bNull;
+            return ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public static implicit operator bool(Object o) { return o != null; }
+        public override bool Equals(object other) { return ReferenceEquals(this, other) || (other == null && m_destroyed); }
+        public override int GetHashCode() { return base.GetHashCode(); }
+        public override string ToString() { return name + " (" + GetType().Name + ")"; }
+        public int GetInstanceID() { return base.GetHashCode(); }
+
+        public static void Destroy(Object obj) { Destroy(obj, 0f); }
+        public static void Destroy(Object obj, float delay)
+        {
+            if (obj == null) return;
+            PlayerLoop.ScheduleDestroy(obj, Time.time + delay);
+        }
+        public static void DestroyImmediate(Object obj) { if (obj != null) PlayerLoop.DestroyNow(obj); }
+        public static void DontDestroyOnLoad(Object obj)
+        {
+            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
+            if (go != null) go.transform.root.gameObject.m_keepOnLoad = true;
+        }
+
+        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null); }
+
+        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
+        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            var found = new List<Object>();
+            foreach (GameObject go in PlayerLoop.LiveObjects())
+            {
+                if (!go.activeInHierarchy) continue;
+                if (type.IsAssignableFrom(typeof(GameObject))) found.Add(go);
+                foreach (Component c in go.m_components) if (type.IsInstanceOfType(c)) found.Add(c);
+            }
+            Array typed = Array.CreateInstance(type, found.Count);
+            for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);
+            return (Object[])typed;
+        }
+        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
+    }
+
+    public sealed class GameObject : Object
+    {
+        [NonSerialized] internal List<Component> m_components = new List<Component>();
+        [NonSerialized] internal bool m_activeSelf = true;
+        [NonSerialized] internal bool m_keepOnLoad;
+        [NonSerialized] internal bool m_isAsset;    // a prefab loaded from Resources: not in the scene
+        [NonSerialized] internal bool m_blank;      // stands for art that cannot be had: GetComponent makes what is asked
+        [NonSerialized] internal Transform m_transform;
+
+        public string tag = "Untagged";
+        public int layer;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, false) { }
+        internal GameObject(string name, bool isAsset)
+        {
+            this.name = name;
+            m_isAsset = isAsset;
+            m_transform = new Transform();
+            m_transform.Attach(this);
+            m_components.Add(m_transform);
+            if (!isAsset) PlayerLoop.Register(this);
+        }
+
+        public GameObject gameObject { get { return this; } }
+        public Transform transform { get { return m_transform; } }
+        public bool activeSelf { get { return m_activeSelf; } }
+        public bool activeInHierarchy
+        {
+            get
+            {
+                for (Transform t = m_transform; t != null; t = t.parent) if (!t.gameObject.m_activeSelf) return false;
+                return !m_destroyed;
+            }
+        }
+        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+        public bool isStatic { get; set; }
+
+        public void SetActive(bool value)
+        {
+            if (m_activeSelf == value) return;
+            m_activeSelf = value;
+            if (value && !m_isAsset && activeInHierarchy) PlayerLoop.AwakeTree(this);
+        }
+        public void SetActiveRecursively(bool value)
+        {
+            foreach (Transform t in m_transform.SelfAndDescendants().ToList()) t.gameObject.m_activeSelf = value;
+            if (value && !m_isAsset && activeInHierarchy) PlayerLoop.AwakeTree(this);
+        }
+
+        public bool CompareTag(string t) { return tag == t; }
+
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+        public Component AddComponent(Type type)
+        {
+            Component c = (Component)Activator.CreateInstance(type, true);
+            c.Attach(this);
+            m_components.Add(c);
+            if (!m_isAsset && activeInHierarchy) PlayerLoop.AwakeComponent(c);
+            return c;
+        }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (Component c in m_components) if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
+            if (m_blank && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return Blank.AddBlankComponent(this, type);
+            return null;
+        }
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+        public Component GetComponent(string typeName)
+        {
+            foreach (Component c in m_components) if (c.GetType().Name == typeName && !c.m_destroyed) return c;
+            return null;
+        }
+        public Component[] GetComponents(Type type) { return m_components.Where(c => type.IsInstanceOfType(c) && !c.m_destroyed).ToArray(); }
+        public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
+        public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
+        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            var list = new List<T>();
+            foreach (Transform t in m_transform.SelfAndDescendants())
+            {
+                if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
+                list.AddRange(t.gameObject.GetComponents<T>());
+            }
+            if (list.Count == 0 && m_blank && typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract)
+                list.Add(GetComponent<T>());
+            return list.ToArray();
+        }
+
+        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            bool received = false;
+            if (activeInHierarchy)
+                foreach (Component c in m_components.ToList()) received |= Messages.Call(c, methodName, value);
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
+        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
+        {
+            bool received = false;
+            foreach (Transform t in m_transform.SelfAndDescendants().ToList())
+            {
+                if (!t.gameObject.activeInHierarchy) continue;
+                foreach (Component c in t.gameObject.m_components.ToList()) received |= Messages.Call(c, methodName, value);
+            }
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+        }
+
+        public Animation animation { get { return GetComponent<Animation>(); } }
+        public Renderer renderer { get { return GetComponent<Renderer>(); } }
+        public Collider collider { get { return GetComponent<Collider>(); } }
+        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+        public Camera camera { get { return GetComponent<Camera>(); } }
+        public Light light { get { return GetComponent<Light>(); } }
+        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
+
+        public static GameObject Find(string name)
+        {
+            string[] path = name.TrimStart('/').Split('/');
+            foreach (GameObject go in PlayerLoop.LiveObjects())
+            {
+                if (!go.activeInHierarchy || go.name != path[path.Length - 1]) continue;
+                Transform t = go.transform;
+                bool match = true;
+                for (int i = path.Length - 2; i >= 0 && match; i--)
+                {
+                    t = t.parent;
+                    match = t != null && t.name == path[i];
+                }
+                if (match) return go;
+            }
+            return null;
+        }
+        public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
+        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return PlayerLoop.LiveObjects().Where(go => go.tag == tag && go.activeInHierarchy).ToArray();
+        }
+    }
+
+    public class Component : Object
+    {
+        [NonSerialized] GameObject m_gameObject;
+
+        internal void Attach(GameObject go) { m_gameObject = go; }
+
+        public GameObject gameObject { get { return m_gameObject; } }
+        public Transform transform { get { return m_gameObject.transform; } }
+        public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
+        public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
+
+        public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
+        public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
+        public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
+        public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
+        public bool CompareTag(string t) { return m_gameObject.tag == t; }
+
+        public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
+        public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
+        public void BroadcastMessage(string methodName) { m_gameObject.BroadcastMessage(methodName); }
+        public void BroadcastMessage(string methodName, object value) { m_gameObject.BroadcastMessage(methodName, value); }
+        public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, value, options); }
+
+        public Animation animation { get { return m_gameObject.animation; } }
+        public Renderer renderer { get { return m_gameObject.renderer; } }
+        public Collider collider { get { return m_gameObject.collider; } }
+        public AudioSource audio { get { return m_gameObject.audio; } }
+        public Camera camera { get { return m_gameObject.camera; } }
+        public Light light { get { return m_gameObject.light; } }
+        public Rigidbody rigidbody { get { return m_gameObject.rigidbody; } }
+        public ParticleSystem particleSystem { get { return m_gameObject.particleSystem; } }
+    }
+
+    public class Behaviour : Component
+    {
+        [NonSerialized] bool m_enabled = true;
+        public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        public bool useGUILayout = true;
+        public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
+        public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
+        public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
+        public bool IsInvoking() { return PlayerLoop.IsInvoking(this, null); }
+        public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
+        public static void print(object message) { Debug.Log(message); }
+    }
+}

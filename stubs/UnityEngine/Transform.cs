@@ -1,0 +1,109 @@
+// Stand-in for Unity's Transform: the parent/children tree of game objects and their local and world placement.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Transform : Component, IEnumerable
+    {
+        [NonSerialized] internal Transform m_parent;
+        [NonSerialized] internal List<Transform> m_children = new List<Transform>();
+        Vector3 m_localPosition = Vector3.zero;
+        Vector3 m_localScale = Vector3.one;
+        Quaternion m_localRotation = Quaternion.identity;
+
+        public Transform parent
+        {
+            get { return m_parent; }
+            set { SetParent(value, true); }
+        }
+
+        public void SetParent(Transform newParent) { SetParent(newParent, true); }
+        public void SetParent(Transform newParent, bool worldPositionStays)
+        {
+            Vector3 world = position;
+            Quaternion worldRotation = rotation;
+            if (m_parent != null) m_parent.m_children.Remove(this);
+            m_parent = newParent;
+            if (newParent != null) newParent.m_children.Add(this);
+            if (worldPositionStays)
+            {
+                position = world;
+                rotation = worldRotation;
+            }
+            if (newParent != null && newParent.gameObject.activeInHierarchy && !gameObject.m_isAsset) PlayerLoop.AwakeTree(gameObject);
+        }
+
+        public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
+        public int childCount { get { return m_children.Count; } }
+        public Transform GetChild(int index) { return m_children[index]; }
+        public IEnumerator GetEnumerator() { return new List<Transform>(m_children).GetEnumerator(); }
+        public void DetachChildren() { foreach (Transform c in new List<Transform>(m_children)) c.parent = null; }
+        public bool IsChildOf(Transform other) { for (Transform t = this; t != null; t = t.m_parent) if (t == other) return true; return false; }
+
+        internal IEnumerable<Transform> SelfAndDescendants()
+        {
+            yield return this;
+            foreach (Transform c in new List<Transform>(m_children))
+                foreach (Transform d in c.SelfAndDescendants()) yield return d;
+        }
+
+        public Transform Find(string name)
+        {
+            Transform t = this;
+            foreach (string part in name.Split('/'))
+            {
+                Transform next = null;
+                foreach (Transform c in t.m_children) if (c.name == part && !c.m_destroyed) { next = c; break; }
+                if (next == null) return null;
+                t = next;
+            }
+            return t;
+        }
+        public Transform FindChild(string name) { return Find(name); }
+
+        public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
+        public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
+        public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
+        public Vector3 localEulerAngles { get { return m_localRotation.eulerAngles; } set { m_localRotation = Quaternion.Euler(value); } }
+
+        public Vector3 lossyScale { get { return m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); } }
+        public Quaternion rotation
+        {
+            get { return m_parent == null ? m_localRotation : m_parent.rotation * m_localRotation; }
+            set { m_localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
+        }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 position
+        {
+            get { return m_parent == null ? m_localPosition : m_parent.TransformPoint(m_localPosition); }
+            set { m_localPosition = m_parent == null ? value : m_parent.InverseTransformPoint(value); }
+        }
+
+        public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
+        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            Vector3 s = lossyScale;
+            Vector3 local = Quaternion.Inverse(rotation) * (p - position);
+            return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
+        }
+        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+
+        public Vector3 right { get { return rotation * Vector3.right; } }
+        public Vector3 up { get { return rotation * Vector3.up; } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } }
+
+        public void Translate(Vector3 translation) { position += rotation * translation; }
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
+        public void Rotate(Vector3 eulerAngles) { m_localRotation = m_localRotation * Quaternion.Euler(eulerAngles); }
+        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+        public void LookAt(Transform target) { LookAt(target.position); }
+        public void LookAt(Vector3 worldPosition)
+        {
+            Vector3 dir = worldPosition - position;
+            if (dir.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(dir);
+        }
+    }
+}
