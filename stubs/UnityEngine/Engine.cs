@@ -148,15 +148,20 @@ namespace UnityEngine
     {
         static readonly string[] DataExtensions = { ".xml", ".txt", ".bytes" };
         static readonly Dictionary<string, Object> s_cache = new Dictionary<string, Object>();
+        static readonly Dictionary<string, Action<GameObject>> s_prefabSetups = new Dictionary<string, Action<GameObject>>();
 
-        /// <summary>Where the game's Resources folders are found: a "Resources" folder next to the build output.</summary>
-        public static string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
+        /// <summary>Where the game's Resources folder is found: copied next to the build output as in the source tree.</summary>
+        public static string Root = Path.Combine(AppContext.BaseDirectory, "Assets", "Resources");
 
         /// <summary>Art folders whose untyped loads are not prefabs.</summary>
         static readonly Dictionary<string, Type> ArtFolders = new Dictionary<string, Type>
         {
-            { "Sounds/", typeof(AudioClip) }, { "Animations/", typeof(AnimationClip) }, { "Fonts/", typeof(Font) },
+            { "Sounds/", typeof(AudioClip) }, { "Animations/", typeof(AnimationClip) }, { "TrueTypeFonts/", typeof(Font) },
         };
+
+        /// <summary>What a blank prefab holds beyond what a blank tree stands for (array lengths the code indexes),
+        /// set by the host when the prefab is first loaded (not a Unity member).</summary>
+        public static void RegisterPrefab(string path, Action<GameObject> setup) { s_prefabSetups[path] = setup; s_cache.Clear(); }
 
         public static Object Load(string path) { return Load(path, null); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
@@ -171,7 +176,13 @@ namespace UnityEngine
                 if (type == null || type == typeof(Object))
                     type = ArtFolders.Where(a => path.StartsWith(a.Key)).Select(a => a.Value).FirstOrDefault() ?? typeof(GameObject);
                 string name = Path.GetFileName(path);
-                if (type == typeof(GameObject)) result = Blank.CreateAsset(name);
+                Action<GameObject> setup;
+                if (type == typeof(GameObject))
+                {
+                    GameObject asset = Blank.CreateAsset(name);
+                    if (s_prefabSetups.TryGetValue(path, out setup)) setup(asset);
+                    result = asset;
+                }
                 else if (typeof(Component).IsAssignableFrom(type)) result = Blank.CreateAsset(name).GetComponent(type);
                 else
                 {
@@ -195,7 +206,7 @@ namespace UnityEngine
         }
 
         public static void UnloadUnusedAssets() { }
-        internal static void ClearCache() { s_cache.Clear(); }
+        internal static void ClearCache() { s_cache.Clear(); s_prefabSetups.Clear(); }
     }
 
     /// <summary>Keys kept in memory; Save() writes them to a file under Application.persistentDataPath.</summary>

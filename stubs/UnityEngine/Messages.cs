@@ -206,6 +206,10 @@ namespace UnityEngine
             return c;
         }
 
+        /// <summary>A blank child of the object (part of the same prefab when the parent is one).</summary>
+        public static GameObject CreateChild(GameObject parent, string name) { return Child(parent, name); }
+        public static T CreateChild<T>(GameObject parent, string name) where T : Component { return Child(parent, name).GetComponent<T>(); }
+
         static GameObject Child(GameObject host, string fieldName)
         {
             GameObject child = new GameObject(fieldName.StartsWith("m_") ? fieldName.Substring(2) : fieldName, host.m_isAsset) { m_blank = true };

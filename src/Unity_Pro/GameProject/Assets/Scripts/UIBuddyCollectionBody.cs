@@ -192,12 +192,12 @@ public class UIBuddyCollectionBody : MonoBehaviour
 	private void OnResetSkillsLevel()
 	{
 		SaveCharacter saveCharacter = this.m_playerSaveTrunk.m_characterList[this.m_buddySelector.DisplayingCharacterIndex()];
-		if (this.m_playerSaveTrunk.Cash() >= GameDef.ResetSkillFee(saveCharacter.Level()))
+		if (this.m_playerSaveTrunk.Cash() >= GameDef.ResetSkillFee(saveCharacter.Level() - 1))
 		{
 			SoundSpecific soundSpecific = Hermes.GetSoundSpecific();
 			Ekho.PlaySound(soundSpecific.m_upgradeSuccessSE);
 			Notify.Show("notify_reset_skill_success", false);
-			this.m_playerSaveTrunk.SubCash(GameDef.ResetSkillFee(saveCharacter.Level()));
+			this.m_playerSaveTrunk.SubCash(GameDef.ResetSkillFee(saveCharacter.Level() - 1));
 			this.m_playerSaveTrunk.SaveCash();
 			this.m_cashDisplay.SetDisplayValue(this.m_playerSaveTrunk.Cash());
 			saveCharacter.m_skillALevel = 1;

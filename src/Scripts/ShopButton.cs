@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The shop button of the camp: tapping it opens the shop (see Camp.Update).
+public class ShopButton : MonoBehaviour
+{
+}
