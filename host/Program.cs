@@ -29,6 +29,9 @@ public static class Program
             Debug.Log("[Host] scene '" + scene + "' is not in the build; nothing to run");
             return 0;
         }
+        GameObject player = new GameObject("HostPlayer");
+        player.AddComponent<HostPlayer>();
+        UnityEngine.Object.DontDestroyOnLoad(player);
         PlayerLoop.LoadScene(scene, false);
         PlayerLoop.Run(seconds);
         Debug.Log("[Host] ran " + Time.realtimeSinceStartup.ToString("F1", CultureInfo.InvariantCulture) + " s, now in scene " + Application.loadedLevelName);

@@ -1,5 +1,6 @@
-// The game's scenes as the stand-in engine builds them: each scene's objects, blank trees plus only what a
-// blank tree cannot stand for.
+// The game's scenes as the stand-in engine builds them: each scene's mage as a blank tree (DESIGN.md), plus
+// only what a blank tree cannot stand for: objects the code finds by name or tag, the length of arrays the
+// code indexes, and the audio sources Ekho takes by count.
 using UnityEngine;
 
 public static class Scenes
@@ -8,5 +9,100 @@ public static class Scenes
 
     public static void Register()
     {
+        PlayerLoop.RegisterScene(Boot, BuildBoot);
+        PlayerLoop.RegisterScene("Empty", () => { });
+        PlayerLoop.RegisterScene("Title", () => BuildScene<TitleSceneMage>("TitleSceneMage", null));
+        PlayerLoop.RegisterScene("Camp", BuildCamp);
+        PlayerLoop.RegisterScene("Play", BuildPlay);
+        Prefabs.Register();
+    }
+
+    // The boot scene: GameWiz (kept across scenes) with its cameras, and the logo.
+    static void BuildBoot()
+    {
+        GameObject gameWiz = Blank.Create("_GameWiz");
+        new GameObject("WizCam").AddComponent<Camera>().transform.parent = gameWiz.transform;
+        new GameObject("LogoCam").AddComponent<Animation>();
+        BuildShared();
+        gameWiz.GetComponent<GameWiz>();
+    }
+
+    // What every scene holds beside its mage: the main camera, the sound manager with its three channels,
+    // and the camera GameWiz looks for when a mage wakes it up.
+    static void BuildShared()
+    {
+        GameObject mainCamera = new GameObject("Main Camera");
+        mainCamera.tag = "MainCamera";
+        mainCamera.AddComponent<Camera>();
+        GameObject ekho = new GameObject("Ekho");
+        for (int i = 0; i < 3; i++) ekho.AddComponent<AudioSource>();
+        ekho.AddComponent<Ekho>();
+        if (GameObject.Find("WizCam") == null) new GameObject("WizCam").AddComponent<Camera>();
+        new GameObject("UIRoot").AddComponent<UIRoot>();
+    }
+
+    // The scene's mage as a blank tree, tagged as GameWiz looks for it; setup runs before anything wakes.
+    static T BuildScene<T>(string name, System.Action<T> setup) where T : SceneMage
+    {
+        BuildShared();
+        GameObject root = Blank.Create(name);
+        root.SetActive(false);
+        root.tag = "SceneMage";
+        T mage = root.GetComponent<T>();
+        if (setup != null) setup(mage);
+        root.SetActive(true);
+        return mage;
+    }
+
+    static void BuildCamp()
+    {
+        BuildScene<CampSceneMage>("CampSceneMage", mage =>
+        {
+            Camp camp = mage.m_camp;
+            camp.m_NPCs = Children<NPC>(camp.gameObject, "NPC", 10);
+            camp.m_campFire = Objects(camp.gameObject, "CampFire", 2);
+            // The level director belongs to the Play scene: the debug menu's reference is empty in the camp.
+            Object.DestroyImmediate(camp.m_crashMaker.m_levelDirector.gameObject);
+            camp.m_crashMaker.m_levelDirector = null;
+        });
+    }
+
+    // Up to five units in the team (Arena's assemble positions); two skills and one combat item each.
+    const int TeamSize = 5;
+
+    static void BuildPlay()
+    {
+        BuildScene<PlaySceneMage>("PlaySceneMage", mage =>
+        {
+            LevelDirector levelDirector = mage.m_levelDirector;
+            // The camp belongs to the Camp scene: the debug menu's reference is empty in a level.
+            Object.DestroyImmediate(levelDirector.m_crashMaker.m_camp.gameObject);
+            levelDirector.m_crashMaker.m_camp = null;
+            Arena arena = levelDirector.m_arena;
+            arena.m_uiTeamList.m_teamUnits = Children<UIArenaTeamUnit>(arena.m_uiTeamList.gameObject, "TeamUnit", TeamSize);
+            arena.m_uiActionButtonSet.m_unitActionButtons = Children<UIUnitActionButtons>(arena.m_uiActionButtonSet.gameObject, "UnitActionButtons", TeamSize);
+            foreach (UIUnitActionButtons buttons in arena.m_uiActionButtonSet.m_unitActionButtons)
+            {
+                buttons.m_skillButtons = Children<UISkillButton>(buttons.gameObject, "SkillButton", 2);
+                buttons.m_combatItemButtons = Children<UICombatItemButton>(buttons.gameObject, "CombatItemButton", 1);
+            }
+            UIArenaScoreBoardBody scoreBoardBody = levelDirector.m_arenaScoreBoard.m_scoreBoardBody;
+            scoreBoardBody.m_arenaScoreBoardCharacters = Children<UIArenaScoreBoardCharacter>(scoreBoardBody.gameObject, "Character", TeamSize);
+            scoreBoardBody.gameObject.SetActive(false);
+        });
+    }
+
+    public static T[] Children<T>(GameObject parent, string name, int count) where T : Component
+    {
+        T[] children = new T[count];
+        for (int i = 0; i < count; i++) children[i] = Blank.CreateChild<T>(parent, name + i);
+        return children;
+    }
+
+    public static GameObject[] Objects(GameObject parent, string name, int count)
+    {
+        GameObject[] children = new GameObject[count];
+        for (int i = 0; i < count; i++) children[i] = Blank.CreateChild(parent, name + i);
+        return children;
     }
 }

@@ -166,7 +166,11 @@ namespace UnityEngine
         internal static Component AddBlankComponent(GameObject host, Type type)
         {
             var made = new List<Component>();
-            Component c = Make(host, type, new List<Component>(), made);
+            // Objects it was filled from: the components on the object and the ones above it.
+            var chain = new List<Component>();
+            for (Transform t = host.transform; t != null; t = t.parent)
+                chain.InsertRange(0, t.gameObject.m_components.Where(x => !(x is Transform) && !x.m_destroyed));
+            Component c = Make(host, type, chain, made);
             if (!host.m_isAsset)
                 foreach (Component m in made) if (m.gameObject.activeInHierarchy) PlayerLoop.AwakeComponent(m);
             return c;
@@ -181,7 +185,7 @@ namespace UnityEngine
             chain = new List<Component>(chain) { c };
             foreach (FieldInfo f in Serialized.Fields(type))
             {
-                if (Serialized.IsEngineType(f.DeclaringType) || f.IsDefined(typeof(HideInInspector), false)) continue;
+                if (Serialized.IsEngineType(f.DeclaringType)) continue;
                 Type ft = f.FieldType;
                 object value = f.GetValue(c);
                 if (value != null && !(value is Object o && o == null)) continue;
