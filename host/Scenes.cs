@@ -3,7 +3,7 @@
 // code indexes, and the audio sources Ekho takes by count.
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
     public const string Boot = "Boot";
 
@@ -22,7 +22,11 @@ public static class Scenes
     {
         GameObject gameWiz = Blank.Create("_GameWiz");
         new GameObject("WizCam").AddComponent<Camera>().transform.parent = gameWiz.transform;
-        new GameObject("LogoCam").AddComponent<Animation>();
+        // The logo's animation: its events run LogoAni (the fades and the slash), as the art's clip does.
+        GameObject logoCam = Blank.Create("LogoCam");
+        logoCam.GetComponent<LogoAni>();
+        logoCam.GetComponent<Animation>().clip = Prefabs.Clip("Logo", 4f, Prefabs.Event("FadeInBG", 0f), Prefabs.Event("FadeInLogo", 0.3f),
+            Prefabs.Event("PlaySlash", 0.6f), Prefabs.Event("FadeInUni", 1.2f), Prefabs.Event("FadeOutLogo", 3.3f), Prefabs.Event("FadeOutBG", 3.6f));
         BuildShared();
         gameWiz.GetComponent<GameWiz>();
     }
@@ -61,6 +65,16 @@ public static class Scenes
             Camp camp = mage.m_camp;
             camp.m_NPCs = Children<NPC>(camp.gameObject, "NPC", 10);
             camp.m_campFire = Objects(camp.gameObject, "CampFire", 2);
+            camp.m_campBGLayer1 = Children<tk2dSprite>(camp.gameObject, "BGLayer1_", 2);
+            camp.m_campBGLayer2_U = Children<tk2dSprite>(camp.gameObject, "BGLayer2U_", 2);
+            camp.m_campBGLayer2_B = Children<tk2dSprite>(camp.gameObject, "BGLayer2B_", 2);
+            camp.m_campLog = Objects(camp.gameObject, "CampLog", 2);
+            camp.m_jizos = Objects(camp.gameObject, "Jizo", 2);
+            // What the save's progress turns on starts off; the camp takes taps once it is open (Camp.Initial).
+            foreach (GameObject jizo in camp.m_jizos) jizo.SetActive(false);
+            camp.m_flagObject.gameObject.SetActive(false);
+            camp.collider.enabled = false;
+            SetupCampMenus(camp);
             // The level director belongs to the Play scene: the debug menu's reference is empty in the camp.
             Object.DestroyImmediate(camp.m_crashMaker.m_levelDirector.gameObject);
             camp.m_crashMaker.m_levelDirector = null;
@@ -89,8 +103,13 @@ public static class Scenes
             UIArenaScoreBoardBody scoreBoardBody = levelDirector.m_arenaScoreBoard.m_scoreBoardBody;
             scoreBoardBody.m_arenaScoreBoardCharacters = Children<UIArenaScoreBoardCharacter>(scoreBoardBody.gameObject, "Character", TeamSize);
             scoreBoardBody.gameObject.SetActive(false);
+            SetupPlay(mage);
         });
     }
+
+    // What the camp's menus and the level hold beyond a blank tree: in Scenes.Menus.cs and Scenes.Play.cs.
+    static partial void SetupCampMenus(Camp camp);
+    static partial void SetupPlay(PlaySceneMage mage);
 
     public static T[] Children<T>(GameObject parent, string name, int count) where T : Component
     {

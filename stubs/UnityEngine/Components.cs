@@ -1,5 +1,6 @@
 // Stand-in for Unity's built-in components and assets (Camera, Animation, AudioSource, Light, Renderer,
-// colliders, particle systems, TextAsset, clips, fonts): fields and state only; nothing is drawn or heard.
+// colliders, particle systems, TextAsset, clips, fonts): fields and state only; nothing is drawn or heard. A playing
+// Animation sends its clip's events (set by the host where the art's clip has them) to its object's scripts.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -170,7 +171,10 @@ namespace UnityEngine
         public float length = Animation.ClipTime;
         public WrapMode wrapMode;
         public float frameRate = 60f;
-        public void AddEvent(AnimationEvent e) { }
+        readonly List<AnimationEvent> m_events = new List<AnimationEvent>();
+        /// <summary>The clip's animation events, in time order; the playing Animation sends each to its object.</summary>
+        public AnimationEvent[] events { get { return m_events.ToArray(); } set { m_events.Clear(); foreach (AnimationEvent e in value) AddEvent(e); } }
+        public void AddEvent(AnimationEvent e) { m_events.Add(e); m_events.Sort((x, y) => x.time.CompareTo(y.time)); }
     }
 
     public class AnimationEvent
@@ -207,6 +211,8 @@ namespace UnityEngine
         readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
         string m_playing;
         float m_playingUntil;
+        float m_playedAt;
+        int m_nextEvent;
         /// <summary>Every clip name played, in order.</summary>
         public readonly List<string> Played = new List<string>();
 
@@ -229,6 +235,9 @@ namespace UnityEngine
         {
             m_playing = name;
             AnimationState s = this[name];
+            if (s.clip == null && clip != null && clip.name == name) s.clip = clip;
+            m_playedAt = Time.time;
+            m_nextEvent = 0;
             s.enabled = true;
             s.time = 0f;
             m_playingUntil = Time.time + s.length;
@@ -248,6 +257,20 @@ namespace UnityEngine
         public void Stop(string name) { if (m_playing == name) m_playing = null; }
         public void Sample() { }
         public bool isPlaying { get { return m_playing != null && Time.time < m_playingUntil; } }
+
+        // Sends the playing clip's events whose time has come to the object's scripts, as Unity does.
+        void Update()
+        {
+            string playing = m_playing;
+            AnimationClip c = playing != null ? this[playing].clip : null;
+            if (c == null) return;
+            AnimationEvent[] events = c.events;
+            while (m_playing == playing && m_nextEvent < events.Length && events[m_nextEvent].time <= Time.time - m_playedAt)
+            {
+                AnimationEvent e = events[m_nextEvent++];
+                gameObject.SendMessage(e.functionName, e);
+            }
+        }
         public bool IsPlaying(string name) { return m_playing == name && isPlaying; }
         /// <summary>The clip last played (not a Unity member).</summary>
         public string LastPlayed { get { return Played.Count > 0 ? Played[Played.Count - 1] : null; } }

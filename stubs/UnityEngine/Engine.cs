@@ -1,7 +1,7 @@
 // Stand-in for Unity's static services: Time, Debug, Application (scenes through PlayerLoop), Screen, Input
-// (nothing is pressed), Physics (no colliders, so no hits), Resources (data files as TextAssets, blank
-// placeholders for art), PlayerPrefs (kept in memory, saved to a file under persistentDataPath), RenderSettings,
-// and the attributes the game's scripts carry.
+// (nothing is pressed unless a caller touches a collider), Physics (a ray hits only the touched collider),
+// Resources (data files as TextAssets, blank placeholders for art), PlayerPrefs (kept in memory, saved to a file
+// under persistentDataPath), RenderSettings, and the attributes the game's scripts carry.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -104,20 +104,45 @@ namespace UnityEngine
         public int fingerId;
     }
 
-    /// <summary>No keyboard, mouse or touch: nothing is ever pressed.</summary>
+    /// <summary>No keyboard or touch. The mouse button is pressed only when a caller touches a collider (not Unity
+    /// members: Press, Release, Tap); while it is held, and in the frame it goes up, rays hit that collider.</summary>
     public static class Input
     {
+        static Collider s_touched;
+        static Vector3 s_point;
+        static bool s_held;
+        static int s_downFrame = -1, s_upFrame = -1;
+
         public static bool multiTouchEnabled { get; set; }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static int touchCount { get { return 0; } }
         public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException(nameof(index), "no touches"); }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetMouseButton(int button) { return button == 0 && s_held; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && Time.frameCount == s_downFrame; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && Time.frameCount == s_upFrame; }
         public static bool GetKey(KeyCode key) { return false; }
         public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetKeyUp(KeyCode key) { return false; }
-        internal static void Reset() { multiTouchEnabled = false; }
+
+        /// <summary>Holds the button down on the collider at that world point from the next frame on.</summary>
+        public static void Press(Collider collider, Vector3 point)
+        {
+            if (!s_held) s_downFrame = Time.frameCount + 1;
+            s_touched = collider; s_point = point; s_held = true;
+        }
+        /// <summary>Lets the button go up in the next frame.</summary>
+        public static void Release() { s_held = false; s_upFrame = Time.frameCount + 1; }
+        /// <summary>A tap on the collider: the button goes up over it in the next frame.</summary>
+        public static void Tap(Collider collider) { s_touched = collider; s_point = collider.transform.position; Release(); }
+
+        internal static bool Touching(out RaycastHit hit)
+        {
+            hit = new RaycastHit();
+            if (!(s_held || Time.frameCount == s_upFrame) || s_touched == null || !s_touched.enabled || !s_touched.gameObject.activeInHierarchy) return false;
+            hit.collider = s_touched; hit.point = s_point;
+            return true;
+        }
+        internal static void Reset() { multiTouchEnabled = false; s_touched = null; s_held = false; s_downFrame = s_upFrame = -1; }
     }
 
     public struct RaycastHit
@@ -128,15 +153,15 @@ namespace UnityEngine
         public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
-    /// <summary>There are no colliders: no ray hits anything.</summary>
+    /// <summary>No geometry: a ray hits only the collider the caller touches (see Input), at the touched point.</summary>
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hit) { hit = new RaycastHit(); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { hit = new RaycastHit(); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) { hit = new RaycastHit(); return false; }
-        public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
-        public static RaycastHit[] RaycastAll(Ray ray, float distance) { return new RaycastHit[0]; }
-        public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask) { return new RaycastHit[0]; }
+        public static bool Raycast(Ray ray, out RaycastHit hit) { return Input.Touching(out hit); }
+        public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Input.Touching(out hit); }
+        public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) { return Input.Touching(out hit); }
+        public static RaycastHit[] RaycastAll(Ray ray) { RaycastHit hit; return Input.Touching(out hit) ? new[] { hit } : new RaycastHit[0]; }
+        public static RaycastHit[] RaycastAll(Ray ray, float distance) { return RaycastAll(ray); }
+        public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask) { return RaycastAll(ray); }
     }
 
     public static class RenderSettings

@@ -1,5 +1,6 @@
 // Stand-in for Unity's IMGUI (GUI, GUILayout): layout calls draw nothing. A caller can press a button by its
-// label and type into the text field that follows a label; both take effect in the next OnGUI pass.
+// label (or "label/button" for the button that follows a label) and type into the text field that follows a
+// label; both take effect in the next OnGUI pass.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -36,7 +37,7 @@ namespace UnityEngine
         public static readonly List<string> Drawn = new List<string>();
         static readonly List<string> s_drawing = new List<string>();
 
-        /// <summary>Presses the button with this label in the next OnGUI pass (not a Unity member).</summary>
+        /// <summary>Presses the button with this label, or "label/button" for the one after that label, in the next OnGUI pass (not a Unity member).</summary>
         public static void Press(string label) { s_pressed.Add(label); }
         /// <summary>Types text into the text field that follows this label in the next OnGUI pass (not a Unity member).</summary>
         public static void Type(string label, string text) { s_typed[label] = text; }
@@ -59,7 +60,7 @@ namespace UnityEngine
         internal static bool Button(string text)
         {
             s_drawing.Add(text);
-            return s_pressed.Remove(text);
+            return s_pressed.Remove(text) || s_pressed.Remove(s_lastLabel + "/" + text);
         }
         internal static string TextField(string text)
         {

@@ -166,10 +166,11 @@ namespace UnityEngine
         internal static Component AddBlankComponent(GameObject host, Type type)
         {
             var made = new List<Component>();
-            // Objects it was filled from: the components on the object and the ones above it.
+            // Objects it was filled from: the components on the object and the ones above it (the game's own:
+            // an engine or plugin component, such as a label, fills nothing).
             var chain = new List<Component>();
             for (Transform t = host.transform; t != null; t = t.parent)
-                chain.InsertRange(0, t.gameObject.m_components.Where(x => !(x is Transform) && !x.m_destroyed));
+                chain.InsertRange(0, t.gameObject.m_components.Where(x => !(x is Transform) && !x.m_destroyed && !Serialized.IsEngineType(x.GetType())));
             Component c = Make(host, type, chain, made);
             if (!host.m_isAsset)
                 foreach (Component m in made) if (m.gameObject.activeInHierarchy) PlayerLoop.AwakeComponent(m);

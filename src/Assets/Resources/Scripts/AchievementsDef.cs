@@ -2,6 +2,6 @@ using UnityEngine;
 
 public class AchievementsDef : MonoBehaviour {
 	
-	public int[] RewardAmount;
-	public int[] AchievementPoint;
+	public int[] RewardAmount = new int[] { 300, 500, 800, 1000, 1500, 2000, 3000, 1000, 1000, 1000, 1000, 1000, 1500, 2000, 2500, 3000, 4000, 5000, 2000, 2000, 2000, 2000, 100, 500, 2000, 100, 300, 500, 1000, 500, 1000, 3000, 2000, 3000, 5000, 1000, 1000, 300, 1000, 0, 500, 0, 0, 0, 0 };
+	public int[] AchievementPoint = new int[] { 10, 10, 10, 10, 10, 10, 20, 10, 10, 10, 10, 10, 10, 10, 10, 20, 20, 30, 20, 20, 20, 20, 5, 10, 20, 5, 10, 10, 20, 10, 20, 30, 30, 30, 50, 20, 20, 10, 20, 5, 10, 5, 5, 5, 5 };
 }

@@ -52,13 +52,16 @@ public class UIMapBody : MonoBehaviour
 
         m_lineType = lineType;
         m_sections.Clear();
-        // The advance mode starts at chapter 1: the prologue has no advance waves
-        for (int c = (lineType == ChapterCollection.LineType.Main && advance) ? 1 : 0; c < chapters.Count; c++)
+        // Only sections with waves in the mode are played: the prologue has no advance waves, and the
+        // main line's last chapter (the camp after the main line is complete) has none at all
+        for (int c = 0; c < chapters.Count; c++)
         {
             int openCount = Mathf.Min(OpenSectionCount(c, advance), chapters[c].m_sectionList.Count);
             for (int s = 1; s <= openCount; s++)
             {
-                m_sections.Add(new int[] { c, s });
+                SectionData sectionData = chapters[c].m_sectionList[s - 1];
+                if ((advance ? sectionData.m_advanceModeWaveList : sectionData.m_waveList).Count > 0)
+                    m_sections.Add(new int[] { c, s });
             }
         }
         m_index = m_sections.Count - 1;

@@ -157,9 +157,9 @@ public class SaveTrunk : ISaveable
 
     public SaveTrunk(string prefix)
     {
+        m_savePrefix = prefix;
         PreAllocateSaveRecords();
 
-        m_savePrefix = prefix;
         Load();
     }
 
@@ -208,7 +208,7 @@ public class SaveTrunk : ISaveable
             m_mainLineRecords.Add(new List<SaveRecord>());
             for (int j = 0; j < 5; j++)
             {
-                m_mainLineRecords[i].Add(new SaveRecord());
+                m_mainLineRecords[i].Add(new SaveRecord(m_savePrefix + m_kwMainLineRecords + "_" + i.ToString() + "_" + j.ToString() + "_"));
             }
         }
 
@@ -217,7 +217,7 @@ public class SaveTrunk : ISaveable
             m_subLineRecords.Add(new List<SaveRecord>());
             for (int j = 0; j < 5; j++)
             {
-                m_subLineRecords[i].Add(new SaveRecord());
+                m_subLineRecords[i].Add(new SaveRecord(m_savePrefix + m_kwSubLineRecords + "_" + i.ToString() + "_" + j.ToString() + "_"));
             }
         }
     }
@@ -674,6 +674,13 @@ public class SaveTrunk : ISaveable
         PlayerPrefs.DeleteKey(m_savePrefix + m_kwNormalPlayerProgress);
         PlayerPrefs.DeleteKey(m_savePrefix + m_kwAdvancePlayerProgress);
         PlayerPrefs.DeleteKey(m_savePrefix + m_kwHasSwitchToInstanceMode);
+        for (int i = 0; i < m_mainLineRecords.Count; i++)
+        {
+            for (int j = 0; j < m_mainLineRecords[i].Count; j++)
+            {
+                m_mainLineRecords[i][j].Delete();
+            }
+        }
         for (int i = 0; i < m_subLineProgress.Length; i++)
         {
             PlayerPrefs.DeleteKey(m_savePrefix + m_kwSubLineProgress + i.ToString());

@@ -8,8 +8,7 @@ public static class TutoHelper
     public static bool CheckAndRunTutorial(int tutoNum)
     {
         SaveTrunk save = SLWiz.GetSave();
-        System.Type tutorialType = System.Type.GetType("Tutorial" + tutoNum.ToString());
-        if (save.m_tutorialFlags[tutoNum] || tutorialType == null)
+        if (save.m_tutorialFlags[tutoNum] || System.Type.GetType("Tutorial" + tutoNum.ToString()) == null)
         {
             return false;
         }
@@ -17,14 +16,7 @@ public static class TutoHelper
         save.m_tutorialFlags[tutoNum] = true;
         save.SaveTutorialProgress();
 
-        GameObject tutorialObject = Object.Instantiate(Resources.Load(ResourcePath.TutorialObject + tutoNum.ToString())) as GameObject;
-        TutorialInterface tutorial = tutorialObject.GetComponent(tutorialType) as TutorialInterface;
-        tutorial.m_index = tutoNum;
-
-        // The continue button closes the tutorial.
-        tk2dButton continueButton = tutorial.m_continueBtn.GetComponent<tk2dButton>();
-        continueButton.targetObject = tutorialObject;
-        continueButton.messageName = "Pressed";
+        Object.Instantiate(Resources.Load(ResourcePath.TutorialObject + tutoNum.ToString()));
 
         Debug.Log("[Tutorial] " + tutoNum.ToString());
         return true;

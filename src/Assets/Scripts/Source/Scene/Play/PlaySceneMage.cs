@@ -106,6 +106,9 @@ public class PlaySceneMage : SceneMage
 	{
 		m_levelPlaying = false;
 
+		// A retreat or a loss leaves the fast battle speed on: the camp runs at normal speed
+		m_levelDirector.m_arena.SwitchBackToNormalSpeed();
+
 		// Counts a play for GameWiz's ad
 		m_gameWizRef.isOverAD = true;
 

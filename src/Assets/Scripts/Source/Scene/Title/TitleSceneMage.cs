@@ -35,12 +35,15 @@ public class TitleSceneMage : SceneMage
 		// GameWiz object
 		m_gameWizRef = gameWiz;
 
+		// Back from the camp a loading screen is shown: GameWiz hides it when notified
+		bool loadingShown = FindObjectOfType(typeof(Loading)) != null;
+
 		// Notify GameWiz to get ready
 		m_gameWizRef.SceneMageReady();
 
 		// After the logo no loading is shown: fade the black screen out here
 		// (GameWiz does it by itself when a mage woke it up)
-		if (!m_selfInitializing)
+		if (!m_selfInitializing && !loadingShown)
 		{
 			m_gameWizRef.HideLoading();
 		}
