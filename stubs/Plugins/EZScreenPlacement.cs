@@ -4,9 +4,7 @@ using UnityEngine;
 public class EZScreenPlacement : MonoBehaviour
 {
     public Camera renderCamera;
-    public Vector3 screenPos;
 
     public void SetCamera(Camera cam) { renderCamera = cam; }
-    public void SetCamera() { renderCamera = Camera.main; }
     public void PositionOnScreen() { }
 }

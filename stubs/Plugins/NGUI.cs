@@ -6,21 +6,14 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
-    public int depth;
     public float alpha { get { return color.a; } set { color.a = value; } }
-    public void MarkAsChanged() { }
 }
 
 public class UILabel : UIWidget
 {
     public string text = string.Empty;
     public Color gradientTop = Color.white;
-    public Color gradientBottom = Color.white;
     public Font trueTypeFont;
-    public Object font;
-    public int fontSize = 16;
-    public int width = 100;
-    public int height = 20;
 }
 
 public class UIRoot : MonoBehaviour
@@ -63,13 +56,6 @@ public static class NGUITools
     {
         foreach (GameObject go in Object.FindObjectsOfType<GameObject>()) go.SendMessage(funcName, SendMessageOptions.DontRequireReceiver);
     }
-
-    public static void Broadcast(string funcName, object param)
-    {
-        foreach (GameObject go in Object.FindObjectsOfType<GameObject>()) go.SendMessage(funcName, param, SendMessageOptions.DontRequireReceiver);
-    }
-
-    public static void SetActive(GameObject go, bool state) { if (go != null) go.SetActive(state); }
 }
 
 public class UITweener : MonoBehaviour

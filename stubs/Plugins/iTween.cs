@@ -6,7 +6,6 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
     public enum EaseType { linear, easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic, easeInSine, easeOutSine, easeInOutSine, easeOutBack, easeOutExpo, easeInExpo, easeInBack, spring, punch }
-    public enum LoopType { none, loop, pingPong }
 
     enum Kind { Move, Value, Audio }
 
@@ -14,11 +13,9 @@ public class iTween : MonoBehaviour
     Hashtable m_args;
     float m_time;
     float m_elapsed;
-    float m_delay;
     Vector3 m_fromPosition, m_toPosition;
     float m_fromValue, m_toValue;
     AudioSource m_audioSource;
-    bool m_isLocal;
 
     public static Hashtable Hash(params object[] args)
     {
@@ -38,7 +35,6 @@ public class iTween : MonoBehaviour
         tween.m_kind = kind;
         tween.m_args = args;
         tween.m_time = Float(args, "time", 1f);
-        tween.m_delay = Float(args, "delay", 0f);
         return tween;
     }
 
@@ -46,19 +42,13 @@ public class iTween : MonoBehaviour
     {
         foreach (iTween old in target.GetComponents<iTween>()) if (old.m_kind == Kind.Move) Destroy(old);
         iTween tween = Launch(target, args, Kind.Move);
-        tween.m_isLocal = args.ContainsKey("islocal") && (bool)args["islocal"];
-        tween.m_fromPosition = tween.m_isLocal ? target.transform.localPosition : target.transform.position;
+        tween.m_fromPosition = target.transform.position;
         tween.m_toPosition = (Vector3)args["position"];
         if (args.ContainsKey("speed"))
         {
             float speed = Float(args, "speed", 1f);
             tween.m_time = speed > 0f ? Vector3.Distance(tween.m_fromPosition, tween.m_toPosition) / speed : 0f;
         }
-    }
-
-    public static void MoveTo(GameObject target, Vector3 position, float time)
-    {
-        MoveTo(target, Hash("position", position, "time", time));
     }
 
     public static void ValueTo(GameObject target, Hashtable args)
@@ -75,13 +65,6 @@ public class iTween : MonoBehaviour
         tween.m_fromValue = tween.m_audioSource != null ? tween.m_audioSource.volume : 0f;
         tween.m_toValue = Float(args, "volume", tween.m_fromValue);
     }
-
-    public static void Stop(GameObject target)
-    {
-        foreach (iTween t in target.GetComponents<iTween>()) Destroy(t);
-    }
-
-    public static int Count(GameObject target) { return target.GetComponents<iTween>().Length; }
 
     static float Ease(EaseType type, float t)
     {
@@ -103,7 +86,6 @@ public class iTween : MonoBehaviour
 
     void Update()
     {
-        if (m_delay > 0f) { m_delay -= Time.deltaTime; return; }
         m_elapsed += Time.deltaTime;
         float t = m_time > 0f ? Mathf.Clamp01(m_elapsed / m_time) : 1f;
         EaseType ease = m_args.ContainsKey("easetype") ? (EaseType)m_args["easetype"] : EaseType.easeOutQuad;
@@ -112,7 +94,7 @@ public class iTween : MonoBehaviour
         {
             case Kind.Move:
                 Vector3 p = m_fromPosition + (m_toPosition - m_fromPosition) * e;
-                if (m_isLocal) transform.localPosition = p; else transform.position = p;
+                transform.position = p;
                 break;
             case Kind.Value:
                 Send("onupdate", m_fromValue + (m_toValue - m_fromValue) * e);
@@ -124,7 +106,7 @@ public class iTween : MonoBehaviour
         if (t >= 1f)
         {
             Destroy(this);
-            Send("oncomplete", m_args.ContainsKey("oncompleteparams") ? m_args["oncompleteparams"] : null);
+            Send("oncomplete", null);
         }
     }
 

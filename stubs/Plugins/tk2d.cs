@@ -24,8 +24,6 @@ public class tk2dBaseSprite : MonoBehaviour
 
     public void SetSprite(string name) { spriteName = name; }
     public void SetSprite(tk2dSpriteCollectionData collection, string name) { Collection = collection; spriteName = name; }
-    public void SetSprite(int id) { spriteName = id.ToString(); }
-    public void MakePixelPerfect() { }
 }
 
 public class tk2dSprite : tk2dBaseSprite
@@ -35,14 +33,13 @@ public class tk2dSprite : tk2dBaseSprite
 public class tk2dClippedSprite : tk2dBaseSprite
 {
     public Vector2 _clipBottomLeft = Vector2.zero;
-    public Vector2 _clipTopRight = Vector2.one;
+    public Vector2 _clipTopRight = new Vector2(1, 1);
 
     public void Build() { }
 }
 
 public class tk2dSpriteAnimationFrame
 {
-    public string spriteName;
 }
 
 public class tk2dSpriteAnimationClip
@@ -128,8 +125,6 @@ public class tk2dButton : MonoBehaviour
     public delegate void ButtonHandlerDelegate(tk2dButton source);
 
     public event ButtonHandlerDelegate ButtonDownEvent;
-    public event ButtonHandlerDelegate ButtonUpEvent;
-    public event ButtonHandlerDelegate ButtonPressedEvent;
 
     public string buttonUpSprite = string.Empty;
     public string buttonDownSprite = string.Empty;
@@ -148,8 +143,6 @@ public class tk2dButton : MonoBehaviour
     public void Press()
     {
         if (ButtonDownEvent != null) ButtonDownEvent(this);
-        if (ButtonUpEvent != null) ButtonUpEvent(this);
-        if (ButtonPressedEvent != null) ButtonPressedEvent(this);
         if (targetObject != null && messageName.Length > 0) targetObject.SendMessage(messageName, SendMessageOptions.DontRequireReceiver);
     }
 }

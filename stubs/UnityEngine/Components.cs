@@ -13,22 +13,15 @@ namespace UnityEngine
         public TextAsset() : this(new byte[0]) { }
         public TextAsset(byte[] bytes) { m_bytes = bytes; }
         public string text { get { return Encoding.UTF8.GetString(m_bytes).TrimStart('\uFEFF'); } }
-        public byte[] bytes { get { return m_bytes; } }
     }
 
     public class AudioClip : Object
     {
-        public float length { get { return 1f; } }
     }
     public class Font : Object { }
-    public class Texture : Object { public int width; public int height; }
-    public class Texture2D : Texture { }
-    public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
     public class Material : Object
     {
         public Color color = Color.white;
-        public Texture mainTexture;
-        public Shader shader;
         readonly System.Collections.Generic.Dictionary<string, float> m_floats = new System.Collections.Generic.Dictionary<string, float>();
         public void SetFloat(string property, float value) { m_floats[property] = value; }
         public float GetFloat(string property) { float v; return m_floats.TryGetValue(property, out v) ? v : 0f; }
@@ -38,52 +31,30 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Material material = new Material();
-        public Material sharedMaterial;
-        public int sortingOrder;
     }
-    public class MeshRenderer : Renderer { }
 
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
     public class BoxCollider : Collider
     {
         public Vector3 center;
         public Vector3 size = Vector3.one;
     }
-    public class SphereCollider : Collider { public float radius = 0.5f; }
-    public class Rigidbody : Component { public bool isKinematic; public Vector3 velocity; }
 
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
-        public bool loop = true;
-        public float duration = 1f;
-        public bool playOnAwake = true;
         public void Play() { isPlaying = true; }
-        public void Play(bool withChildren) { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Stop(bool withChildren) { isPlaying = false; }
-        public void Clear() { }
-        public void Simulate(float t) { }
     }
 
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 160f;
-        public float fieldOfView = 60f;
-        public float depth;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
-        public int cullingMask = -1;
         public Color backgroundColor = Color.black;
-        public CameraClearFlags clearFlags = CameraClearFlags.SolidColor;
-        public Rect rect = new Rect(0, 0, 1, 1);
 
         public static Camera main
         {
@@ -93,9 +64,6 @@ namespace UnityEngine
                 return go != null ? go.GetComponent<Camera>() : null;
             }
         }
-        public float aspect { get { return (float)Screen.width / Screen.height; } }
-        public float pixelWidth { get { return Screen.width; } }
-        public float pixelHeight { get { return Screen.height; } }
 
         float UnitsPerPixel { get { return orthographicSize * 2f / Screen.height; } }
         public Vector3 ScreenToWorldPoint(Vector3 p)
@@ -103,34 +71,13 @@ namespace UnityEngine
             Vector3 c = transform.position;
             return new Vector3(c.x + (p.x - Screen.width / 2f) * UnitsPerPixel, c.y + (p.y - Screen.height / 2f) * UnitsPerPixel, c.z + p.z);
         }
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            Vector3 c = transform.position;
-            return new Vector3((p.x - c.x) / UnitsPerPixel + Screen.width / 2f, (p.y - c.y) / UnitsPerPixel + Screen.height / 2f, p.z - c.z);
-        }
-        public Vector3 WorldToViewportPoint(Vector3 p)
-        {
-            Vector3 s = WorldToScreenPoint(p);
-            return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-        }
-        public Vector3 ViewportToWorldPoint(Vector3 p) { return ScreenToWorldPoint(new Vector3(p.x * Screen.width, p.y * Screen.height, p.z)); }
         public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(p), Vector3.forward); }
     }
 
-    public enum LightType { Spot, Directional, Point }
-
     public class Light : Behaviour
     {
-        public LightType type = LightType.Point;
         public Color color = Color.white;
         public float intensity = 1f;
-        public float range = 10f;
-    }
-
-    public class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public enum AudioRolloffMode { Logarithmic, Linear, Custom }
@@ -149,8 +96,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         /// <summary>Every clip this source was told to play, in order (nothing is heard).</summary>
         public readonly List<AudioClip> Played = new List<AudioClip>();
-        /// <summary>Every clip PlayClipAtPoint was told to play.</summary>
-        public static readonly List<AudioClip> PlayedAtPoint = new List<AudioClip>();
 
         public void Play() { isPlaying = clip != null; if (clip != null) Played.Add(clip); }
         public void PlayDelayed(float delay) { Play(); }
@@ -158,19 +103,14 @@ namespace UnityEngine
         public void Pause() { isPlaying = false; }
         public void PlayOneShot(AudioClip c) { if (c != null) Played.Add(c); }
         public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
-        public static void PlayClipAtPoint(AudioClip c, Vector3 position) { PlayedAtPoint.Add(c); }
-        public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) { PlayedAtPoint.Add(c); }
+        public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
+        public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) { }
     }
 
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 
     public class AnimationClip : Object
     {
         public float length = Animation.ClipTime;
-        public WrapMode wrapMode;
-        public float frameRate = 60f;
         readonly List<AnimationEvent> m_events = new List<AnimationEvent>();
         /// <summary>The clip's animation events, in time order; the playing Animation sends each to its object.</summary>
         public AnimationEvent[] events { get { return m_events.ToArray(); } set { m_events.Clear(); foreach (AnimationEvent e in value) AddEvent(e); } }
@@ -183,21 +123,15 @@ namespace UnityEngine
         public float time;
         public float floatParameter;
         public int intParameter;
-        public string stringParameter;
-        public Object objectReferenceParameter;
     }
 
     public class AnimationState
     {
         public string name;
         public AnimationClip clip;
-        public float speed = 1f;
         public float time;
-        public float weight = 1f;
         public bool enabled;
-        public WrapMode wrapMode;
         public float length { get { return clip != null ? clip.length : Animation.ClipTime; } }
-        public float normalizedTime { get { return time / length; } set { time = value * length; } }
     }
 
     /// <summary>Legacy animation: Play(name) records the clip, which counts as playing for ClipTime seconds of game time.</summary>
@@ -206,7 +140,6 @@ namespace UnityEngine
         public const float ClipTime = 0.5f;
 
         public bool playAutomatically = true;
-        public WrapMode wrapMode;
         public AnimationClip clip;
         readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
         string m_playing;
@@ -227,8 +160,6 @@ namespace UnityEngine
         }
 
         public void AddClip(AnimationClip c, string name) { this[name].clip = c; }
-        public AnimationClip GetClip(string name) { return this[name].clip; }
-        public int GetClipCount() { return m_states.Count; }
 
         public bool Play() { return Play(clip != null ? clip.name : "default"); }
         public bool Play(string name)
@@ -244,15 +175,7 @@ namespace UnityEngine
             Played.Add(name);
             return true;
         }
-        public bool Play(string name, PlayMode mode) { return Play(name); }
-        public bool Play(PlayMode mode) { return Play(); }
-        public AnimationState PlayQueued(string name) { Play(name); return this[name]; }
-        public AnimationState PlayQueued(string name, QueueMode mode) { Play(name); return this[name]; }
-        public void CrossFade(string name) { Play(name); }
-        public void CrossFade(string name, float fadeLength) { Play(name); }
         public void Blend(string name) { this[name].enabled = true; }
-        public void Blend(string name, float targetWeight) { this[name].weight = targetWeight; }
-        public void Blend(string name, float targetWeight, float fadeLength) { this[name].weight = targetWeight; }
         public void Stop() { m_playing = null; }
         public void Stop(string name) { if (m_playing == name) m_playing = null; }
         public void Sample() { }

@@ -14,29 +14,22 @@ namespace UnityEngine
     public class SerializeField : Attribute { }
     public class HideInInspector : Attribute { }
     public class ExecuteInEditMode : Attribute { }
-    public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
-    public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
-    public class ContextMenu : Attribute { public ContextMenu(string item) { } }
-    public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 
     public static class Time
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get { return PlayerLoop.FrameCount; } }
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
             realtimeSinceStartup += dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
         }
-        internal static void Reset() { time = 0; deltaTime = 0; realtimeSinceStartup = 0; unscaledDeltaTime = 0; timeScale = 1f; }
+        internal static void Reset() { time = 0; deltaTime = 0; realtimeSinceStartup = 0; timeScale = 1f; }
     }
 
     public static class Debug
@@ -57,12 +50,8 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
         public static void LogError(object message, Object context) { Write("Error: ", message); }
-        public static void LogException(Exception e) { Write("Exception: ", e); }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void Break() { }
     }
 
-    public enum RuntimePlatform { WindowsPlayer, OSXPlayer, IPhonePlayer, Android, WindowsEditor, OSXEditor, LinuxPlayer }
 
     public static class Application
     {
@@ -72,10 +61,6 @@ namespace UnityEngine
         public static string persistentDataPath { get { return s_persistentDataPath; } set { s_persistentDataPath = value; PlayerPrefs.Forget(); } }
         public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
         public static string loadedLevelName { get; internal set; } = string.Empty;
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
-        public static int targetFrameRate { get; set; }
         /// <summary>Every URL the game asked to open (nothing is opened here).</summary>
         public static readonly List<string> OpenedURLs = new List<string>();
 
@@ -95,14 +80,7 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; }
     }
 
-    public enum KeyCode { None, Escape, Space, Return, Menu }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public struct Touch
-    {
-        public Vector2 position;
-        public TouchPhase phase;
-        public int fingerId;
-    }
+    public enum KeyCode { None, Escape }
 
     /// <summary>No keyboard or touch. The mouse button is pressed only when a caller touches a collider (not Unity
     /// members: Press, Release, Tap); while it is held, and in the frame it goes up, rays hit that collider.</summary>
@@ -115,13 +93,9 @@ namespace UnityEngine
 
         public static bool multiTouchEnabled { get; set; }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static int touchCount { get { return 0; } }
-        public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException(nameof(index), "no touches"); }
         public static bool GetMouseButton(int button) { return button == 0 && s_held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && Time.frameCount == s_downFrame; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && Time.frameCount == s_upFrame; }
-        public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetKeyUp(KeyCode key) { return false; }
 
         /// <summary>Holds the button down on the collider at that world point from the next frame on.</summary>

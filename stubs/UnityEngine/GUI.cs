@@ -5,19 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class GUIStyle
-    {
-        public int fontSize;
-        public GUIStyle() { }
-        public GUIStyle(GUIStyle other) { }
-    }
-    public class GUIContent
-    {
-        public string text;
-        public GUIContent(string text) { this.text = text; }
-    }
     public class GUILayoutOption { }
-    public class GUISkin : Object { public GUIStyle box = new GUIStyle(); public GUIStyle label = new GUIStyle(); public GUIStyle button = new GUIStyle(); }
 
     public static class GUI
     {
@@ -27,11 +15,7 @@ namespace UnityEngine
 
         public static Color color { get; set; } = Color.white;
         public static Color backgroundColor { get; set; } = Color.white;
-        public static Color contentColor { get; set; } = Color.white;
         public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
-        public static bool enabled { get; set; } = true;
-        public static int depth { get; set; }
-        public static GUISkin skin { get; set; } = new GUISkin();
 
         /// <summary>Every label and button text drawn in the last OnGUI pass (not a Unity member).</summary>
         public static readonly List<string> Drawn = new List<string>();
@@ -73,43 +57,26 @@ namespace UnityEngine
             return text;
         }
 
-        public static void Label(Rect position, string text) { Label(text); }
-        public static void Label(Rect position, string text, GUIStyle style) { Label(text); }
-        public static bool Button(Rect position, string text) { return Button(text); }
-        public static void Box(Rect position, string text) { Label(text); }
-        public static string TextField(Rect position, string text) { return TextField(text); }
         public static void FocusControl(string name) { }
-        public static void SetNextControlName(string name) { }
     }
 
     public static class GUILayout
     {
         public static GUILayoutOption Width(float w) { return new GUILayoutOption(); }
-        public static GUILayoutOption Height(float h) { return new GUILayoutOption(); }
-        public static GUILayoutOption ExpandWidth(bool e) { return new GUILayoutOption(); }
-        public static GUILayoutOption MinWidth(float w) { return new GUILayoutOption(); }
 
         public static void Label(string text, params GUILayoutOption[] options) { GUI.Label(text); }
-        public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Label(text); }
-        public static void Box(string text, params GUILayoutOption[] options) { GUI.Label(text); }
         public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Button(text); }
-        public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Button(text); }
         public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return GUI.Button(text) ? !value : value; }
         public static string TextField(string text, params GUILayoutOption[] options) { return GUI.TextField(text); }
-        public static string TextField(string text, int maxLength, params GUILayoutOption[] options) { return GUI.TextField(text); }
         public static float HorizontalSlider(float value, float left, float right, params GUILayoutOption[] options) { return value; }
-        public static void Space(float pixels) { }
         public static void FlexibleSpace() { }
         public static void BeginHorizontal(params GUILayoutOption[] options) { }
         public static void BeginHorizontal(string style, params GUILayoutOption[] options) { }
-        public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { }
         public static void EndHorizontal() { }
         public static void BeginVertical(params GUILayoutOption[] options) { }
         public static void BeginVertical(string style, params GUILayoutOption[] options) { }
-        public static void BeginVertical(GUIStyle style, params GUILayoutOption[] options) { }
         public static void EndVertical() { }
         public static void BeginArea(Rect screenRect) { }
-        public static void BeginArea(Rect screenRect, string text) { }
         public static void EndArea() { }
         public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
         public static void EndScrollView() { }

@@ -6,7 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideAndDontSave = 61 }
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class Object
@@ -15,7 +14,6 @@ namespace UnityEngine
         [NonSerialized] string m_objectName;
 
         public virtual string name { get { return m_objectName; } set { m_objectName = value; } }
-        public HideFlags hideFlags { get; set; }
 
         public static bool operator ==(Object a, Object b)
         {
@@ -29,7 +27,6 @@ namespace UnityEngine
         public override bool Equals(object other) { return ReferenceEquals(this, other) || (other == null && m_destroyed); }
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
-        public int GetInstanceID() { return base.GetHashCode(); }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float delay)
@@ -101,8 +98,6 @@ namespace UnityEngine
                 return !m_destroyed;
             }
         }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-        public bool isStatic { get; set; }
 
         public void SetActive(bool value)
         {
@@ -110,13 +105,7 @@ namespace UnityEngine
             m_activeSelf = value;
             if (value && !m_isAsset && activeInHierarchy) PlayerLoop.AwakeTree(this);
         }
-        public void SetActiveRecursively(bool value)
-        {
-            foreach (Transform t in m_transform.SelfAndDescendants().ToList()) t.gameObject.m_activeSelf = value;
-            if (value && !m_isAsset && activeInHierarchy) PlayerLoop.AwakeTree(this);
-        }
 
-        public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
@@ -135,11 +124,6 @@ namespace UnityEngine
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public Component GetComponent(string typeName)
-        {
-            foreach (Component c in m_components) if (c.GetType().Name == typeName && !c.m_destroyed) return c;
-            return null;
-        }
         public Component[] GetComponents(Type type) { return m_components.Where(c => type.IsInstanceOfType(c) && !c.m_destroyed).ToArray(); }
         public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
@@ -189,8 +173,6 @@ namespace UnityEngine
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
         public Light light { get { return GetComponent<Light>(); } }
-        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
         public static GameObject Find(string name)
         {
@@ -210,7 +192,6 @@ namespace UnityEngine
             return null;
         }
         public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return PlayerLoop.LiveObjects().Where(go => go.tag == tag && go.activeInHierarchy).ToArray();
@@ -234,7 +215,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public bool CompareTag(string t) { return m_gameObject.tag == t; }
 
         public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
@@ -249,8 +229,6 @@ namespace UnityEngine
         public AudioSource audio { get { return m_gameObject.audio; } }
         public Camera camera { get { return m_gameObject.camera; } }
         public Light light { get { return m_gameObject.light; } }
-        public Rigidbody rigidbody { get { return m_gameObject.rigidbody; } }
-        public ParticleSystem particleSystem { get { return m_gameObject.particleSystem; } }
     }
 
     public class Behaviour : Component
@@ -268,6 +246,5 @@ namespace UnityEngine
         public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
         public bool IsInvoking() { return PlayerLoop.IsInvoking(this, null); }
         public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
-        public static void print(object message) { Debug.Log(message); }
     }
 }
