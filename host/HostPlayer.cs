@@ -1,6 +1,7 @@
 // The player at the device, as far as the host stands in for one: each second it answers whatever waits for a
 // tap (the first launch's language, a tutorial, a plot, a dialog, the score board) the way a tap on the button
-// would (NGUI sends the button's message to its target), and in the camp it picks the next section on the map.
+// would (NGUI sends the button's message to its target). In the camp it taps the NPC who leads on, as a finger
+// does (Input.Tap), taps through its lines, and on the map picks the next section.
 // Everything else the game does by itself. Each tap is logged, and what the player sees change.
 using System.Collections.Generic;
 using UnityEngine;
@@ -26,8 +27,16 @@ public class HostPlayer : MonoBehaviour
             return;
         }
 
-        // A few seconds after the camp opens, go to the map (what the map's NPC opens), once a visit.
+        // While an NPC speaks, a tap in front of the camp goes on to the next line.
         Camp camp = FindObjectOfType<Camp>();
+        if (camp != null && camp.m_npcLineTrigger.activeInHierarchy)
+        {
+            Debug.Log("[Player] taps the next line");
+            Input.Tap(camp.m_npcLineTrigger.collider);
+            return;
+        }
+
+        // A few seconds after the camp opens, tap the NPC who leads on (the map, or on to 0-2), once a visit.
         if (camp == null || camp == m_walkedCamp || !camp.collider.enabled)
         {
             m_campSince = -1f;
@@ -38,14 +47,16 @@ public class HostPlayer : MonoBehaviour
         }
         else if (Time.realtimeSinceStartup - m_campSince > 3f)
         {
-            Debug.Log("[Player] walks to the map");
+            NPC guide = System.Array.Find(camp.m_NPCs, npc => npc.ID() != "" && (Hermes.GetNPCData(npc.ID()).m_actType == NPCData.ActType.EnterArena
+                || Hermes.GetNPCData(npc.ID()).m_actType == NPCData.ActType.Enter0_2));
+            Debug.Log("[Player] taps " + guide.ID());
             m_walkedCamp = camp;
-            camp.OpenUI(NPCData.ActType.EnterArena);
+            Input.Tap(guide.collider);
         }
     }
 
     // What the player sees change, logged as it changes: the logo, the black screen and the loading screen,
-    // the scene's mage once GameWiz has found it, the chapter title, the camp opening, and the music.
+    // the scene's mage once GameWiz has found it, the chapter title, the camp opening, the NPCs' lines, and the music.
     readonly Dictionary<string, string> m_seen = new Dictionary<string, string> { { "loading screen", "hidden" } };
 
     void LateUpdate()
@@ -63,6 +74,9 @@ public class HostPlayer : MonoBehaviour
         Camp camp = FindObjectOfType<Camp>();
         See("camp", camp != null && camp.collider.enabled ? "open, cash " + camp.m_cashDisplay.m_cashLabel.text + ", NPCs "
             + string.Join(" ", System.Array.FindAll(System.Array.ConvertAll(camp.m_NPCs, npc => npc.ID()), id => id != "")) : null);
+        NPC speaker = camp != null ? System.Array.Find(camp.m_NPCs, npc => npc.ID() != "" && npc.m_lineBubble.activeInHierarchy) : null;
+        See("line", speaker != null ? speaker.ID() + ": " + speaker.m_lineLabel.text
+            : camp != null && camp.m_campMover.m_lineBubble.activeInHierarchy && camp.m_campMover.m_lineLabel.text != "" ? "player: " + camp.m_campMover.m_lineLabel.text : null);
         See("music", Ekho.m_audioSourceMainBGMChannel != null && Ekho.m_audioSourceMainBGMChannel.clip != null ? Ekho.m_audioSourceMainBGMChannel.clip.name : null);
     }
 

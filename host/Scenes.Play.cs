@@ -1,5 +1,5 @@
 // What the level holds beyond a blank tree: the blocks of the stage's layers (the stage shows its sprites on
-// them), the stage's night light that flickers, the pause menu and the score board's rank board that start
+// them), the arena's ground, the stage's night light that flickers, the pause menu and the score board's rank board that start
 // hidden; and the host's battle log, which watches the battle through the game's public API.
 using System.Collections.Generic;
 using UnityEngine;
@@ -16,6 +16,8 @@ public static partial class Scenes
         // The stage's light for the night flickers like a fire.
         GameObject stageLight = mage.m_levelDirector.m_stageLight;
         stageLight.AddComponent<BlinkLight>().m_campLight = stageLight.AddComponent<Light>();
+        // The arena's ground lies between the bounds its touches are held to (y -55 to -95).
+        mage.m_levelDirector.m_arena.transform.position = new Vector3(0f, -75f, 0f);
         // The pause menu opens on the pause button; the score board's rank board comes after its exp board.
         mage.m_levelDirector.m_arena.m_uiPauseMenu.SetActive(false);
         mage.m_levelDirector.m_arenaScoreBoard.m_scoreBoardBody.m_rankBoard.SetActive(false);

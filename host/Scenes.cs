@@ -74,6 +74,14 @@ public static partial class Scenes
             foreach (GameObject jizo in camp.m_jizos) jizo.SetActive(false);
             camp.m_flagObject.gameObject.SetActive(false);
             camp.collider.enabled = false;
+            // What only the camp's ray finds: the line trigger in front of the camp (shown while an NPC speaks), the
+            // tent, and the shop and more-games buttons on their displays. The camp's own collider is the ground.
+            camp.m_npcLineTrigger.GetComponent<NPCLineTrigger>();
+            camp.m_npcLineTrigger.SetActive(false);
+            camp.m_tent.GetComponent<Tent>();
+            Blank.CreateChild<ShopButton>(camp.m_shopbtnDisplay.gameObject, "ShopButton");
+            Blank.CreateChild<MoregameButton>(camp.m_moregamebtnbtnDisplay.gameObject, "MoregameButton");
+            Blank.CreateChild<MoregameButton2>(camp.m_moregamebtnbtnDisplay.gameObject, "MoregameButton2");
             SetupCampMenus(camp);
             // The level director belongs to the Play scene: the debug menu's reference is empty in the camp.
             Object.DestroyImmediate(camp.m_crashMaker.m_levelDirector.gameObject);

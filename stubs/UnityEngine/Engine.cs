@@ -83,20 +83,25 @@ namespace UnityEngine
     public enum KeyCode { None, Escape }
 
     /// <summary>No keyboard or touch. The mouse button is pressed only when a caller touches a collider (not Unity
-    /// members: Press, Release, Tap); while it is held, and in the frame it goes up, rays hit that collider.</summary>
+    /// members: Press, Release, Tap); while it is held, and in the frame it goes up, rays hit that collider. A key
+    /// goes up only when a caller releases it (ReleaseKey).</summary>
     public static class Input
     {
         static Collider s_touched;
         static Vector3 s_point;
         static bool s_held;
-        static int s_downFrame = -1, s_upFrame = -1;
+        static int s_downFrame = -1, s_upFrame = -1, s_keyUpFrame = -1;
+        static KeyCode s_key;
 
         public static bool multiTouchEnabled { get; set; }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static bool GetMouseButton(int button) { return button == 0 && s_held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && Time.frameCount == s_downFrame; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && Time.frameCount == s_upFrame; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool GetKeyUp(KeyCode key) { return key == s_key && Time.frameCount == s_keyUpFrame; }
+
+        /// <summary>Lets the key go up in the next frame.</summary>
+        public static void ReleaseKey(KeyCode key) { s_key = key; s_keyUpFrame = Time.frameCount + 1; }
 
         /// <summary>Holds the button down on the collider at that world point from the next frame on.</summary>
         public static void Press(Collider collider, Vector3 point)
@@ -116,7 +121,7 @@ namespace UnityEngine
             hit.collider = s_touched; hit.point = s_point;
             return true;
         }
-        internal static void Reset() { multiTouchEnabled = false; s_touched = null; s_held = false; s_downFrame = s_upFrame = -1; }
+        internal static void Reset() { multiTouchEnabled = false; s_touched = null; s_held = false; s_downFrame = s_upFrame = s_keyUpFrame = -1; }
     }
 
     public struct RaycastHit

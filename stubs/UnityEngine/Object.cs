@@ -69,7 +69,7 @@ namespace UnityEngine
         [NonSerialized] internal bool m_activeSelf = true;
         [NonSerialized] internal bool m_keepOnLoad;
         [NonSerialized] internal bool m_isAsset;    // a prefab loaded from Resources: not in the scene
-        [NonSerialized] internal bool m_blank;      // stands for art that cannot be had: GetComponent makes what is asked
+        [NonSerialized] internal bool m_blank;      // stands for art that cannot be had: GetComponent makes what it is
         [NonSerialized] internal Transform m_transform;
 
         public string tag = "Untagged";
@@ -120,7 +120,10 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (Component c in m_components) if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
-            if (m_blank && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return Blank.AddBlankComponent(this, type);
+            // A blank object makes engine and plugin parts on demand, and becomes the one game script first asked of it.
+            if (m_blank && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract
+                && (Serialized.IsEngineType(type) || !m_components.Any(c => !c.m_destroyed && !Serialized.IsEngineType(c.GetType()))))
+                return Blank.AddBlankComponent(this, type);
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
@@ -136,8 +139,7 @@ namespace UnityEngine
                 if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
                 list.AddRange(t.gameObject.GetComponents<T>());
             }
-            if (list.Count == 0 && m_blank && typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract)
-                list.Add(GetComponent<T>());
+            if (list.Count == 0 && m_blank && GetComponent(typeof(T)) is T made) list.Add(made);
             return list.ToArray();
         }
 

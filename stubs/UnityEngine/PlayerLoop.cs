@@ -50,10 +50,11 @@ namespace UnityEngine
             s_scenes[name]();
         }
 
-        /// <summary>Forgets every object, invoke, scene and setting: a fresh player (for tests).</summary>
+        /// <summary>Destroys every object (their OnDestroy runs), forgets every invoke, scene and setting: a fresh
+        /// player (for tests).</summary>
         public static void Reset()
         {
-            foreach (GameObject go in s_objects) { go.m_destroyed = true; foreach (Component c in go.m_components) c.m_destroyed = true; }
+            foreach (GameObject go in s_objects.ToList()) if (go.transform.parent == null) DestroyNow(go);
             s_objects.Clear(); s_awoken.Clear(); s_started.Clear(); s_invokes.Clear(); s_destroys.Clear();
             s_scenes.Clear(); s_pendingLoads.Clear();
             QuitRequested = false;

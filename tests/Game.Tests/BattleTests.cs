@@ -179,23 +179,36 @@ public class BattleTests : ArenaTest
         Unit ryu = arena.GetPlayerUnits()[0];
         Run(5f);
 
-        arena.SendMessage("OnPauseButton");
+        for (int i = 0; i < 2; i++)   // the back key twice pauses; once more resumes (the paused clock stands still)
+        {
+            Input.ReleaseKey(KeyCode.Escape);
+            Run(0.1f);
+        }
         Assert.Equal(0f, Time.timeScale);
         Assert.True(arena.m_uiPauseMenu.activeSelf);
-        arena.SendMessage("OnContinueButton");
+        Input.ReleaseKey(KeyCode.Escape);
+        Run(0.1f);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(arena.m_uiPauseMenu.activeSelf);
         arena.SendMessage("OnChangeSpeedButton");
         Assert.Equal(1.5f, Time.timeScale);
         Assert.Equal("spdFast", arena.m_spdChangeBtnSprite.spriteName);
+        arena.SendMessage("OnChangeSpeedButton");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("spdNormal", arena.m_spdChangeBtnSprite.spriteName);
 
         arena.m_uiTeamList.m_teamUnits[0].m_button.Press();
         Assert.Same(ryu, arena.m_uiTeamList.CurrentSelectingUnit());
+        Assert.Equal(UnitDefine.UnitTacticType.Manual, ryu.TacticType());
         Assert.Equal(Vector3.zero, arena.m_uiActionButtonSet.m_unitActionButtons[0].transform.localPosition);
         Unit goblin = ryu.GetAllEnemies()[0];
-        ryu.CommandAttackTarget(goblin);
+        Input.Tap(UnityEngine.Object.FindObjectsOfType<UnitRef>().First(unitRef => unitRef.ContainUnit == goblin).collider);   // attack it
         arena.m_uiActionButtonSet.GetUISkillButton(0, 0).SendMessage("OnButtonPressed");
         Assert.False(ryu.IsStamFull());
         Assert.True(RunUntil(() => ryu.TargetUnit() == goblin && goblin.CurrentHP() < goblin.MaxHP() && ryu.CurrentHP() < ryu.MaxHP(), 20f));
-        ryu.CommandMoveToPoint(new Vector2(-100, 10));
+        Input.Press(arena.collider, new Vector3(-100f, -65f, 0f));   // a touch on the ground: go there
+        Run(0.1f);
+        Input.Release();
         Assert.True(RunUntil(() => ryu.CurrentPosition() == new Vector2(-100, 10), 10f));
 
         int hp = ryu.CurrentHP();

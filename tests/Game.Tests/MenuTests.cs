@@ -98,7 +98,11 @@ public partial class MenuTests : GameTest
         Assert.Equal("", arrangement.m_nodes[2].m_tagText.text);
         Assert.Equal("1 - " + Text("manual"), arrangement.m_nodes[0].m_tagText.text);
 
-        Tap(body, "OnCloseButton");
+        Input.Press(body.m_swipeDector.collider, Vector3.zero);   // a swipe to the right closes the menu
+        Run(0.1f);
+        Input.Press(body.m_swipeDector.collider, new Vector3(10f, 0f, 0f));
+        Run(0.1f);
+        Input.Release();
         Run(2f);
         Assert.Null(Find<UIFormationBody>());
         Assert.Equal("500", camp.m_cashDisplay.m_cashLabel.text);

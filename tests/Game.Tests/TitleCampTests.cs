@@ -33,12 +33,11 @@ public class TitleCampTests : GameTest
         return Find<Camp>();
     }
 
-    static GameObject Tappable<T>(string name) where T : Component
+    // A finger on the NPC: the camp walks to it and it speaks its first line.
+    static void TapAndListen(NPC npc)
     {
-        GameObject go = new GameObject(name);
-        go.AddComponent<BoxCollider>();
-        go.AddComponent<T>();
-        return go;
+        Input.Tap(npc.collider);
+        Assert.True(RunUntil(() => npc.m_lineBubble.activeSelf, 3f));
     }
 
     [Fact]
@@ -171,18 +170,28 @@ public class TitleCampTests : GameTest
     {
         Progress(1, 1);
         Camp camp = OpenCamp();
+        Input.Press(camp.collider, new Vector3(60f, 0f, 0f));   // the ground: the camp walks there
+        Input.Release();
+        Assert.True(RunUntil(() => camp.m_campMover.transform.position.x == 60f, 1f));
+
         NPC kit = camp.m_NPCs[2];
         Assert.Equal("001", kit.ID());
-        camp.m_campMover.CommandMoveToNPC(kit);   // what a tap on the NPC does
-        Assert.True(RunUntil(() => kit.m_lineBubble.activeSelf, 3f));
+        TapAndListen(kit);
+        Assert.Equal(0f, camp.m_campMover.transform.position.x);
         Assert.Equal("I keep my arrows sharp and my eyes open.", kit.m_lineLabel.text);
-        Assert.True(camp.m_npcLineTrigger.activeSelf);
         Assert.False(camp.m_NPCs[0].m_tag.activeSelf);
+        // the tap did nothing else: no dialog, no shop, no more-games page, no second camp
+        Assert.Null(Find<SelectDialog>());
+        Assert.Null(camp.m_shop.animation.LastPlayed);
+        Assert.Empty(PersistentManager<AriesGame>.Instance.Requests);
+        Assert.Single(Object.FindObjectsOfType<Camp>());
 
-        kit.NextLine();   // what a tap on the line trigger does
+        Input.Tap(camp.m_npcLineTrigger.collider);
+        Run(0.1f);
         Assert.False(kit.m_lineBubble.activeSelf);
         Assert.Equal("Good to have you along.", camp.m_campMover.m_lineLabel.text);
-        kit.NextLine();
+        Input.Tap(camp.m_npcLineTrigger.collider);
+        Run(0.1f);
         Assert.False(camp.m_npcLineTrigger.activeSelf);
         Assert.False(camp.m_campMover.m_lineBubble.activeSelf);
         Assert.True(camp.m_NPCs[0].m_tag.activeSelf);
@@ -211,16 +220,29 @@ public class TitleCampTests : GameTest
     }
 
     [Fact]
-    public void LeaveGameDialogQuitsOnlyOnYes()
+    public void TheBackKeyAsksBackToTitleOnceAndToLeaveTwice_QuitsOnlyOnYes()
     {
         OpenCamp();
-        CampSceneMage mage = Find<CampSceneMage>();
-        mage.ShowLeaveGameDialog();   // what a double tap on the back key does
+        Run(0.5f);
+        Input.ReleaseKey(KeyCode.Escape);   // once: back to the title?
+        Run(0.6f);
+        Assert.Equal("Go back to the title screen?", Find<SelectDialog>().m_displayText.text);
+        Find<SelectDialog>().SendMessage("OnLeftButton");
+        Run(0.5f);
+        for (int i = 0; i < 2; i++)   // twice quickly: leave the game?
+        {
+            Input.ReleaseKey(KeyCode.Escape);
+            Run(0.1f);
+        }
         Assert.Equal("Leave the game?", Find<SelectDialog>().m_displayText.text);
         Find<SelectDialog>().SendMessage("OnLeftButton");
         Run(0.5f);
         Assert.False(PlayerLoop.QuitRequested);
-        mage.ShowLeaveGameDialog();
+        for (int i = 0; i < 2; i++)
+        {
+            Input.ReleaseKey(KeyCode.Escape);
+            Run(0.1f);
+        }
         Find<SelectDialog>().SendMessage("OnRightButton");
         Assert.True(PlayerLoop.QuitRequested);
     }
@@ -229,8 +251,8 @@ public class TitleCampTests : GameTest
     public void TappingTheTentAsksThenGoesBackToTitle()
     {
         SLWiz.GetSave().m_hasDoneFirstTimeSelectLang = true;
-        OpenCamp();
-        Input.Tap(Tappable<Tent>("Tent").collider);
+        Camp camp = OpenCamp();
+        Input.Tap(camp.m_tent.collider);
         Run(0.1f);
         Assert.Equal("Go back to the title screen?", Find<SelectDialog>().m_displayText.text);
         Find<SelectDialog>().SendMessage("OnRightButton");
@@ -244,7 +266,9 @@ public class TitleCampTests : GameTest
     {
         SaveTrunk save = Progress(1, 3);
         Camp camp = OpenCamp();
-        camp.OpenUI(NPCData.ActType.EnterArena);
+        TapAndListen(camp.m_NPCs[0]);   // Ryu's line, then the map he opens
+        Assert.Equal("Ready to head out? Let us look at the map.", camp.m_NPCs[0].m_lineLabel.text);
+        Input.Tap(camp.m_npcLineTrigger.collider);
         Assert.True(RunUntil(() => Find<UIMapBody>() != null, 3f));
         UIMapBody map = Find<UIMapBody>();
         Assert.Equal("1-3", map.m_sectionLabel.text);
@@ -279,41 +303,24 @@ public class TitleCampTests : GameTest
     public void MoreGamesAndShopButtonsOpenThePageAndTheShop()
     {
         Camp camp = OpenCamp();
-        GameObject moreGames = new GameObject("MoregameButton");
-        moreGames.SetActive(false);
-        MoregameButton button = moreGames.AddComponent<MoregameButton>();
-        moreGames.AddComponent<BoxCollider>();
-        button.flagobj = new GameObject("Flag");
-        moreGames.SetActive(true);
+        MoregameButton button = Find<MoregameButton>();
         Assert.True(button.flagobj.activeSelf);   // not opened today
 
-        Input.Tap(moreGames.collider);
+        Input.Tap(button.collider);
         Run(0.1f);
-        Assert.Equal("showMoregame lpzx: nothing shown", PersistentManager<AriesGame>.Instance.Requests.Last());
+        Assert.Equal(new[] { "showMoregame lpzx: nothing shown" }, PersistentManager<AriesGame>.Instance.Requests);
         Assert.False(button.flagobj.activeSelf);
         Assert.Equal(System.DateTime.Now.DayOfYear, PlayerPrefs.GetInt("dayofyear"));
+        Input.Tap(Find<MoregameButton2>().collider);
+        Run(0.1f);
+        Assert.Equal("showMoregame gdyx: nothing shown", PersistentManager<AriesGame>.Instance.Requests.Last());
+        Assert.Null(camp.m_shop.animation.LastPlayed);
 
-        Input.Tap(Tappable<ShopButton>("ShopButton").collider);
+        Input.Tap(Find<ShopButton>().collider);
         Run(0.1f);
         Assert.Equal("SlidInScroll", camp.m_shop.animation.LastPlayed);
         Assert.False(camp.m_NPCs[0].m_tag.activeSelf);
-    }
-
-    [Fact]
-    public void SwipingRightOnTheDetectorCallsItsDelegate()
-    {
-        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-        GameObject go = Tappable<UISwipeDetector>("Swipe");
-        int swipes = 0;
-        go.GetComponent<UISwipeDetector>().SetOnSwipeRightDelegate(() => swipes++);
-        Input.Press(go.collider, Vector3.zero);
-        Run(0.05f);
-        Input.Press(go.collider, new Vector3(-5f, 0f, 0f));   // leftwards: nothing
-        Run(0.05f);
-        Assert.Equal(0, swipes);
-        Input.Press(go.collider, new Vector3(10f, 0f, 0f));
-        Run(0.05f);
-        Assert.True(swipes > 0);
-        Input.Release();
+        Assert.Equal(2, PersistentManager<AriesGame>.Instance.Requests.Count);
+        Assert.Null(Find<SelectDialog>());
     }
 }
