@@ -72,9 +72,9 @@ public class BattleTests : ArenaTest
         Assert.Equal(5, unit.Level());
         Assert.Equal(new Vector2(-60, 20), unit.CurrentPosition());
         Assert.Equal(UnitDefine.UnitTacticType.Auto, unit.TacticType());
-        Assert.Equal((228 + 5) * 110 / 100, unit.MaxHP());
+        Assert.Equal(228 + 5, unit.MaxHP());
         Assert.Equal(8 + 4 + 1, unit.Def());
-        Assert.Equal(29, unit.Atk());
+        Assert.Equal(29 * 110 / 100, unit.Atk());
     }
 
     [Fact]

@@ -178,6 +178,34 @@ public partial class MenuTests : GameTest
     }
 
     [Fact]
+    public void Formation_UnlockTheLastOneAndReopenTheSelector()
+    {
+        SaveTrunk save = SLWiz.GetSave();   // main line done, eleven formations open: the selector pages on to the last
+        save.m_chapterProgress = 8;
+        for (int i = 0; i < 11; i++) save.m_formationTypeEnable[i] = true;
+        save.AddCash(GameDef.FormationUnlockFee[11]);
+        Camp camp = OpenCamp();
+        UIFormationBody body = OpenMenu<UIFormationBody>(camp, NPCData.ActType.Formation);
+        UIFormationSelector selector = body.m_formationSelector;
+        Tap(body.m_formationArrangement, "OnSwitchFormationBtn");
+        Run(1f);
+        Assert.True(selector.m_rightArrowBtn.activeSelf);
+        Tap(selector, "OnRightArrow");
+
+        UIFormationBrick last = selector.m_bricks[3];
+        Tap(last, "OnPress");
+        TapDialog<SelectDialog>("OnRightButton");
+        Assert.True(Notified("notify_unlock_success"));
+        Tap(last, "OnPress");
+        Run(1f);
+        Tap(body.m_formationArrangement, "OnSwitchFormationBtn");
+        Run(1f);
+        Assert.Equal(11, last.m_formationType);
+        Assert.True(last.m_selectToggle.gameObject.activeSelf);
+        Assert.True(Reloaded().m_formationTypeEnable[11]);
+    }
+
+    [Fact]
     public void Buddies_BrowseLevelExpStatsWithEquipmentBioAndRating()
     {
         // Kit, half way to level 2, with a bracer whose addition raises health by 3
@@ -248,8 +276,8 @@ public partial class MenuTests : GameTest
         Tap(body.m_buddyTabs, "OnTabButton1");
         Tap(body.m_buddySelector, "OnRightArrow");
         Tap(body.m_buddySkill, "OnShowSpellInfo");
-        // the skill's actions read its numbers at its level (1 to 6)
-        string rate = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Skill, GameDef.UsingLanguage, "effectRate") + ": " + Hermes.GetSkillSpecific().s00900902_effectRate[1];
+        // the skill's actions read its numbers at its level - 1 (Unit: new Skill(id, level - 1, ...))
+        string rate = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Skill, GameDef.UsingLanguage, "effectRate") + ": " + Hermes.GetSkillSpecific().s00900902_effectRate[0];
         Assert.Contains(rate, Find<UISkillInfoDialog>().m_propertyText.text);
     }
 

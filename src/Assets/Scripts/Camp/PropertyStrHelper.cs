@@ -5,7 +5,7 @@ using System.Reflection;
 public static class PropertyStrHelper
 {
     // What the skill costs and does at the level: its level data, then its own per-level numbers in
-    // SkillSpecific (the arrays named s<skillID>_<property>, read at the level as the skill's actions read them).
+    // SkillSpecific (the arrays named s<skillID>_<property>, read at level - 1 as the skill's actions read them).
     public static string GetSkillProperty(GameDef.Language lang, string skillID, int level)
     {
         string propertyStr = string.Empty;
@@ -26,7 +26,7 @@ public static class PropertyStrHelper
             {
                 System.Array values = (System.Array)field.GetValue(skillSpecific);
                 string property = field.Name.Substring(prefix.Length);
-                propertyStr += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Skill, lang, property) + ": " + values.GetValue(level).ToString() + "\n";
+                propertyStr += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Skill, lang, property) + ": " + values.GetValue(level - 1).ToString() + "\n";
             }
         }
 

@@ -6,15 +6,15 @@ public class FormationBuffedStats
     // Percent raise per formation type:   HP, MP, Atk, Def, ASpd, MoveSpeed
     public static int[][] FORMATION_BUFF_RATES = new int[][] {
         new int[] {  0,  0,  0,  0,  0,  0 },
-        new int[] { 10,  0,  0,  0,  0,  0 },
-        new int[] {  0,  0,  0, 10,  0,  0 },
         new int[] {  0,  0, 10,  0,  0,  0 },
-        new int[] {  0,  0,  0,  0, 10,  0 },
-        new int[] {  0, 10,  0,  0,  0,  0 },
+        new int[] {  0,  0,  0, 10,  0,  0 },
         new int[] {  0,  0,  0,  0,  0, 10 },
-        new int[] {  5,  0,  0,  5,  0,  0 },
+        new int[] {  0, 10,  0,  0,  0,  0 },
         new int[] {  0,  0,  5,  0,  5,  0 },
+        new int[] {  0,  0,  0,  0, 10,  0 },
         new int[] {  5,  0,  5,  0,  0,  0 },
+        new int[] { 10,  0,  0,  0,  0,  0 },
+        new int[] {  5,  0,  0,  5,  0,  0 },
         new int[] {  0,  5,  0,  0,  5,  0 },
         new int[] {  5,  5,  5,  5,  5,  5 },
     };

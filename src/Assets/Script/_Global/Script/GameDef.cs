@@ -97,8 +97,8 @@ public static class GameDef
     public static int[] ManualMemberMaxCount = new int[] { 1, 2, 2 };
     public static int[] FormationUpgradeFee = new int[] { 1000, 5000, 0 };
 
-    // By how many formation types are already unlocked
-    public static int[] FormationUnlockFee = new int[] { 0, 500, 800, 1200, 1600, 2000, 2500, 3000, 3500, 4000, 5000, 6000 };
+    // By how many formation types are already unlocked (at least 1; all 12: nothing left to unlock)
+    public static int[] FormationUnlockFee = new int[] { 0, 500, 800, 1200, 1600, 2000, 2500, 3000, 3500, 4000, 5000, 6000, 0 };
 
     // Usable places of each formation type: 4 columns from the front, 3 rows (top, middle, bottom) each,
     // in the order of Arena's formation slots.
