@@ -82,6 +82,45 @@ public class DebugMenuTests : GameTest
         Assert.Equal((int)GameDef.RequireTotalExpForLevel(5), save.m_characterList[0].m_experience);
     }
 
+    // All twelve characters have their data: one of the quick characters shows in the buddy book and fights in the team.
+    [Fact]
+    public void AQuickCharacterOpensInTheBuddyBookAndFights()
+    {
+        SaveTrunk save = SLWiz.GetSave();
+        for (int i = 0; i < save.m_tutorialFlags.Length; i++) save.m_tutorialFlags[i] = true;
+        save.SaveTutorialProgress();
+        Camp camp = OpenDebugMenu();
+        Press("Quick Characters");
+        Press("lv 6");
+        Press("Back");
+        Press("Close");
+        Run(1f);
+
+        camp.OpenUI(NPCData.ActType.BuddyCollection);
+        Run(2f);
+        UIBuddyCollectionBody body = Find<UIBuddyCollectionBody>();
+        body.m_buddySelector.SendMessage("OnRightArrow");
+        body.m_buddySelector.SendMessage("OnRightArrow");
+        Assert.Equal("003", body.m_buddySelector.m_displayingCharacterName.spriteName);
+        Assert.Equal("Lv6", body.m_buddyInfo.m_expBar.m_lvText.text);
+        Assert.EndsWith(Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "role_dmg"), body.m_buddyInfo.m_role.text);
+        body.m_buddyTabs.SendMessage("OnTabButton2");
+        Assert.Equal(Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Unit, GameDef.UsingLanguage, "003_bio"), body.m_buddyBio.m_bioText.text);
+        Assert.NotEmpty(body.m_buddyBio.m_bioText.text);
+
+        SaveCharacter hana = save.GetSaveCharacter("003");
+        hana.m_arenaFormationPos = 4;
+        hana.m_arenaPartyOrder = 4;
+        hana.Save();
+        save.m_viewProgress = 1;
+        Open("Play");
+        Arena arena = Find<Arena>();
+        Assert.True(RunUntil(() => arena.GetPlayerUnits().Count == 5, 20f));
+        Assert.Contains(arena.GetPlayerUnits(), u => u.CharacterID() == "003");
+        Assert.True(RunUntil(() => Find<LevelDirector>().m_arenaScoreBoard.m_scoreBoardBody.gameObject.activeSelf, 120f));
+        Assert.True(BattleStatistic.TotalDamageOutputByCharacter["003"] > 0);
+    }
+
     [Fact]
     public void EquipmentPageAddsAndDeletesStorageItems()
     {
