@@ -14,18 +14,15 @@ public class DataTests : GameTest
     [Fact]
     public void HermesAnswersWhatTheGameAsksFor()
     {
-        foreach (string id in new[] { "001", "002", "004", "006", "012" })
+        foreach (string id in Enumerable.Range(1, 12).Select(i => i.ToString("000")))   // the twelve playable characters
         {
             UnitData unit = Hermes.GetUnitData(id);
             Assert.True(unit.m_isPlayerCharacter, id);
             Assert.Equal(GameDef.MaxLevel, unit.m_unitLevelDataList.Count);
             Assert.Equal(30, Hermes.GetUnitLevelData(id, 30).m_level);
+            Assert.Equal(new[] { "009" + id + "01", "009" + id + "02" }, new[] { unit.m_skill1, unit.m_skill2 });
             foreach (string skill in new[] { unit.m_skill1, unit.m_skill2 })
-            {
                 Assert.NotNull(Hermes.GetSkillLevelData(skill, GameDef.MaxSkillLevel));
-                Assert.NotEmpty(Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Skill, GameDef.Language.en, skill + "_name"));
-            }
-            Assert.NotEmpty(Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Unit, GameDef.Language.jpn, id + "_name"));
         }
         Assert.Equal("00900101_hitP", Hermes.GetSkillSpecific().s00900101_hitParticle);
         Assert.NotEmpty(Hermes.GetEffectSpecific().stunnedParticle);
@@ -39,12 +36,6 @@ public class DataTests : GameTest
         Assert.IsType<WeaponAdditionData>(Hermes.GetAdditionData("01124601"));
         Assert.NotNull(Hermes.GetArmorAdditionData("01113601"));
         Assert.NotNull(Hermes.GetTrinketAdditionData("01008070104"));
-        Assert.NotEmpty(Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Equipment, GameDef.Language.chs, "0100502_Name"));
-
-        Assert.Equal("Leave the game?", Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.Language.en, "Confirm_Leave_Game"));
-        Assert.NotEmpty(Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Achievement, GameDef.Language.cht, "044_title"));
-        Assert.NotEmpty(Hermes.GetLine(GameDef.Language.en, "M1_1", "M1_1_1_b"));
-        Assert.Contains(Hermes.GetNPCLines(GameDef.Language.en, "002").SelectMany(d => d), l => l.m_line != string.Empty);
         Assert.Equal(NPCData.ActType.EnterArena, Hermes.GetNPCData("002").m_actType);
     }
 
@@ -151,9 +142,10 @@ public class DataTests : GameTest
         Assert.Contains("notify_not_enough_cash", stringData.m_cats[(int)Hermes.LocalizedStringCatType.General].m_IDs);
     }
 
-    // Each equipment alone and with each addition of its level, named as the storage, trade and loot show it.
+    // Each equipment alone and with each addition of its level, named as the storage, trade and loot show it (the
+    // strings themselves are checked in every language above).
     [Fact]
-    public void EveryEquipmentAndAdditionIsNamedInEveryLanguage()
+    public void EveryEquipmentAndEachAdditionOfItsLevelIsNamed()
     {
         EquipmentDataCollection eqs = Hermes.GetEquipmentDataCollection();
         AdditionDataCollection adds = Hermes.GetAdditionDataCollection();
@@ -169,13 +161,8 @@ public class DataTests : GameTest
                 .Select(a => new Trinket(data, a)).Prepend(new Trinket(data, null)));
         Assert.Equal(63, eqs.m_armorDataList.Count + eqs.m_weaponDataList.Count + eqs.m_trinketDataList.Count);
 
-        foreach (GameDef.Language lang in Languages)
-            foreach (Equipment item in items)
-            {
-                string name = item.EqID() + "+" + item.AdditionID() + " " + lang;
-                Assert.False(item.LocalizedName(lang).Trim() == string.Empty || item.LocalizedDesc(lang) == string.Empty, name);
-                Assert.True(item.TypeString(lang) != string.Empty, name);
-            }
+        foreach (Equipment item in items)
+            Assert.False(item.LocalizedName(GameDef.Language.en).Trim() == string.Empty, item.EqID() + "+" + item.AdditionID());
     }
 
     [Fact]

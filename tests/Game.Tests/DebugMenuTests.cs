@@ -154,6 +154,8 @@ public class DebugMenuTests : GameTest
         Ekho.m_audioSourceMainBGMChannel.volume = 0.2f;   // what its slider sets
         Press("Back");
         Assert.Equal(0.2f, PlayerPrefs.GetFloat("BGMVolume"));
+        Open("Camp");   // the next scene's sound manager starts at the kept volume
+        Assert.Equal(0.2f, Ekho.m_audioSourceMainBGMChannel.volume);
     }
 
     [Fact]

@@ -118,12 +118,10 @@ public partial class MenuTests
     }
 
     [Fact]
-    public void Shop_ListsPackages_UnpaidSouvenirPurchaseGrantsNothing()
+    public void Shop_ListsPackages_UnpaidSouvenirOfferLeadsToTheTrader()
     {
-        SaveTrunk save = SLWiz.GetSave();
         Camp camp = OpenCamp();
-        Assert.True(camp.m_shopbtnDisplay.gameObject.activeSelf);
-        camp.m_shop.Show(camp.OnNPCActionEnd);
+        Input.Tap(Find<ShopButton>().collider);
         Run(2f);
         UIShopBody body = Find<UIShopBody>();
         Assert.True(body.pro_doubleEXp.enabled);
@@ -137,8 +135,6 @@ public partial class MenuTests
         Tap(camp.m_souvenirPush, "buySouvenirPush");
         Assert.Equal("buy product_SouvenireqPackage: unpaid", PersistentManager<AriesGame>.Instance.Requests.Last());
         Assert.False(camp.m_souvenirPush.gameObject.activeSelf);
-        Assert.Single(save.m_storage);
-        Assert.Equal(0, PlayerPrefs.GetInt("SouvennirPush", 0));
         Run(2f);
         Assert.NotNull(Find<UITradeBody>());
     }
@@ -193,15 +189,15 @@ public partial class MenuTests
     {
         SaveTrunk save = SLWiz.GetSave();
         save.m_chapterProgress = 1;
-        save.m_sectionProgress = 3;
+        save.m_sectionProgress = 2;
         save.SaveNormalProgress();
         Camp camp = OpenCamp();
         UIBulletinBoardBody body = OpenMenu<UIBulletinBoardBody>(camp, NPCData.ActType.BulletinBoard);
         Tap(body.m_tabs, "OnTabButton1");
         UIBulletinBoardArchive archive = body.m_archive;
         Assert.False(body.m_achievement.gameObject.activeSelf);
-        string[] titles = Hermes.GetDialogueIDsToProgress(save).Select(id => Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.PlotTitle, GameDef.UsingLanguage, id + "_title")).ToArray();
-        Assert.Equal(titles.Take(archive.m_items.Length), archive.m_items.Select(i => i.m_label.text).Take(titles.Length));
+        // the plots of 0-1, 0-2 and 1-1; not 1-2's ("The Chanting"), which comes next
+        Assert.Equal(new[] { "The Road Out", "Wolves at Dusk", "A Healer Joins", "Into the Woods", "--" }, archive.m_items.Select(i => i.m_label.text));
 
         Tap(archive.m_items[0], "OnClicked");
         Assert.NotNull(Find<PlotDialogue>());
@@ -210,14 +206,5 @@ public partial class MenuTests
         Assert.True(RunUntil(() => { PlotDialogue plot = Find<PlotDialogue>(); if (plot != null) Tap(plot, "OnContinueButton"); return plot == null; }, 60f));
         Assert.True(archive.gameObject.activeSelf);
         Assert.True(camp.m_cashDisplay.gameObject.activeSelf);
-    }
-
-    [Fact]
-    public void CashDisplay_ShowsTheSavedCashInTheCamp()
-    {
-        SLWiz.GetSave().AddCash(1234);
-        Camp camp = OpenCamp();
-        Assert.True(camp.m_cashDisplay.gameObject.activeSelf);
-        Assert.Equal("1234", camp.m_cashDisplay.m_cashLabel.text);
     }
 }

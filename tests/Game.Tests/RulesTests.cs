@@ -38,19 +38,6 @@ public class RulesTests : GameTest
         Assert.Equal(300, AchievementHelper.GetReward(0));
     }
 
-    // After the last main-line chapter the camp reads chapter 8 and shows the advance mode's NPCs.
-    [Fact]
-    public void TheCampAfterTheMainLineOpensWithItsNpcs()
-    {
-        Camp camp = OpenCamp(8, 0);
-        Assert.Equal(1, SLWiz.GetSave().m_sectionProgress);
-        Assert.Equal("Board", camp.m_NPCs[4].ID());
-        Assert.EndsWith("_a", camp.m_NPCs[0].ID());
-        camp.OpenUI(NPCData.ActType.EnterArena);
-        Run(1f);
-        Assert.Equal("7-5", Find<UIMapBody>().m_sectionLabel.text);
-    }
-
     [Fact]
     public void EachAchievementRuleReadsTheSave()
     {

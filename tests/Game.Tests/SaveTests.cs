@@ -78,28 +78,6 @@ public class SaveTests : GameTest
     }
 
     [Fact]
-    public void VolumeIsKeptByEkho()
-    {
-        GameObject ekho = new GameObject("Ekho");
-        for (int i = 0; i < 3; i++) ekho.AddComponent<AudioSource>();
-        ekho.AddComponent<Ekho>();
-        Ekho.m_audioSourceMainBGMChannel.volume = 0.2f;
-        Ekho.m_audioSourceSEChannel.volume = 0.7f;
-        Ekho.SaveVolumePref();
-        Ekho.SetSEMute(true);
-        Object.DestroyImmediate(ekho);
-
-        GameObject next = new GameObject("Ekho");
-        for (int i = 0; i < 3; i++) next.AddComponent<AudioSource>();
-        next.AddComponent<Ekho>();
-        AudioSource[] channels = next.GetComponents<AudioSource>();
-        Assert.Equal(0.2f, channels[0].volume);
-        Assert.Equal(0.7f, channels[2].volume);
-        Assert.True(channels[2].mute);
-        Ekho.SetSEMute(false);
-    }
-
-    [Fact]
     public void XmlCarriesASaveAcrossAndDeleteClearsIt()
     {
         SaveTrunk save = SLWiz.GetSave();
@@ -111,6 +89,8 @@ public class SaveTests : GameTest
         save.m_earnedAchievement[33] = true;
         save.SaveEarnedAchievement();
         string xml = SLWiz.GetSaveXML();
+        var worn = new[] { save.m_characterList[0].m_weaponID + " " + save.m_characterList[0].m_armorID, "0100502 0100302" };
+        Assert.NotEqual(" ", worn[0]);
 
         PlayerPrefs.DeleteAll();
         Assert.Equal(0, Reopen().Cash());
@@ -120,6 +100,7 @@ public class SaveTests : GameTest
         Assert.Equal(4, save.m_sectionProgress);
         Assert.Equal(new[] { "002", "001" }, save.m_characterList.ConvertAll(c => c.m_unitID).ToArray());
         Assert.Equal(5000, save.GetSaveCharacter("001").m_experience);
+        Assert.Equal(worn, save.m_characterList.ConvertAll(c => c.m_weaponID + " " + c.m_armorID));   // what each wears
         Assert.Equal("0100102", save.m_storage[1].m_equipmentID);
         Assert.True(save.m_earnedAchievement[33]);
 

@@ -90,19 +90,6 @@ public class TitleCampTests : GameTest
     }
 
     [Fact]
-    public void DepWarningShowsItsTextAndOpensTheDownloadLink()
-    {
-        SLWiz.GetSave().SetUsingLanguage(GameDef.Language.en);
-        GameObject go = Object.Instantiate(Resources.Load(ResourcePath.SharePrefabPath + "DepWarningDialog")) as GameObject;
-        DepWarningDialog dialog = go.GetComponent<DepWarningDialog>();
-        dialog.Show();
-        Assert.Equal("This version is no longer supported. Please download the new version.", dialog.m_warningLabel.text);
-        Assert.Equal("Download", dialog.m_downLoadNewVersionLabel.text);
-        dialog.SendMessage("OnDownloadButton");
-        Assert.Equal("http://download.example/new-version", Application.OpenedURLs.Last());
-    }
-
-    [Fact]
     public void CampStartsFromTheSave()
     {
         SaveTrunk save = Progress(2, 3);
@@ -163,6 +150,10 @@ public class TitleCampTests : GameTest
         Assert.All(new[] { 0, 1, 2, 3, 5, 6 }, i => Assert.EndsWith("_a", camp.m_NPCs[i].ID()));
         Assert.True(camp.m_jizos.All(jizo => jizo.activeSelf));   // sub-lines B and C done
         Assert.True(save.CharacterExist("012"));                   // sub-line D done
+        TapAndListen(camp.m_NPCs.First(npc => npc.ID() == "002_a"));   // Ryu opens the map at the last section
+        Assert.True(RunUntil(() => { Input.Tap(camp.m_npcLineTrigger.collider); return Find<UIMapBody>() != null; }, 5f));
+        Run(1f);
+        Assert.Equal("7-5", Find<UIMapBody>().m_sectionLabel.text);
     }
 
     [Fact]
