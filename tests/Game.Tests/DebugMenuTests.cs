@@ -4,9 +4,11 @@ using Xunit;
 
 public class DebugMenuTests : GameTest
 {
-    // The camp open from the save, its debug menu shown (the UFO's act).
+    // The camp open from the save of a player past the tutorials, its debug menu shown (the UFO's act).
     static Camp OpenDebugMenu()
     {
+        SaveTrunk save = SLWiz.GetSave();
+        for (int i = 0; i < save.m_tutorialFlags.Length; i++) save.m_tutorialFlags[i] = true;
         Open("Camp");
         Assert.True(RunUntil(() => Find<Camp>() != null && Find<Camp>().collider.enabled, 10f));
         Camp camp = Find<Camp>();

@@ -228,7 +228,7 @@ public class TitleCampTests : GameTest
     [Fact]
     public void TappingTheTentAsksThenGoesBackToTitle()
     {
-        SLWiz.GetSave().m_hasDoneFirstTimeSelectLang = true;
+        Progress(0, 1).m_hasDoneFirstTimeSelectLang = true;
         OpenCamp();
         Input.Tap(Tappable<Tent>("Tent").collider);
         Run(0.1f);
