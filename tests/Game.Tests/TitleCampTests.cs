@@ -241,7 +241,7 @@ public class TitleCampTests : GameTest
     [Fact]
     public void TappingTheTentAsksThenGoesBackToTitle()
     {
-        SLWiz.GetSave().m_hasDoneFirstTimeSelectLang = true;
+        Progress(0, 1).m_hasDoneFirstTimeSelectLang = true;
         Camp camp = OpenCamp();
         Input.Tap(camp.m_tent.collider);
         Run(0.1f);
