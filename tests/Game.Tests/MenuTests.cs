@@ -233,6 +233,9 @@ public partial class MenuTests : GameTest
         Tap(body.m_buddyTabs, "OnTabButton3");
         Run(1.5f);
         Assert.Equal(new[] { 1f, 2f / 7f, 0f, 0f, 0f }, body.m_buddyAspect.m_rattingBars.Select(b => b.m_bar.scale.x).ToArray());
+
+        Tap(body.m_buddySelector, "OnLeftArrow");
+        Assert.Equal("002", body.m_buddySelector.m_displayingCharacterName.spriteName);
     }
 
     [Fact]

@@ -213,6 +213,7 @@ public class TitleCampTests : GameTest
     [Fact]
     public void TheBackKeyAsksBackToTitleOnceAndToLeaveTwice_QuitsOnlyOnYes()
     {
+        Progress(0, 1);
         OpenCamp();
         Run(0.5f);
         Input.ReleaseKey(KeyCode.Escape);   // once: back to the title?
