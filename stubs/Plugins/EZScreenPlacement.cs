@@ -1,10 +1,8 @@
-// Stand-in for EZ GUI's EZScreenPlacement: keeps the camera it places its object against (nothing is laid out).
+// Stand-in for EZ GUI's EZScreenPlacement: nothing is placed or laid out.
 using UnityEngine;
 
 public class EZScreenPlacement : MonoBehaviour
 {
-    public Camera renderCamera;
-
-    public void SetCamera(Camera cam) { renderCamera = cam; }
+    public void SetCamera(Camera cam) { }
     public void PositionOnScreen() { }
 }

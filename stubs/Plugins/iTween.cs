@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType { linear, easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic, easeInSine, easeOutSine, easeInOutSine, easeOutBack, easeOutExpo, easeInExpo, easeInBack, spring, punch }
+    public enum EaseType { linear, easeOutQuad, easeOutCubic, easeOutExpo }
 
     enum Kind { Move, Value, Audio }
 
@@ -70,16 +70,9 @@ public class iTween : MonoBehaviour
     {
         switch (type)
         {
-            case EaseType.easeInQuad: return t * t;
             case EaseType.easeOutQuad: return t * (2f - t);
-            case EaseType.easeInOutQuad: return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
-            case EaseType.easeInCubic: return t * t * t;
             case EaseType.easeOutCubic: { float u = t - 1f; return u * u * u + 1f; }
-            case EaseType.easeInSine: return 1f - Mathf.Cos(t * Mathf.PI / 2f);
-            case EaseType.easeOutSine: return Mathf.Sin(t * Mathf.PI / 2f);
             case EaseType.easeOutExpo: return t >= 1f ? 1f : 1f - Mathf.Pow(2f, -10f * t);
-            case EaseType.easeInExpo: return t <= 0f ? 0f : Mathf.Pow(2f, 10f * (t - 1f));
-            case EaseType.easeInOutSine: return -0.5f * (Mathf.Cos(Mathf.PI * t) - 1f);
             default: return t;
         }
     }

@@ -1,5 +1,5 @@
-// Stand-in for the 2D Toolkit plugin (tk2d): sprites and text meshes keep their sprite name, color, scale and
-// text; the sprite animator plays named clips, a clip with no frames ending after a short fixed time.
+// Stand-in for the 2D Toolkit plugin (tk2d): sprites keep their sprite name, color and scale, text meshes their
+// text and colors; the sprite animator plays named clips, a clip with no frames ending after a short fixed time.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -20,10 +20,9 @@ public class tk2dBaseSprite : MonoBehaviour
     public string spriteName = string.Empty;
     public Color color = Color.white;
     public Vector3 scale = Vector3.one;
-    public tk2dSpriteCollectionData Collection;
 
     public void SetSprite(string name) { spriteName = name; }
-    public void SetSprite(tk2dSpriteCollectionData collection, string name) { Collection = collection; spriteName = name; }
+    public void SetSprite(tk2dSpriteCollectionData collection, string name) { spriteName = name; }
 }
 
 public class tk2dSprite : tk2dBaseSprite
@@ -64,7 +63,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
     public readonly List<string> Played = new List<string>();
 
     public tk2dBaseSprite Sprite { get { return GetComponent<tk2dBaseSprite>(); } }
-    public tk2dSpriteAnimationClip CurrentClip { get { return m_current; } }
     public bool Playing { get { return m_current != null && !m_paused && m_elapsed < m_current.Duration; } }
 
     public tk2dSpriteAnimationClip GetClipByName(string name)
@@ -84,7 +82,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
     }
     public void Play() { if (m_current != null) Play(m_current); }
     public bool IsPlaying(string name) { return Playing && m_current.name == name; }
-    public bool IsPlaying(tk2dSpriteAnimationClip clip) { return Playing && m_current == clip; }
     public void Stop() { m_current = null; }
     public void Pause() { m_paused = true; }
     public void Resume() { m_paused = false; }
@@ -98,10 +95,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
 public class tk2dAnimatedSprite : tk2dSprite
 {
     tk2dSpriteAnimator Animator { get { return GetComponent<tk2dSpriteAnimator>() ?? gameObject.AddComponent<tk2dSpriteAnimator>(); } }
-    public void Play(string name) { Animator.Play(name); }
     public void Play() { Animator.Play(); }
-    public void Stop() { Animator.Stop(); }
-    public bool IsPlaying(string name) { return Animator.IsPlaying(name); }
 }
 
 public class tk2dFontData : Object
@@ -113,9 +107,7 @@ public class tk2dTextMesh : MonoBehaviour
     public string text = string.Empty;
     public Color color = Color.white;
     public Color color2 = Color.white;
-    public Vector3 scale = Vector3.one;
     public tk2dFontData font;
-    public int maxChars = 16;
 
     public void Commit() { }
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] m_bytes;
-        public TextAsset() : this(new byte[0]) { }
         public TextAsset(byte[] bytes) { m_bytes = bytes; }
         public string text { get { return Encoding.UTF8.GetString(m_bytes).TrimStart('\uFEFF'); } }
     }
@@ -21,10 +20,7 @@ namespace UnityEngine
     public class Font : Object { }
     public class Material : Object
     {
-        public Color color = Color.white;
-        readonly System.Collections.Generic.Dictionary<string, float> m_floats = new System.Collections.Generic.Dictionary<string, float>();
-        public void SetFloat(string property, float value) { m_floats[property] = value; }
-        public float GetFloat(string property) { float v; return m_floats.TryGetValue(property, out v) ? v : 0f; }
+        public void SetFloat(string property, float value) { }
     }
 
     public class Renderer : Component
@@ -39,22 +35,18 @@ namespace UnityEngine
     }
     public class BoxCollider : Collider
     {
-        public Vector3 center;
-        public Vector3 size = Vector3.one;
     }
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
 
     public class Camera : Behaviour
     {
         public float orthographicSize = 160f;
-        public Color backgroundColor = Color.black;
 
         public static Camera main
         {
@@ -76,7 +68,6 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
-        public Color color = Color.white;
         public float intensity = 1f;
     }
 
@@ -94,14 +85,11 @@ namespace UnityEngine
         public int priority = 128;
         public bool playOnAwake = true;
         public bool isPlaying { get; private set; }
-        /// <summary>Every clip this source was told to play, in order (nothing is heard).</summary>
-        public readonly List<AudioClip> Played = new List<AudioClip>();
 
-        public void Play() { isPlaying = clip != null; if (clip != null) Played.Add(clip); }
+        public void Play() { isPlaying = clip != null; }
         public void PlayDelayed(float delay) { Play(); }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { if (c != null) Played.Add(c); }
+        public void PlayOneShot(AudioClip c) { }
         public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
         public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
         public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) { }
@@ -127,10 +115,7 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public string name;
         public AnimationClip clip;
-        public float time;
-        public bool enabled;
         public float length { get { return clip != null ? clip.length : Animation.ClipTime; } }
     }
 
@@ -154,7 +139,7 @@ namespace UnityEngine
             get
             {
                 AnimationState s;
-                if (!m_states.TryGetValue(name, out s)) m_states[name] = s = new AnimationState { name = name };
+                if (!m_states.TryGetValue(name, out s)) m_states[name] = s = new AnimationState();
                 return s;
             }
         }
@@ -169,13 +154,11 @@ namespace UnityEngine
             if (s.clip == null && clip != null && clip.name == name) s.clip = clip;
             m_playedAt = Time.time;
             m_nextEvent = 0;
-            s.enabled = true;
-            s.time = 0f;
             m_playingUntil = Time.time + s.length;
             Played.Add(name);
             return true;
         }
-        public void Blend(string name) { this[name].enabled = true; }
+        public void Blend(string name) { }
         public void Stop() { m_playing = null; }
         public void Stop(string name) { if (m_playing == name) m_playing = null; }
         public void Sample() { }
@@ -194,7 +177,6 @@ namespace UnityEngine
                 gameObject.SendMessage(e.functionName, e);
             }
         }
-        public bool IsPlaying(string name) { return m_playing == name && isPlaying; }
         /// <summary>The clip last played (not a Unity member).</summary>
         public string LastPlayed { get { return Played.Count > 0 ? Played[Played.Count - 1] : null; } }
     }
@@ -203,6 +185,5 @@ namespace UnityEngine
     {
         public static Color color { get; set; }
         public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
     }
 }

@@ -11,7 +11,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public class SerializeField : Attribute { }
     public class HideInInspector : Attribute { }
     public class ExecuteInEditMode : Attribute { }
 
@@ -45,11 +44,8 @@ namespace UnityEngine
             if (!Quiet) System.Console.WriteLine(line);
         }
         public static void Log(object message) { Write("", message); }
-        public static void Log(object message, Object context) { Write("", message); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
     }
 
 
@@ -71,16 +67,16 @@ namespace UnityEngine
         public static void OpenURL(string url) { Debug.Log("[Application] OpenURL " + url); OpenedURLs.Add(url); }
     }
 
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public static class Screen
     {
-        public static int width { get; set; } = 960;
-        public static int height { get; set; } = 640;
+        public static int width { get; } = 960;
+        public static int height { get; } = 640;
         public static int sleepTimeout { get; set; }
     }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
     /// <summary>No keyboard or touch. The mouse button is pressed only when a caller touches a collider (not Unity
     /// members: Press, Release, Tap); while it is held, and in the frame it goes up, rays hit that collider. A key
@@ -128,19 +124,13 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
     /// <summary>No geometry: a ray hits only the collider the caller touches (see Input), at the touched point.</summary>
     public static class Physics
     {
         public static bool Raycast(Ray ray, out RaycastHit hit) { return Input.Touching(out hit); }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Input.Touching(out hit); }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) { return Input.Touching(out hit); }
         public static RaycastHit[] RaycastAll(Ray ray) { RaycastHit hit; return Input.Touching(out hit) ? new[] { hit } : new RaycastHit[0]; }
-        public static RaycastHit[] RaycastAll(Ray ray, float distance) { return RaycastAll(ray); }
-        public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask) { return RaycastAll(ray); }
     }
 
     public static class RenderSettings
@@ -168,7 +158,6 @@ namespace UnityEngine
         public static void RegisterPrefab(string path, Action<GameObject> setup) { s_prefabSetups[path] = setup; s_cache.Clear(); }
 
         public static Object Load(string path) { return Load(path, null); }
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type type)
         {
             Object cached;

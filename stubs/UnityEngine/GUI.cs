@@ -17,10 +17,6 @@ namespace UnityEngine
         public static Color backgroundColor { get; set; } = Color.white;
         public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
 
-        /// <summary>Every label and button text drawn in the last OnGUI pass (not a Unity member).</summary>
-        public static readonly List<string> Drawn = new List<string>();
-        static readonly List<string> s_drawing = new List<string>();
-
         /// <summary>Presses the button with this label, or "label/button" for the one after that label, in the next OnGUI pass (not a Unity member).</summary>
         public static void Press(string label) { s_pressed.Add(label); }
         /// <summary>Types text into the text field that follows this label in the next OnGUI pass (not a Unity member).</summary>
@@ -28,22 +24,15 @@ namespace UnityEngine
 
         internal static void EndFrame()
         {
-            if (s_drawing.Count > 0 || s_pressed.Count > 0)
-            {
-                Drawn.Clear();
-                Drawn.AddRange(s_drawing);
-            }
-            s_drawing.Clear();
             s_pressed.Clear();
             s_typed.Clear();
             s_lastLabel = string.Empty;
         }
-        internal static void Reset() { EndFrame(); Drawn.Clear(); color = Color.white; backgroundColor = Color.white; matrix = Matrix4x4.identity; }
+        internal static void Reset() { EndFrame(); color = Color.white; backgroundColor = Color.white; matrix = Matrix4x4.identity; }
 
-        internal static void Label(string text) { s_lastLabel = text ?? string.Empty; s_drawing.Add(s_lastLabel); }
+        internal static void Label(string text) { s_lastLabel = text ?? string.Empty; }
         internal static bool Button(string text)
         {
-            s_drawing.Add(text);
             return s_pressed.Remove(text) || s_pressed.Remove(s_lastLabel + "/" + text);
         }
         internal static string TextField(string text)

@@ -57,8 +57,8 @@ namespace UnityEngine
 
         internal static bool IsEngineType(Type t) { return t.Assembly == typeof(Object).Assembly || t.Assembly.GetName().Name == "Plugins"; }
 
-        /// <summary>The fields Unity would keep in a scene or prefab: public or [SerializeField], not [NonSerialized];
-        /// for the stand-ins' own classes every field that is not [NonSerialized].</summary>
+        /// <summary>The fields Unity would keep in a scene or prefab: public, not [NonSerialized] (no game field
+        /// carries [SerializeField]); for the stand-ins' own classes every field that is not [NonSerialized].</summary>
         public static IEnumerable<FieldInfo> Fields(Type type)
         {
             for (Type t = type; t != null && t != typeof(Object); t = t.BaseType)
@@ -67,7 +67,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(Flags))
                 {
                     if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized || f.IsLiteral) continue;
-                    if (engine || f.IsPublic || f.IsDefined(typeof(SerializeField), false)) yield return f;
+                    if (engine || f.IsPublic) yield return f;
                 }
             }
         }
@@ -159,9 +159,6 @@ namespace UnityEngine
         public static GameObject Create(string name) { return new GameObject(name) { m_blank = true }; }
 
         internal static GameObject CreateAsset(string name) { return new GameObject(name, true) { m_blank = true }; }
-
-        /// <summary>A blank game object holding a blank T, its serialized references filled as DESIGN.md says.</summary>
-        public static T Create<T>(string name) where T : Component { return Create(name).GetComponent<T>(); }
 
         internal static Component AddBlankComponent(GameObject host, Type type)
         {

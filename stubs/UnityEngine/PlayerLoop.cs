@@ -80,7 +80,6 @@ namespace UnityEngine
                 foreach (Component c in t.gameObject.m_components.ToList()) AwakeComponent(c);
             }
         }
-        internal static bool IsAwoken(Component c) { return s_awoken.Contains(c); }
 
         static bool Runs(Component c)
         {
@@ -207,11 +206,6 @@ namespace UnityEngine
                 Step(FrameTime);
             }
             return true;
-        }
-
-        internal static void SendToAll(string message, object arg)
-        {
-            foreach (Component c in RunningComponents()) Messages.Call(c, message, arg);
         }
     }
 }

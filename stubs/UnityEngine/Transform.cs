@@ -1,11 +1,10 @@
 // Stand-in for Unity's Transform: the parent/children tree of game objects and their local and world placement.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform m_parent;
         [NonSerialized] internal List<Transform> m_children = new List<Transform>();
@@ -16,28 +15,23 @@ namespace UnityEngine
         public Transform parent
         {
             get { return m_parent; }
-            set { SetParent(value, true); }
+            set { SetParent(value); }
         }
 
-        public void SetParent(Transform newParent, bool worldPositionStays)
+        public void SetParent(Transform newParent)
         {
             Vector3 world = position;
             Quaternion worldRotation = rotation;
             if (m_parent != null) m_parent.m_children.Remove(this);
             m_parent = newParent;
             if (newParent != null) newParent.m_children.Add(this);
-            if (worldPositionStays)
-            {
-                position = world;
-                rotation = worldRotation;
-            }
+            position = world;
+            rotation = worldRotation;
             if (newParent != null && newParent.gameObject.activeInHierarchy && !gameObject.m_isAsset) PlayerLoop.AwakeTree(gameObject);
         }
 
         public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
-        public int childCount { get { return m_children.Count; } }
         public Transform GetChild(int index) { return m_children[index]; }
-        public IEnumerator GetEnumerator() { return new List<Transform>(m_children).GetEnumerator(); }
 
         internal IEnumerable<Transform> SelfAndDescendants()
         {
@@ -77,7 +71,6 @@ namespace UnityEngine
         }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 s = lossyScale;
@@ -85,11 +78,6 @@ namespace UnityEngine
             return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
         }
 
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-
-        public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 worldPosition)
         {
             Vector3 dir = worldPosition - position;
