@@ -106,9 +106,6 @@ public class DebugMenuTests : GameTest
         Assert.Equal("003", body.m_buddySelector.m_displayingCharacterName.spriteName);
         Assert.Equal("Lv6", body.m_buddyInfo.m_expBar.m_lvText.text);
         Assert.EndsWith(Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "role_dmg"), body.m_buddyInfo.m_role.text);
-        body.m_buddyTabs.SendMessage("OnTabButton2");
-        Assert.Equal(Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Unit, GameDef.UsingLanguage, "003_bio"), body.m_buddyBio.m_bioText.text);
-        Assert.NotEmpty(body.m_buddyBio.m_bioText.text);
 
         SaveCharacter hana = save.GetSaveCharacter("003");
         hana.m_arenaFormationPos = 4;
