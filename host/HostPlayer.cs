@@ -47,8 +47,11 @@ public class HostPlayer : MonoBehaviour
         }
         else if (Time.realtimeSinceStartup - m_campSince > 3f)
         {
-            NPC guide = System.Array.Find(camp.m_NPCs, npc => npc.ID() != "" && (Hermes.GetNPCData(npc.ID()).m_actType == NPCData.ActType.EnterArena
-                || Hermes.GetNPCData(npc.ID()).m_actType == NPCData.ActType.Enter0_2));
+            NPC guide = System.Array.Find(camp.m_NPCs, npc =>
+            {
+                NPCData.ActType act = npc.ID() != "" ? Hermes.GetNPCData(npc.ID()).m_actType : NPCData.ActType.None;
+                return act == NPCData.ActType.EnterArena || act == NPCData.ActType.Enter0_2;
+            });
             Debug.Log("[Player] taps " + guide.ID());
             m_walkedCamp = camp;
             Input.Tap(guide.collider);

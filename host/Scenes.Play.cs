@@ -1,6 +1,6 @@
 // What the level holds beyond a blank tree: the blocks of the stage's layers (the stage shows its sprites on
-// them), the arena's ground, the stage's night light that flickers, the pause menu and the score board's rank board that start
-// hidden; and the host's battle log, which watches the battle through the game's public API.
+// them), the arena's ground, the stage's night light that flickers, the pause menu and the score board's rank
+// board that start hidden; and the host's battle log, which watches the battle through the game's public API.
 using System.Collections.Generic;
 using UnityEngine;
 
