@@ -37,6 +37,18 @@ public class DataTests : GameTest
         Assert.NotNull(Hermes.GetArmorAdditionData("01113601"));
         Assert.NotNull(Hermes.GetTrinketAdditionData("01008070104"));
         Assert.Equal(NPCData.ActType.EnterArena, Hermes.GetNPCData("002").m_actType);
+
+        // a plot's line file saved with Windows or Unix line endings
+        string root = Resources.Root;
+        Resources.Root = Path.Combine(Application.persistentDataPath, "Resources");
+        Directory.CreateDirectory(Path.Combine(Resources.Root, "Data/Localized/en"));
+        File.WriteAllText(Path.Combine(Resources.Root, "Data/Localized/en/Lines_X1_1.xml"), "X1_1_0_b^Hello.\r\nX1_1_1_b^Bye.\n");
+        try
+        {
+            Assert.Equal("Hello.", Hermes.GetLine(GameDef.Language.en, "X1_1", "X1_1_0_b"));
+            Assert.Equal("Bye.", Hermes.GetLine(GameDef.Language.en, "X1_1", "X1_1_1_b"));
+        }
+        finally { Resources.Root = root; }
     }
 
     // The sections the save's progress reaches: main chapters 0 (2 sections) and 1-7 (5 each, LevelDirector.ArenaEnd),

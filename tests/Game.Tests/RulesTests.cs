@@ -97,7 +97,7 @@ public class RulesTests : GameTest
 
             addition = null;
             Assert.True(DropLootHelper.DecideTraderEq(ref eq, ref addition, (Equipment.EquipmentLevel)(i % 7), "0" + (1 + i % 9)));
-            Assert.True(addition == null || addition.m_quality < Equipment.EquipmentQuality.Epic);
+            Assert.True(addition == null || addition.m_quality <= Equipment.EquipmentQuality.Epic);
         }
         for (int i = 0; i < 10; i++)
         {

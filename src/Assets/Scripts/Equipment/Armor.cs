@@ -91,7 +91,7 @@ public class Armor : Equipment
                 retString = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Equipment, lang, this.AdditionID() + "_Name");
             else
             {
-                if (GameDef.UsingLanguage == GameDef.Language.cht)
+                if (lang == GameDef.Language.cht)
                 {
                     retString = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Addition, lang, this.AdditionID() + "_Name") + Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Equipment, lang, this.EqID() + "_Name");
                 }

@@ -85,7 +85,7 @@ public class Trinket : Equipment
 			if (Quality() == Equipment.EquipmentQuality.Unique || Quality() == Equipment.EquipmentQuality.Souvenir) { //name only (Unique and Nostalgic Item)
 				returnStr = Hermes.GetLocalizedString (Hermes.LocalizedStringCatType.Equipment, lang, AdditionID () + "_Name");
 			} else {
-				if (GameDef.UsingLanguage == GameDef.Language.en) { //Eng		
+				if (lang == GameDef.Language.en) { //Eng		
 					returnStr = Hermes.GetLocalizedString (Hermes.LocalizedStringCatType.Addition, lang, AdditionID () + "_Name") + Hermes.GetLocalizedString (Hermes.LocalizedStringCatType.Equipment, lang, EqID () + "_Name");
 				} else { //Kor,Chn					
 					returnStr = Hermes.GetLocalizedString (Hermes.LocalizedStringCatType.Equipment, lang, EqID () + "_Name") + " " + Hermes.GetLocalizedString (Hermes.LocalizedStringCatType.Addition, lang, AdditionID () + "_Name");

@@ -362,7 +362,7 @@ public class DropLootHelper
 		float totalAdditionRate = 0.0f;
 		for (int i=0; i<additionRate.Length; ++i)
 		{
-			if (i >= (int)limitHighestQuality)
+			if (i > (int)limitHighestQuality)
 			{
 				break;
 			}

@@ -83,6 +83,7 @@ public class Hermes {
 		equipmentDataCollection = null;
 		additionDataCollection = null;
 		chapterCollection = null;
+		skillDataCollection = null;
 	}
 
 	public static SoundSpecific GetSoundSpecific()
@@ -507,7 +508,7 @@ public class Hermes {
 		TextAsset lineDataTextAsset = Resources.Load(ResourcePath.LocalizedDataPath + LOCALIZATION_DIR[(int)lang] + "/" + ResourcePath.LinesFileName + "_" + plotID) as TextAsset;
 		if (lineDataTextAsset != null)
 		{
-			string[] lines = lineDataTextAsset.text.Split(new string[] {Environment.NewLine}, StringSplitOptions.RemoveEmptyEntries);
+			string[] lines = lineDataTextAsset.text.Split(new string[] {"\r\n", "\n", "\r"}, StringSplitOptions.RemoveEmptyEntries);
 			foreach (string line in lines)
 			{
 				string[] lineStrings = line.Split('^');

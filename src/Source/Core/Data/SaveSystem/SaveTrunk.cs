@@ -693,6 +693,10 @@ public class SaveTrunk : ISaveable
         {
             PlayerPrefs.DeleteKey(m_savePrefix + m_kwSubLineViewProgress + i.ToString());
         }
+        for (int i = 0; i < m_advanceSubLineViewProgress.Length; i++)
+        {
+            PlayerPrefs.DeleteKey(m_savePrefix + m_kwAdvanceSubLineViewProgress + i.ToString());
+        }
         for (int i = 0; i < m_subLineRecords.Count; i++)
         {
             for (int j = 0; j < m_subLineRecords[i].Count; j++)

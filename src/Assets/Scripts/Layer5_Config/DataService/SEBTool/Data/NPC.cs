@@ -84,7 +84,7 @@ public class NPCDataCollection
 		List<string> list = new List<string>();
 		foreach (string id in m_npcIDs)
 		{
-			if (id.Contains(prefix))
+			if (id.StartsWith(prefix))
 				list.Add(id);
 		}
 		return list.ToArray();

@@ -143,6 +143,29 @@ public class PlotClip
         m_rightCharacterAniType = originPlotClip.m_rightCharacterAniType;
         m_leftCharacter1AniType = originPlotClip.m_leftCharacter1AniType;
         m_rightCharacter1AniType = originPlotClip.m_rightCharacter1AniType;
+
+        // 角色表情
+        m_leftCharacterEmotion = originPlotClip.m_leftCharacterEmotion;
+        m_rightCharacterEmotion = originPlotClip.m_rightCharacterEmotion;
+        m_leftCharacter1Emotion = originPlotClip.m_leftCharacter1Emotion;
+        m_rightCharacter1Emotion = originPlotClip.m_rightCharacter1Emotion;
+
+        // 停止背景音乐
+        m_stopMusic = originPlotClip.m_stopMusic;
+
+        // 角色的深度
+        m_leftCharacterDepth = originPlotClip.m_leftCharacterDepth;
+        m_leftCharacter1Depth = originPlotClip.m_leftCharacter1Depth;
+        m_rightCharacterDepth = originPlotClip.m_rightCharacterDepth;
+        m_rightCharacter1Depth = originPlotClip.m_rightCharacter1Depth;
+
+        // 角色有新角色
+        m_leftCharacterReset = originPlotClip.m_leftCharacterReset;
+        m_rightCharacterReset = originPlotClip.m_rightCharacterReset;
+        m_leftCharacter1Reset = originPlotClip.m_leftCharacter1Reset;
+        m_rightCharacter1Reset = originPlotClip.m_rightCharacter1Reset;
+
+        m_tutorialID = originPlotClip.m_tutorialID;
     }
 
     /// <summary>

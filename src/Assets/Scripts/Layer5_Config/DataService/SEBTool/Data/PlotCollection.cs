@@ -72,7 +72,7 @@ public class PlotCollection
 		List<string> list = new List<string>();
 		foreach (string id in m_plotIDs)
 		{
-			if (id.Contains(prefix))
+			if (id.StartsWith(prefix))
 				list.Add(id);
 		}
 		return list.ToArray();
