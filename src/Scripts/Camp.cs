@@ -279,7 +279,7 @@ public class Camp : MonoBehaviour {
         DateTime            dateTime    =System.DateTime.Now;
 
         SoundSpecific       soundSpecific   =Hermes.GetSoundSpecific();
-        if (dateTime.Hour >= 6 && dateTime.Hour < 18) {
+        if (!m_lastPlayedSectionData.m_forceNightTime && dateTime.Hour >= 6 && dateTime.Hour < 18) {
             Ekho.PlayMusic(UnityEngine.Random.Range(0f, 1f) > 0.5f ? soundSpecific.m_campDayBGM1 : soundSpecific.m_campDayBGM2);
         }
         else {

@@ -49,6 +49,8 @@ public class TitleCampTests : GameTest
         tk2dBaseSprite logoSprite = logo.m_logoSpriteFader.GetComponent<tk2dBaseSprite>(), uniSprite = logo.m_uniLogoSpriteFader.GetComponent<tk2dBaseSprite>();
         Animation blackScreen = GameWiz.instance.m_blackScreen.animation;
         Assert.True(RunUntil(() => Find<LangSelectDialog>() != null, 15f));
+        Run(3f);   // the title's ad, on the title
+        Assert.Equal(new[] { "showAD: no ad shown" }, PersistentManager<AriesGame>.Instance.Requests);
         Assert.Equal("Logo", logoAnimation.LastPlayed);
         Assert.Equal(new[] { 0f, 1f }, new[] { logoSprite.color.a, uniSprite.color.a });   // LogoAni's fades ran
         Assert.True(Logged("[Scene] LoadLevel Empty") && Logged("[Scene] LoadLevelAdditive Title"));
@@ -257,6 +259,8 @@ public class TitleCampTests : GameTest
     public void MapPlaysTheChosenSection()
     {
         SaveTrunk save = Progress(1, 3);
+        save.m_subLineProgress = new int[4];   // no sub line opened
+        save.SaveNormalSubLineProgresses();
         Camp camp = OpenCamp();
         TapAndListen(camp.m_NPCs[0]);   // Ryu's line, then the map he opens
         Assert.Equal("Ready to head out? Let us look at the map.", camp.m_NPCs[0].m_lineLabel.text);
@@ -265,6 +269,11 @@ public class TitleCampTests : GameTest
         UIMapBody map = Find<UIMapBody>();
         Assert.Equal("1-3", map.m_sectionLabel.text);
         Run(0.5f);
+        map.SendMessage("OnSubLineButton");   // nothing shown, nothing to play
+        Assert.Equal("", map.m_sectionLabel.text);
+        map.SendMessage("OnPlayButton");
+        map.SendMessage("OnMainLineButton");
+        Assert.Equal("1-3", map.m_sectionLabel.text);
         map.SendMessage("OnPrevButton");
         Assert.Equal("1-2", map.m_sectionLabel.text);
         map.SendMessage("OnPlayButton");

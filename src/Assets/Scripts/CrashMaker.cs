@@ -606,7 +606,7 @@ public class CrashMaker : MonoBehaviour {
             return 0;
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (m_isPressCloseButton)
         {
@@ -645,11 +645,15 @@ public class CrashMaker : MonoBehaviour {
                 else
                 {
                     SaveTrunk saveTrunk = SLWiz.GetSave();
-                    saveTrunk.AddEquipmentToStorage(m_newEqID, string.Empty);
-                    saveTrunk.SaveStorage();
-                    Console.Out("[" + m_newEqID + "] added. Storage count: " + saveTrunk.m_storage.Count.ToString());
-                    m_newEqID = string.Empty;
-                    m_newAdditionID = string.Empty;
+                    if (saveTrunk.AddEquipmentToStorage(m_newEqID, string.Empty) != -1)
+                    {
+                        saveTrunk.SaveStorage();
+                        Console.Out("[" + m_newEqID + "] added. Storage count: " + saveTrunk.m_storage.Count.ToString());
+                        m_newEqID = string.Empty;
+                        m_newAdditionID = string.Empty;
+                    }
+                    else
+                        Console.Out("Add eq failed!");
                 }
             }
             else

@@ -23,7 +23,7 @@ public class OrthSizeAdjuster : MonoBehaviour
         if (aspect < exclusionRate)
         {
             playableRate = Screen.height / PLAYABLE_HEIGHT;
-            playableRate = Mathf.Floor(playableRate);
+            playableRate = Mathf.Max(1.0f, Mathf.Floor(playableRate));
         }
         else if (Screen.height <= PLAYABLE_HEIGHT)
         {

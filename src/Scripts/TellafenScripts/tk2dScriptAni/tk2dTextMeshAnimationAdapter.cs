@@ -20,7 +20,7 @@ public class tk2dTextMeshAnimationAdapter : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (text != null && text.color != color)
+        if (text != null && (text.color != color || text.color2 != color2))
         {
             text.color = color;
             text.color2 = color2;

@@ -86,6 +86,12 @@ public class UIMapBody : MonoBehaviour
 
     void RefreshDisplay()
     {
+        if (m_index < 0)    // no section of the line is open: nothing to show or play
+        {
+            m_sectionLabel.text = m_titleLabel.text = string.Empty;
+            m_newMark.SetActive(false);
+            return;
+        }
         int chapter = m_sections[m_index][0];
         int section = m_sections[m_index][1];
         string chapterName = (m_lineType == ChapterCollection.LineType.Main) ? chapter.ToString() : ((char)('A' + chapter)).ToString();
@@ -147,7 +153,7 @@ public class UIMapBody : MonoBehaviour
 
     void OnPlayButton()
     {
-        if (m_enableOperation)
+        if (m_enableOperation && m_index >= 0)
         {
             Ekho.PlaySound(Hermes.GetSoundSpecific().m_buttonPressSE);
 

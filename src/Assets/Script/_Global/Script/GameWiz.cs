@@ -78,8 +78,8 @@ public class GameWiz : MonoBehaviour {
 
     void SwitchToTitleScene()
     {
-        SwitchScene("Title");
         isTitleAD = true;
+        SwitchScene("Title");
     }
     
     // Sometimes we have to enters a scene directly without traveling through wither GameWiz

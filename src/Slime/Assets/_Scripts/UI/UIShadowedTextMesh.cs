@@ -76,6 +76,8 @@ public class UIShadowedTextMesh : MonoBehaviour
             m_textShadow.text = string.Empty;
             m_textShadow.Commit();
         }
+
+        m_showingStr = string.Empty;
     }
 
     public string ShowingStr()

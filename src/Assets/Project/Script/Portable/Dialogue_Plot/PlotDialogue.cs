@@ -370,6 +370,7 @@ public class PlotDialogue : MonoBehaviour
 		if(string.IsNullOrEmpty(m_currentPlayingPlotClip.m_backGroundFileName) == false || 
 		   string.IsNullOrEmpty(m_currentPlayingPlotClip.m_playSoundFileName) == false ||
 		   string.IsNullOrEmpty(m_currentPlayingPlotClip.m_playMusicFileName) == false ||
+		   m_currentPlayingPlotClip.m_stopMusic ||
 		   m_currentPlayingPlotClip.m_leftCharacterAniType != PlotClip.PlotAniType.None ||
 		   m_currentPlayingPlotClip.m_rightCharacterAniType != PlotClip.PlotAniType.None || 
            m_currentPlayingPlotClip.m_leftCharacter1AniType != PlotClip.PlotAniType.None ||
