@@ -105,6 +105,38 @@ public class BattleTests : ArenaTest
     }
 
     [Fact]
+    public void ATeamSlotDroppedAfterItsUnitWasSelectedOrDiedServesTheNextUnit()
+    {
+        OpenArena();
+        UIArenaTeamUnit slot = m_arena.m_uiTeamList.m_teamUnits[0];
+        AddUnit(Arena.TeamType.Player, "002", null, 4);
+        slot.m_button.Press();
+        m_arena.CleanUp();
+        Assert.Null(m_arena.m_uiTeamList.CurrentSelectingUnit());
+        Assert.True(slot.m_eyeRoot.activeSelf);
+
+        Unit ryu = AddUnit(Arena.TeamType.Player, "002", null, 4);
+        ryu.TakeDamage(100000, Color.red, false, "", "", 0f, AddUnit(Arena.TeamType.Enemy, "501", null, 0));
+        m_arena.CleanUp();
+        ryu = AddUnit(Arena.TeamType.Player, "002", null, 4);
+        slot.m_button.Press();
+        Assert.Same(ryu, m_arena.m_uiTeamList.CurrentSelectingUnit());
+        Assert.Equal(Color.white, slot.m_portrait.color);
+    }
+
+    [Fact]
+    public void AStageBlockScrollsWithinItsLayerWhereverTheLayerStands()
+    {
+        Open("Play");
+        StageLayer layer = Find<LevelDirector>().m_stage.m_layer01;
+        layer.transform.position = new Vector3(300f, 0f, 0f);
+        StageBlock block = layer.m_blocks[0];
+        block.transform.localPosition = new Vector3(100f, 0f, 0f);
+        block.ShiftOffset(-20);
+        Assert.Equal(80f, block.transform.localPosition.x);
+    }
+
+    [Fact]
     public void AWinSharesTheDoubledExpAmongTheLivingAndSavesTheCoins()
     {
         SaveTrunk save = SLWiz.GetSave();

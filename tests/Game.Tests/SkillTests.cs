@@ -125,6 +125,55 @@ public class SkillTests : ArenaTest
         Assert.True(summoned.IsSummoned());
         Assert.Equal("704", summoned.CharacterID());
         Assert.Equal(Hermes.GetSkillSpecific().s00970403_unitLevel[skillLevel] + 1, summoned.Level());
+
+        // A unit summoned for the player's team joins it, and recovers the mana it loses.
+        Unit ryu = AddUnit(Arena.TeamType.Player, "002", null, 9);
+        ryu.SummonUnit("002", 8);
+        Assert.True(FightUntil(() => m_arena.GetPlayerUnits().Count == 2, 1f));
+        Unit ally = m_arena.GetPlayerUnits()[1];
+        Assert.True(ally.IsSummoned());
+        Assert.DoesNotContain(ally, Enemies());
+        ally.BurnMP(50, false, "");
+        float mana = ally.ManaRate();
+        Assert.True(FightUntil(() => ally.ManaRate() > mana, 7f));
+    }
+
+    [Fact]
+    public void AReflectedOrUnattributedHitLandsOnTheRightUnit()
+    {
+        OpenArena();
+        Unit ryu = AddUnit(Arena.TeamType.Player, "002", "", 9);
+        Unit goblin = AddUnit(Arena.TeamType.Enemy, "501", "", 0);
+        BattleStatistic.ClearTotalDamageOutput();
+        goblin.SetFeedback(true);
+        Assert.Equal(0, goblin.TakeSkillDamage(ryu.Atk(), Color.blue, true, "", "", 1f, ryu));
+        Assert.True(ryu.CurrentHP() < ryu.MaxHP());
+        Assert.False(BattleStatistic.TotalDamageOutputByCharacter.ContainsKey("002"));
+
+        // A hit with no attacker (the damage methods allow for none).
+        goblin.SetFeedback(false);
+        Assert.True(goblin.TakeDamage(5, Color.red, false, "", "", 0f, null) > 0);
+        int hp = goblin.CurrentHP();
+        Assert.True(goblin.TakePercentageOfCurrentHealthDamage(0.5f, Color.red, false, "", "", 0f, null) > 0);
+        Assert.True(goblin.CurrentHP() < hp);
+
+        // The damage score is the attack over the attack interval, even while no attack is cooling down.
+        Assert.Equal(goblin.Atk() / goblin.UnitLevelData().m_aSpd, goblin.DamageOutputScore(), 3);
+    }
+
+    [Fact]
+    public void ASelfEffectRefreshedByAnotherCasterEndsOnItsOwnUnit()
+    {
+        OpenArena();
+        Unit ryu = AddUnit(Arena.TeamType.Player, "002", "", 9);
+        Unit mei = AddUnit(Arena.TeamType.Player, "004", "", 9);
+        ryu.AddEffect(new Effect_Feedback(ryu, ryu, 0.5f));
+        ryu.AddEffect(new Effect_Feedback(mei, ryu, 0.5f));
+        ryu.AddEffect(new Effect_Invulnerable(ryu, 0.5f));
+        ryu.AddEffect(new Effect_Invulnerable(mei, 0.5f));
+        Assert.True(ryu.IsFeedback() && ryu.IsInvulnerable());
+        Assert.True(FightUntil(() => !ryu.HasEffect("feedback") && !ryu.HasEffect("invulnerable"), 2f));
+        Assert.False(ryu.IsFeedback() || ryu.IsInvulnerable());
     }
 
     [Fact]

@@ -244,18 +244,18 @@ public class Effect_Feedback : Effect
 
 	public override void OnStart ()
 	{
-		m_castUnit.SetFeedback (true);
+		m_effectedUnit.SetFeedback (true);
 		EffectSpecific effectSpecific = Hermes.GetEffectSpecific ();
 		Ekho.PlaySound (effectSpecific.feedbackSound);
-		m_castUnit.MountParticle (effectSpecific.feedbackParticle, false);
+		m_effectedUnit.MountParticle (effectSpecific.feedbackParticle, false);
 		m_effectedUnit.SetDefModFactor (m_effectedUnit.DefModFactor () + 100);
 	}
 
 	public override void OnEnd ()
 	{
-		m_castUnit.SetFeedback (false);
+		m_effectedUnit.SetFeedback (false);
 		EffectSpecific effectSpecific = Hermes.GetEffectSpecific ();
-		m_castUnit.UnMountParticle (effectSpecific.feedbackParticle);
+		m_effectedUnit.UnMountParticle (effectSpecific.feedbackParticle);
 		m_effectedUnit.SetDefModFactor (m_effectedUnit.DefModFactor () - 100);
 	}
 
@@ -356,6 +356,7 @@ public class Effect_Invulnerable : Effect
 		m_stackable = false;
 		
 		m_castUnit = castUnit;
+		m_effectedUnit = castUnit;
 
 		m_durationTime = duration;
 		
@@ -376,17 +377,17 @@ public class Effect_Invulnerable : Effect
 
 	public override void OnStart ()
 	{
-		m_castUnit.SetInvulnerable (true);
+		m_effectedUnit.SetInvulnerable (true);
 		EffectSpecific effectSpecific = Hermes.GetEffectSpecific ();
 		Ekho.PlaySound (effectSpecific.invulnerableSound);
-		m_castUnit.MountParticle (effectSpecific.invulnerableParticle, false);
+		m_effectedUnit.MountParticle (effectSpecific.invulnerableParticle, false);
 	}
 
 	public override void OnEnd ()
 	{
-		m_castUnit.SetInvulnerable (false);
+		m_effectedUnit.SetInvulnerable (false);
 		EffectSpecific effectSpecific = Hermes.GetEffectSpecific ();
-		m_castUnit.UnMountParticle (effectSpecific.invulnerableParticle);
+		m_effectedUnit.UnMountParticle (effectSpecific.invulnerableParticle);
 	}
 
 	public override void SwitchCasterUnit (Unit casterUnit)

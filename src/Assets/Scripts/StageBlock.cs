@@ -10,7 +10,7 @@ public class StageBlock : MonoBehaviour
 	{
 		if( offset < m_rightBound && offset > m_leftBound )
 		{
-			double newX = transform.position.x + offset;
+			double newX = transform.localPosition.x + offset;
 			if( newX > m_rightBound )
 			{
 				double diff = newX - m_rightBound;

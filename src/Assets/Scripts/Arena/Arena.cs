@@ -249,6 +249,7 @@ public class Arena : MonoBehaviour
 							}
 						}
 					}
+					m_isTouchDown = false;
 				}
 			}
 		}
@@ -574,7 +575,7 @@ public class Arena : MonoBehaviour
             if(ud.m_unitLevelDataList.Count > level && level >= 0){
                 Unit unit;
                 
-                unit = new Unit(Arena.TeamType.Enemy, unitID, ud, ud.m_unitLevelDataList[level], this, 
+                unit = new Unit(teamType, unitID, ud, ud.m_unitLevelDataList[level], this, 
                                 RandomPoint2(), OnUnitDead, UnitDefine.UnitTacticType.Auto, 0, 0,
 							    true, null, null, null, 0, m_useEmo, Color.white);
                 m_summonedUnits.Add(unit);

@@ -16,7 +16,9 @@ public partial class Unit
                 if (m_currentSP > m_maxSP) {
                     m_currentSP = m_maxSP;
                 }
-                m_uiArenaTeamUnit.SetSP(m_currentSP, m_maxSP);
+                if (m_uiArenaTeamUnit != null) {
+                    m_uiArenaTeamUnit.SetSP(m_currentSP, m_maxSP);
+                }
             }
         } else {
             m_accSPRecoverTime = 0.0f;
@@ -34,7 +36,9 @@ public partial class Unit
                 if (m_currentMP > m_maxMP) {
                     m_currentMP = m_maxMP;
                 }
-                m_uiArenaTeamUnit.SetMP(m_currentMP, m_maxMP);
+                if (m_uiArenaTeamUnit != null) {
+                    m_uiArenaTeamUnit.SetMP(m_currentMP, m_maxMP);
+                }
             }
         } else {
             m_accMPRecoverTime = 0.0f;
@@ -90,17 +94,16 @@ public partial class Unit
 
     public bool CastSkill(string skillID, int level, int spendMana, int spendStam)
     {
-        // Exception because of Alvin's Self Ignition.
-        if (skillID == "00900202" && m_enableSkillCast) {
-            CleanseAllDebuffEffect();
-        }
-
         // Cast a skill manually if default ai.
         if ((m_enableSkillCast && !m_stuned && m_ai == m_defaultAi) || (skillID == "00900202" && m_enableSkillCast)) {
             if (SkillBehaviorBuilder.EnvironmentMeetCastingRequire(skillID, m_arenaRef, (int)m_teamType)) {
                 if (m_currentMP >= spendMana && m_currentSP >= spendStam) {
                     Behavior skillBehavior = SkillBehaviorBuilder.GetSkillBehavior(skillID, level);
                     if (skillBehavior != null) {
+                        // Exception because of Alvin's Self Ignition.
+                        if (skillID == "00900202") {
+                            CleanseAllDebuffEffect();
+                        }
                         m_ai = skillBehavior;
                         UnSetTargetPoint();
                         // Spend resources.
@@ -313,7 +316,7 @@ public partial class Unit
         Unit attacker)
     {
         if (m_feedback) {
-            attacker.TakeDamage(dmg, color, doubleScale, hitPartical, hitSound, aggroRate, attacker);
+            attacker.TakeDamage(dmg, color, doubleScale, hitPartical, hitSound, aggroRate, this);
             EffectSpecific sfxSet = Hermes.GetEffectSpecific();
             Ekho.PlaySound(sfxSet.feedbackHittedSound);
             return 0;
@@ -337,7 +340,7 @@ public partial class Unit
 
         int receivedHP = Mathf.FloorToInt(MaxHP() * percent);
 
-        if (attacker.TeamType() == Arena.TeamType.Ally) {
+        if (attacker != null && attacker.TeamType() == Arena.TeamType.Ally) {
             BattleStatistic.AccumuDamage(attacker.CharacterID(), receivedHP);
         }
 
@@ -425,7 +428,7 @@ public partial class Unit
 
         int receivedHP = Mathf.FloorToInt(m_currentHP * percent);
 
-        if (attacker.TeamType() == Arena.TeamType.Ally) {
+        if (attacker != null && attacker.TeamType() == Arena.TeamType.Ally) {
             BattleStatistic.AccumuDamage(attacker.CharacterID(), receivedHP);
         }
 
@@ -497,7 +500,7 @@ public partial class Unit
 
         int receivedHP = UnitDefine.ReceiveDamage(Def(), dmg);
 
-        if (attacker.TeamType() == Arena.TeamType.Ally) {
+        if (attacker != null && attacker.TeamType() == Arena.TeamType.Ally) {
             BattleStatistic.AccumuDamage(attacker.CharacterID(), receivedHP);
         }
 
@@ -736,7 +739,7 @@ public partial class Unit
 
     public float DamageOutputScore()
     {
-        return m_atk / m_atkCoolDown;
+        return m_atk / m_aSpd;
     }
 
     public bool IsSummoned()

@@ -527,14 +527,14 @@ public partial class Unit
             if (m_arenaRef.IsPointLegal(CurrentPosition() + new Vector2(-distance, 0.0f))) {
                 iTween.MoveTo(m_unitRoot, iTween.Hash("position", WorldPosition() + new Vector3(-distance, 0f, 0f), "time", time, "easetype", iTween.EaseType.linear));
             } else {
-                iTween.MoveTo(m_unitRoot, iTween.Hash("position", new Vector3(-m_arenaRef.HorizontalBound(), WorldPosition().y, WorldPosition().z), "time", time, "easetype", iTween.EaseType.linear));
+                iTween.MoveTo(m_unitRoot, iTween.Hash("position", new Vector3(m_arenaRef.transform.position.x - m_arenaRef.HorizontalBound(), WorldPosition().y, WorldPosition().z), "time", time, "easetype", iTween.EaseType.linear));
             }
             return true;
         } else if (unitFacing == UnitDefine.UnitFacing.Right) {
             if (m_arenaRef.IsPointLegal(CurrentPosition() + new Vector2(distance, 0.0f))) {
                 iTween.MoveTo(m_unitRoot, iTween.Hash("position", WorldPosition() + new Vector3(distance, 0f, 0f), "time", time, "easetype", iTween.EaseType.linear));
             } else {
-                iTween.MoveTo(m_unitRoot, iTween.Hash("position", new Vector3(m_arenaRef.HorizontalBound(), WorldPosition().y, WorldPosition().z), "time", time, "easetype", iTween.EaseType.linear));
+                iTween.MoveTo(m_unitRoot, iTween.Hash("position", new Vector3(m_arenaRef.transform.position.x + m_arenaRef.HorizontalBound(), WorldPosition().y, WorldPosition().z), "time", time, "easetype", iTween.EaseType.linear));
             }
             return true;
         }
@@ -798,7 +798,8 @@ public partial class Unit
     public override void PlayParticle(string name, bool aboveHead)
     {
         if (!string.IsNullOrEmpty(name)) {
-            GameObject particle = (GameObject)GameObject.Instantiate(Resources.Load(ResourcePath.ParticlePath + name));
+            Object prefab = Resources.Load(ResourcePath.ParticlePath + name);
+            GameObject particle = prefab != null ? (GameObject)GameObject.Instantiate(prefab) : null;
             if (particle != null) {
                 particle.transform.parent = m_bodySpriteAnimator.transform;
                 particle.transform.position = m_bodySpriteAnimator.transform.position
@@ -815,7 +816,8 @@ public partial class Unit
     public override void PlayParticle(string name, Vector3[] fixedVecs)
     {
         if (!string.IsNullOrEmpty(name)) {
-            GameObject particle = (GameObject)GameObject.Instantiate(Resources.Load(ResourcePath.ParticlePath + name));
+            Object prefab = Resources.Load(ResourcePath.ParticlePath + name);
+            GameObject particle = prefab != null ? (GameObject)GameObject.Instantiate(prefab) : null;
             if (particle != null) {
                 particle.transform.parent = m_bodySpriteAnimator.transform;
                 particle.transform.position = m_bodySpriteAnimator.transform.position

@@ -71,7 +71,8 @@ public partial class Unit
     {
         if (m_bodySpriteAnimator.transform.Find(name) == null) {
             if (!string.IsNullOrEmpty(name)) {
-                GameObject particle = (GameObject)GameObject.Instantiate(Resources.Load(ResourcePath.ParticlePath + name));
+                Object prefab = Resources.Load(ResourcePath.ParticlePath + name);
+                GameObject particle = prefab != null ? (GameObject)GameObject.Instantiate(prefab) : null;
                 if (particle != null) {
                     particle.transform.parent = m_bodySpriteAnimator.transform;
                     particle.transform.position = m_bodySpriteAnimator.transform.position
@@ -90,7 +91,8 @@ public partial class Unit
     {
         if (ignoeExist || m_unitRoot.transform.Find(name) == null) {
             if (!string.IsNullOrEmpty(name)) {
-                GameObject particle = (GameObject)GameObject.Instantiate(Resources.Load(ResourcePath.ParticlePath + name));
+                Object prefab = Resources.Load(ResourcePath.ParticlePath + name);
+                GameObject particle = prefab != null ? (GameObject)GameObject.Instantiate(prefab) : null;
                 if (particle != null) {
                     particle.transform.parent = m_unitRoot.transform;
                     particle.transform.localPosition = new Vector3(0, 0, -0.1f);

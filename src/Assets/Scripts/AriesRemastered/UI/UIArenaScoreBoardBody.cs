@@ -174,6 +174,8 @@ public class UIArenaScoreBoardBody : MonoBehaviour
 			}
 			else
 			{
+				DisableOperation();
+				
 				Hide();
 			}
 		}

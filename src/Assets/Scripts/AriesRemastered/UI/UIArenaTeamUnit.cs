@@ -110,7 +110,10 @@ public class UIArenaTeamUnit : MonoBehaviour
 	
 	public void Drop()
 	{
+		SetUnSelected();
+		
 		m_portrait.SetSprite("Empty");
+		m_portrait.color = Color.white;
 		
 		Object.Destroy(m_eye);
 		m_eye = null;
@@ -127,6 +130,8 @@ public class UIArenaTeamUnit : MonoBehaviour
 		
 		m_button.ButtonDownEvent -= new tk2dButton.ButtonHandlerDelegate(OnPortraitDown);
 		
+		m_ownerUnit = null;
+		m_dead = false;
 		m_setup = false;
 	}
 	
