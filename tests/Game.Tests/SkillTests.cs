@@ -182,6 +182,11 @@ public class SkillTests : ArenaTest
         Unit witch = Cast("00960301", Arena.TeamType.Enemy, "602", 9, "002");
         Unit ryu = m_arena.GetPlayerUnits()[0];
         Assert.True(FightUntil(() => Mathf.Abs(witch.CurrentPosition().x - ryu.CurrentPosition().x) < 1f, 2f));
+
+        // With no enemy to blink to, it blinks away all the same.
+        witch = Cast("00960301", Arena.TeamType.Enemy, "602", 9);
+        Vector2 from = witch.CurrentPosition();
+        Assert.True(FightUntil(() => witch.CurrentPosition() != from, 2f));
     }
 
     [Fact]

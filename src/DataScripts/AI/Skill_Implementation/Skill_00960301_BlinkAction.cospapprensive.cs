@@ -1,6 +1,28 @@
 using UnityEngine;
 
-// skill 00960301 生效, 消失後瞬移到目標敵人身邊 (起手沿用 00900901)
+// skill 00960301 起手
+
+public class Skill_00960301_StartAction : Action
+{
+    public Skill_00960301_StartAction()
+    {
+    }
+
+    protected override BehaviorEnum.BehaviorStatus Update(Blackboard blackboard, float deltaTime)
+    {
+        SkillSpecific skillSpecific = Hermes.GetSkillSpecific();
+        blackboard.PlayUnitAnimation("SkillA");
+        blackboard.PlayParticle("CastSpell", false);
+        blackboard.PlayParticle(skillSpecific.s00960301_startParticle, false);
+        blackboard.MarkStartCasting(0.35f);
+        SoundSpecific soundSpecific = Hermes.GetSoundSpecific();
+        Ekho.PlaySound(soundSpecific.m_castSpellSE);
+
+        return BehaviorEnum.BehaviorStatus.SUCCESS;
+    }
+}
+
+// skill 00960301 生效, 消失後瞬移到目標敵人身邊
 
 public class Skill_00960301_ActiveAction : Action
 {
@@ -10,9 +32,6 @@ public class Skill_00960301_ActiveAction : Action
 
     protected override BehaviorEnum.BehaviorStatus Update(Blackboard blackboard, float deltaTime)
     {
-        SkillSpecific skillSpecific = Hermes.GetSkillSpecific();
-        blackboard.PlayParticle(skillSpecific.s00960301_startParticle, false);
-
         if (blackboard.TargetUnit() != null)
         {
             blackboard.TeleportToTargetEnemy(0.0f);

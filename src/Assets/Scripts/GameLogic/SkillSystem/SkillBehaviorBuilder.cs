@@ -814,7 +814,7 @@ public static  class SkillBehaviorBuilder {
         backLevel_2.AddChild(new DelayCondition(0.35f))
                     .AddChild(new Skill_00960301_EndAction());
 
-        frontLevel.AddChild(new CounterDecorator(new Skill_00900901_StartAction(), 1))
+        frontLevel.AddChild(new CounterDecorator(new Skill_00960301_StartAction(), 1))
                   .AddChild(backLevel_1)
                   .AddChild(backLevel_2);
         return frontLevel;
