@@ -354,26 +354,35 @@ public partial class MenuTests : GameTest
     {
         SaveTrunk save = SLWiz.GetSave();
         save.AddEquipmentToStorage("0100402", string.Empty);   // gloves for level 5
-        save.AddEquipmentToStorage("0100501", string.Empty);   // bracers: not Ryu's kind, Kit's
+        save.AddEquipmentToStorage("0100502", "01121001");   // bracers: not Ryu's kind, Kit's
+        save.AddEquipmentToStorage("0100902", "01131101");
+        save.SetUsingLanguage(GameDef.Language.en);
         save.AddCharacter("001", 0, -1, -1, 0);
         Camp camp = OpenCamp();
         UIStorageBody body = OpenMenu<UIStorageBody>(camp, NPCData.ActType.Storage);
         UIInvGrid[] grids = body.m_uiInventory.m_grids;
-        Assert.Equal("0100402,0100501", Sprites(body.m_uiInventory));
+        Assert.Equal("0100402,0100502", Sprites(body.m_uiInventory));
         Assert.NotEqual(Color.white, grids[0].m_gridSprite.color);
         Assert.NotEqual(Color.white, grids[1].m_gridSprite.color);
 
+        string shownName = null;
         foreach (UIInvGrid grid in grids.Take(2))
         {
             Tap(grid, "OnGridBtn");
             UIItemDialog dialog = Object.FindObjectsOfType<UIItemDialog>().Last();
+            shownName = dialog.m_nameText.text;
             Assert.False(dialog.m_functionButton.activeSelf);
             Assert.False(body.EquipItem(dialog.DisplayingEquipment()));
             Tap(dialog, "OnCloseButton");
             Run(0.5f);
         }
+        Assert.Equal("Keen Copper Bracers", shownName);
         Assert.Equal("0100401", save.m_characterList[0].WeaponID());
-        Assert.Equal(3, save.m_storage.Count);
+        Assert.Equal(4, save.m_storage.Count);
+        Tap(body.m_invTabs, "OnTabButton2");
+        Tap(grids[0], "OnGridBtn");
+        Assert.Equal("Lucky Copper Ring", Object.FindObjectsOfType<UIItemDialog>().Last().m_nameText.text);
+        TapDialog<UIItemDialog>("OnCloseButton");
 
         Tap(body.m_uiEquipmentUnit, "OnRightArrow");
         Assert.Equal(Color.white, grids[1].m_gridSprite.color);
