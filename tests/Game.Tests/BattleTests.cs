@@ -1,4 +1,4 @@
-// Battle and the Play scene (issue 7): a section played by the Play scene's mage, the fight, the results and the
+// Battle and the Play scene: a section played by the Play scene's mage, the fight, the results and the
 // player's controls, through the game's own classes.
 using System;
 using System.Linq;

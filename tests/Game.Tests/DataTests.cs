@@ -1,4 +1,4 @@
-// Issue 5, job 2: the game data, read by Hermes from the data files shipped under src/Assets/Resources/Data.
+// The game data, read by Hermes from the data files shipped under src/Assets/Resources/Data.
 using System;
 using System.Collections.Generic;
 using System.IO;

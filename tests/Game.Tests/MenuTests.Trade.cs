@@ -1,4 +1,4 @@
-// Issue 8: the trader, the shop, the bulletin board and the cash display.
+// The trader, the shop, the bulletin board and the cash display.
 using System.Linq;
 using Com.Misatix;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Issue 8: the camp's menus, opened the way Camp opens them and driven by the messages their buttons send.
+// The camp's menus, opened the way Camp opens them and driven by the messages their buttons send.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Issue 5, job 3: loot, achievement and record rules (DropLootHelper with DropRateDef, AchievementChecker and
+// Loot, achievement and record rules (DropLootHelper with DropRateDef, AchievementChecker and
 // Notify, AchievementHelper with AchievementsDef, RecordHelper).
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Issue 5, job 1: the save (SaveTrunk through SLWiz, kept in PlayerPrefs) and the rules it rests on.
+// The save (SaveTrunk through SLWiz, kept in PlayerPrefs) and the rules it rests on.
 using UnityEngine;
 using Xunit;
 

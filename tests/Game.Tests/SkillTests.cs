@@ -1,4 +1,4 @@
-// Skills (issue 7, job 5): units built through the Arena's own API in the Play scene cast their skills in a fight.
+// Skills: units built through the Arena's own API in the Play scene cast their skills in a fight.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

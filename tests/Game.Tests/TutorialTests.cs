@@ -1,4 +1,4 @@
-// Tutorials (issue 7, job 6): TutoHelper shows each tutorial at its point once, flags it in the save, and the
+// Tutorials: TutoHelper shows each tutorial at its point once, flags it in the save, and the
 // tutorial's continue button closes it.
 using System.Linq;
 using UnityEngine;
