@@ -182,7 +182,7 @@ public abstract class Blackboard {
 
     public abstract bool IsResistToCC();
 
-    public abstract bool IsImmueToInterrupt();
+    public abstract bool IsImmuneToInterrupt();
 
     public abstract float UnitAggroRate();
 

@@ -562,7 +562,7 @@ public partial class Unit
     public bool TakeInterruptCasting()
     {
         if (m_isCasting) {
-            if (!IsImmueToInterrupt()) {
+            if (!IsImmuneToInterrupt()) {
                 MarkEndCasting();
                 SwitchToDefaultAI();
                 PlayParticle("InterruptSkill", false);

@@ -1082,7 +1082,7 @@ public partial class Unit
         return m_resistToCC;
     }
 
-    public override bool IsImmueToInterrupt()
+    public override bool IsImmuneToInterrupt()
     {
         return m_immueToInterrupt;
     }
