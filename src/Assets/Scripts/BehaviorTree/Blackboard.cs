@@ -104,13 +104,13 @@ public abstract class Blackboard {
 
     public abstract bool UnitAnimationIsPlaying(UnitDefine.UnitAnimationType aniType);
 
-    public abstract void CauseSkillMultiplyDamageToTarget(float multiply, string hitParticalName, string hitSound, Color color);
+    public abstract void CauseSkillMultiplyDamageToTarget(float multiply, string hitParticleName, string hitSound, Color color);
 
-    public abstract List<Unit> CauseSkillAoeMultiplyDamageToTarget(float multiply, string hitParticalName, string hitSound, float range, Color color);
+    public abstract List<Unit> CauseSkillAoeMultiplyDamageToTarget(float multiply, string hitParticleName, string hitSound, float range, Color color);
 
-    public abstract int CauseSkillAoeMultiplyDamageToAllEnemies(float multiply, string hitParticalName, string hitSound, Color color);
+    public abstract int CauseSkillAoeMultiplyDamageToAllEnemies(float multiply, string hitParticleName, string hitSound, Color color);
 
-    public abstract List<Unit> CauseSkillAoeMultiplyDamageToEnemiesInFront(float multiply, string hitParticalName, string hitSound, float range, Color color);
+    public abstract List<Unit> CauseSkillAoeMultiplyDamageToEnemiesInFront(float multiply, string hitParticleName, string hitSound, float range, Color color);
 
     public abstract void TakeHeal(int heal, bool doubleScale, string particle);
 
