@@ -4,11 +4,11 @@ using System.Collections.Generic;
 public static class AutoCastingBehaviorBuilder
 {
     private delegate Behavior AutoCastingDelegate(Skill skill);
-	private static Dictionary<SkillDefine.SkillUse, AutoCastingDelegate> m_autoCastingDelecateDic;
+	private static Dictionary<SkillDefine.SkillUse, AutoCastingDelegate> m_autoCastingDelegateDic;
 	
 	static AutoCastingBehaviorBuilder()
 	{
-		m_autoCastingDelecateDic = new Dictionary<SkillDefine.SkillUse, AutoCastingDelegate>(){
+		m_autoCastingDelegateDic = new Dictionary<SkillDefine.SkillUse, AutoCastingDelegate>(){
 			{SkillDefine.SkillUse.None, None},
 			{SkillDefine.SkillUse.SelfDef, SelfDef},
 			{SkillDefine.SkillUse.Taunt, Taunt},
@@ -26,12 +26,12 @@ public static class AutoCastingBehaviorBuilder
 	
 	public static Behavior GetAutoCastingSkillBehavior(SkillDefine.SkillUse skillUse, Skill skill)
 	{
-		if(m_autoCastingDelecateDic.ContainsKey(skillUse))
+		if(m_autoCastingDelegateDic.ContainsKey(skillUse))
 		{
 			if(skillUse == SkillDefine.SkillUse.None)
 				Debug.LogWarning("Oops! SkillUse is none");
 			
-			return m_autoCastingDelecateDic[skillUse].Invoke(skill);
+			return m_autoCastingDelegateDic[skillUse].Invoke(skill);
 		}
 		return null;
 	}
