@@ -8,16 +8,16 @@ public class CounterDecorator : Decorator
     private int m_targetCount;
     private BehaviorEnum.BehaviorStatus m_defaultReturnStatus = BehaviorEnum.BehaviorStatus.SUCCESS;
 
-    public CounterDecorator(Behavior behavior,int c)
+    public CounterDecorator(Behavior behavior,int targetCount)
     {
         SetChild(behavior);
-        m_targetCount = c;
+        m_targetCount = targetCount;
     }
 
-    public CounterDecorator(Behavior behavior,int c, BehaviorEnum.BehaviorStatus defaultReturnStatus)
+    public CounterDecorator(Behavior behavior,int targetCount, BehaviorEnum.BehaviorStatus defaultReturnStatus)
     {
         SetChild(behavior);
-        m_targetCount = c;
+        m_targetCount = targetCount;
 		m_defaultReturnStatus = defaultReturnStatus;
     }
 
@@ -30,9 +30,9 @@ public class CounterDecorator : Decorator
 
         if (m_count < m_targetCount)
         {
-            BehaviorEnum.BehaviorStatus s = m_child.tick(blackboard, deltaTime);
+            BehaviorEnum.BehaviorStatus childStatus = m_child.tick(blackboard, deltaTime);
 
-            if (s == BehaviorEnum.BehaviorStatus.SUCCESS)
+            if (childStatus == BehaviorEnum.BehaviorStatus.SUCCESS)
             {
                 m_count++;
             }

@@ -16,17 +16,17 @@ public class InvertDecorator : Decorator
             return BehaviorEnum.BehaviorStatus.INVALID;
         }
 
-        BehaviorEnum.BehaviorStatus s = m_child.tick(blackboard, deltaTime);
+        BehaviorEnum.BehaviorStatus childStatus = m_child.tick(blackboard, deltaTime);
 
-        if (s == BehaviorEnum.BehaviorStatus.SUCCESS)
+        if (childStatus == BehaviorEnum.BehaviorStatus.SUCCESS)
         {
             return BehaviorEnum.BehaviorStatus.FAILURE;
         }
-        else if (s == BehaviorEnum.BehaviorStatus.FAILURE)
+        else if (childStatus == BehaviorEnum.BehaviorStatus.FAILURE)
         {
             return BehaviorEnum.BehaviorStatus.SUCCESS;
         }
 
-        return s;
+        return childStatus;
     }
 }
