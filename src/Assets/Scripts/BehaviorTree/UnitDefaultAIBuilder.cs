@@ -52,9 +52,9 @@ public static class UnitDefaultAIBuilder {
 
     #region player unit AI constructing
     private static Behavior PlayerTankerBuilder(List<Behavior> behaviorList) {
-        Sequence walk2 = new Sequence();
-        walk2.AddChild(new HasAssignedATargetPointCondition())
-             .AddChild(new MoveToTargetPointAction());
+        Sequence walk = new Sequence();
+        walk.AddChild(new HasAssignedATargetPointCondition())
+            .AddChild(new MoveToTargetPointAction());
         Sequence attack = new Sequence();
         attack.AddChild(GeneralUnitBehaviorBuilder.AcquireDangerousTargetPerIntervalSelector())
               .AddChild(new HasACurrentTargetEnemyCondition())
@@ -66,7 +66,7 @@ public static class UnitDefaultAIBuilder {
             s.AddChild(bi);
         }
 
-        s.AddChild(walk2)
+        s.AddChild(walk)
          .AddChild(new IsSwipingWeaponCondition())
          .AddChild(attack)
          .AddChild(new StandByAction());
@@ -74,9 +74,9 @@ public static class UnitDefaultAIBuilder {
     }
 
     private static Behavior PlayerDPSerBuilder(List<Behavior> behaviorList) {
-        Sequence walk2 = new Sequence();
-        walk2.AddChild(new HasAssignedATargetPointCondition())
-             .AddChild(new MoveToTargetPointAction());
+        Sequence walk = new Sequence();
+        walk.AddChild(new HasAssignedATargetPointCondition())
+            .AddChild(new MoveToTargetPointAction());
         Sequence attack = new Sequence();
         attack.AddChild(GeneralUnitBehaviorBuilder.AcquireWeakTargetPerIntervalSelector())
               .AddChild(new HasACurrentTargetEnemyCondition())
@@ -88,7 +88,7 @@ public static class UnitDefaultAIBuilder {
             s.AddChild(bi);
         }
 
-        s.AddChild(walk2)
+        s.AddChild(walk)
          .AddChild(new IsSwipingWeaponCondition())
          .AddChild(attack)
          .AddChild(new StandByAction());
@@ -96,9 +96,9 @@ public static class UnitDefaultAIBuilder {
     }
 
     private static Behavior PlayerSupporterBuilder(List<Behavior> behaviorList) {
-        Sequence walk2 = new Sequence();
-        walk2.AddChild(new HasAssignedATargetPointCondition())
-             .AddChild(new MoveToTargetPointAction());
+        Sequence walk = new Sequence();
+        walk.AddChild(new HasAssignedATargetPointCondition())
+            .AddChild(new MoveToTargetPointAction());
 
         Sequence attack = new Sequence();
         attack.AddChild(GeneralUnitBehaviorBuilder.AcquireRandomTargetPerIntervalSelector())
@@ -110,7 +110,7 @@ public static class UnitDefaultAIBuilder {
             s.AddChild(bi);
         }
 
-        s.AddChild(walk2)
+        s.AddChild(walk)
          .AddChild(new IsSwipingWeaponCondition())
          .AddChild(attack)
          .AddChild(new StandByAction());
@@ -123,17 +123,17 @@ public static class UnitDefaultAIBuilder {
     private static Behavior EnemyDPSerBuilder(List<Behavior> behaviorList) {
         Selector attack = new Selector();
 
-        Sequence s1 = new Sequence();
-        s1.AddChild(GeneralUnitBehaviorBuilder.AcquireRandomTargetIfNoTargetSelector())
-          .AddChild(new HasACurrentTargetEnemyCondition())
-          .AddChild(GeneralUnitBehaviorBuilder.AssaultTargetSelector());
+        Sequence assault = new Sequence();
+        assault.AddChild(GeneralUnitBehaviorBuilder.AcquireRandomTargetIfNoTargetSelector())
+               .AddChild(new HasACurrentTargetEnemyCondition())
+               .AddChild(GeneralUnitBehaviorBuilder.AssaultTargetSelector());
 
         foreach (Behavior bi in behaviorList) {
             attack.AddChild(bi);
         }
 
         attack.AddChild(new IsSwipingWeaponCondition())
-              .AddChild(s1)
+              .AddChild(assault)
               .AddChild(new StandByAction());
 
         return attack;
