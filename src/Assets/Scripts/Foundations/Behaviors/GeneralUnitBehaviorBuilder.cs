@@ -152,11 +152,11 @@ public static class GeneralUnitBehaviorBuilder
 								.AddChild(new LimitRateDecorator(0.1f).SetChild(new WaitAttackCoolDownAction()))
 								.AddChild(new DoNothingAction());
 
-				Sequence sequenceAtkOrSwipe = new Sequence();
-				sequenceAtkOrSwipe.AddChild(new IsAttackCoolingDownCondition())
-								  .AddChild(selectorCoolDown);
+				Sequence sequenceCoolDown = new Sequence();
+				sequenceCoolDown.AddChild(new IsAttackCoolingDownCondition())
+								.AddChild(selectorCoolDown);
 
-				selectorAtkOrSwipe.AddChild(sequenceAtkOrSwipe);
+				selectorAtkOrSwipe.AddChild(sequenceCoolDown);
 			}
 			
 			// 2.2. swipe it
