@@ -15,7 +15,7 @@ public class CampSceneMage : SceneMage
 	private SelectDialog m_backToTitleDialog;
 	private bool onbtndown = false;
 	private float timer = 0;
-	private int num = 0;
+	private int m_escPressCount = 0;
 	void Awake()
 	{
 		m_lastEscPressTime = Time.time;
@@ -27,8 +27,8 @@ public class CampSceneMage : SceneMage
 		{
 			if (Input.GetKeyUp(KeyCode.Escape))
 			{
-						if (num < 2 && !m_showingDialog) {
-								num++;
+						if (m_escPressCount < 2 && !m_showingDialog) {
+								m_escPressCount++;
 						}
 
 						float currentTime = Time.time;
@@ -45,16 +45,16 @@ public class CampSceneMage : SceneMage
 								} else {
 				
 								}
-								num = 0;
+								m_escPressCount = 0;
 						} else {
 								m_lastEscPressTime = Time.time;
 						}
 				}
-				if (num == 1 &&
+				if (m_escPressCount == 1 &&
 						Time.time - m_lastEscPressTime > 0.4f
 						&& !m_showingDialog) {
 						ShowBackToTitleDialog ();
-						num = 0;
+						m_escPressCount = 0;
 				}
 		}
 	}
