@@ -36,7 +36,7 @@ public class CampSceneMage : SceneMage
 								if (!m_showingDialog) {
 										if (PersistentManager<AriesGame>.Instance.publishChannelName.Equals ("cmcc")) {
 												//显示退出的sdk界面
-												PersistentManager<AriesGame>.Instance.showSDKExitGame (new AriesGame.OnExitGameCallBackDelegate (setshowDialog));
+												PersistentManager<AriesGame>.Instance.showSDKExitGame (new AriesGame.OnExitGameCallBackDelegate (OnSDKExitGameClosed));
 												m_showingDialog = true;
 
 										} else {
@@ -59,7 +59,7 @@ public class CampSceneMage : SceneMage
 		}
 	}
 
-	private void setshowDialog(string istrue){
+	private void OnSDKExitGameClosed(string result){
 		Debug.Log("----------do m_showingDialog=hide");
 		m_showingDialog = false;
 	}
