@@ -13,7 +13,7 @@ public class CrashMaker : MonoBehaviour {
     private bool m_hasPurchasedGame = false;
 
     private Vector2 m_scrollPos;
-    private Vector2 m_scrollPos1;
+    private Vector2 m_characterScrollPos;
 
     enum SubPage
     {
@@ -396,7 +396,7 @@ public class CrashMaker : MonoBehaviour {
             {
                 GUILayout.Label("Characters");
                 GUILayout.BeginVertical();
-                    m_scrollPos1 = GUILayout.BeginScrollView(m_scrollPos1);
+                    m_characterScrollPos = GUILayout.BeginScrollView(m_characterScrollPos);
                     int deleteCharIndex = -1;
                     for (int i = 0; i < saveTrunk.m_characterList.Count; i++)
                     {
