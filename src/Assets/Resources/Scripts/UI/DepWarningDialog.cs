@@ -32,7 +32,7 @@ public class DepWarningDialog : MonoBehaviour
         m_enableOperation = false;
     }
 
-    public void Expend()
+    public void Expand()
     {
         animation.Play("ExpandDialog");
         m_enableOperation = true;
