@@ -170,7 +170,7 @@ public static class AchievementChecker
 	
 	//---------------------------------------------------
 	
-	public static void CheckAchievement_022To023()
+	public static void CheckAchievement_022To024()
 	{
 		SaveTrunk save = SLWiz.GetSave();
 		

@@ -53,7 +53,7 @@ public class RulesTests : GameTest
         save.m_advanceChapterProgress = 8;
         for (int i = 0; i < 4; i++) save.m_advanceSubLineProgress[i] = 6;
         AchievementChecker.CheckAchievement_011To021();
-        AchievementChecker.CheckAchievement_022To023();
+        AchievementChecker.CheckAchievement_022To024();
         AchievementChecker.CheckAchievement_025To028();
         AchievementChecker.CheckAchievement_029To031();
         AchievementChecker.CheckAchievement_032To034();

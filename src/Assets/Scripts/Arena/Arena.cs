@@ -1490,7 +1490,7 @@ public class Arena : MonoBehaviour
 			m_stRef.IncrementCount();
 			m_stRef.SaveKillCount();
 			
-			AchievementChecker.CheckAchievement_022To023();
+			AchievementChecker.CheckAchievement_022To024();
 			
             if(unit.UnitLevelData().m_assignCoinDrop){
                 SpreadCoins(unit.UnitLevelData().m_assignCoinDropValue, unit);
