@@ -1,4 +1,4 @@
-// Issue 6, job 5: the debug menus (CrashMaker in the camp, MineProbe, FPS), pressed through the stand-in's IMGUI.
+// The debug menus (CrashMaker in the camp, MineProbe, FPS), pressed through the stand-in's IMGUI.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Issue 6: the boot scene, the Title scene and the camp (start and actions), through the game's own classes
+// The boot scene, the Title scene and the camp (start and actions), through the game's own classes
 // as the host opens and taps them.
 using System.Linq;
 using Com.Misatix;
