@@ -15,7 +15,7 @@ public class CampSceneMage : SceneMage
 	private SelectDialog m_backToTitleDialog;
 	private bool onbtndown = false;
 	private float timer = 0;
-	private int num = 0;
+	private int m_escPressCount = 0;
 	void Awake()
 	{
 		m_lastEscPressTime = Time.time;
@@ -27,8 +27,8 @@ public class CampSceneMage : SceneMage
 		{
 			if (Input.GetKeyUp(KeyCode.Escape))
 			{
-						if (num < 2 && !m_showingDialog) {
-								num++;
+						if (m_escPressCount < 2 && !m_showingDialog) {
+								m_escPressCount++;
 						}
 
 						float currentTime = Time.time;
@@ -36,7 +36,7 @@ public class CampSceneMage : SceneMage
 								if (!m_showingDialog) {
 										if (PersistentManager<AriesGame>.Instance.publishChannelName.Equals ("cmcc")) {
 												//显示退出的sdk界面
-												PersistentManager<AriesGame>.Instance.showSDKExitGame (new AriesGame.OnExitGameCallBackDelegate (setshowDialog));
+												PersistentManager<AriesGame>.Instance.showSDKExitGame (new AriesGame.OnExitGameCallBackDelegate (OnSDKExitGameClosed));
 												m_showingDialog = true;
 
 										} else {
@@ -45,21 +45,21 @@ public class CampSceneMage : SceneMage
 								} else {
 				
 								}
-								num = 0;
+								m_escPressCount = 0;
 						} else {
 								m_lastEscPressTime = Time.time;
 						}
 				}
-				if (num == 1 &&
+				if (m_escPressCount == 1 &&
 						Time.time - m_lastEscPressTime > 0.4f
 						&& !m_showingDialog) {
 						ShowBackToTitleDialog ();
-						num = 0;
+						m_escPressCount = 0;
 				}
 		}
 	}
 
-	private void setshowDialog(string istrue){
+	private void OnSDKExitGameClosed(string result){
 		Debug.Log("----------do m_showingDialog=hide");
 		m_showingDialog = false;
 	}
