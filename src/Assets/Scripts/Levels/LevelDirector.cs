@@ -297,15 +297,15 @@ public class LevelDirector : MonoBehaviour
     {
         m_waveLabel.text = (m_currentEnemyWave + 1).ToString() + "/" + m_usingWaveList.Count.ToString();
 
-        bool isGloomful = false;
+        bool isNewestProgress = false;
 
         if (m_mode == SectionData.Mode.Story)
         {
-            isGloomful = m_st.IsNewestNormalProgress(m_lineType, m_chapterNum, m_sectionNum);
+            isNewestProgress = m_st.IsNewestNormalProgress(m_lineType, m_chapterNum, m_sectionNum);
         }
         else
         {
-            isGloomful = false;
+            isNewestProgress = false;
         }
 
         if (m_mode == SectionData.Mode.Story)
@@ -314,14 +314,14 @@ public class LevelDirector : MonoBehaviour
             {
                 foreach (SectionMobData mob in m_usingWaveList[m_currentEnemyWave].m_mobList)
                 {
-                    m_arena.AddEnemyUnitAtMarchingDistance(mob.m_ID, m_sectionData.m_sectionLevel - 1, mob.m_position, isGloomful);
+                    m_arena.AddEnemyUnitAtMarchingDistance(mob.m_ID, m_sectionData.m_sectionLevel - 1, mob.m_position, isNewestProgress);
                 }
             }
             else
             {
                 foreach (SectionMobData mob in m_usingWaveList[m_currentEnemyWave].m_mobList)
                 {
-                    m_arena.AddEnemyUnitAtMarchingDistance(mob.m_ID, mob.m_level - 1, mob.m_position, isGloomful);
+                    m_arena.AddEnemyUnitAtMarchingDistance(mob.m_ID, mob.m_level - 1, mob.m_position, isNewestProgress);
                 }
             }
         }
@@ -329,7 +329,7 @@ public class LevelDirector : MonoBehaviour
         {
             foreach (SectionMobData mob in m_usingWaveList[m_currentEnemyWave].m_mobList)
             {
-                m_arena.AddEnemyUnitAtMarchingDistance(mob.m_ID, 29, mob.m_position, isGloomful);
+                m_arena.AddEnemyUnitAtMarchingDistance(mob.m_ID, 29, mob.m_position, isNewestProgress);
             }
         }
     }
