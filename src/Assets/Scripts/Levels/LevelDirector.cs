@@ -590,10 +590,10 @@ public class LevelDirector : MonoBehaviour
             SaveRecord oldRecord = m_st.GetRecord(m_lineType, m_chapterNum, m_sectionNum - 1);
             int oldScore = RecordHelper.CalculateScore(oldRecord, standardTime);
 
-            int oldRank = RecordHelper.CalculateRank(currentScore);
+            int currentRank = RecordHelper.CalculateRank(currentScore);
 
             m_arenaScoreBoard.Show(ExitPlayerUnit, m_arena.GetPlayerUnits(), m_arena.ExpGained(),
-                (int)BattleStatistic.GetTotalAccumulateTime(), partySize, currentScore, oldScore, oldRank);
+                (int)BattleStatistic.GetTotalAccumulateTime(), partySize, currentScore, oldScore, currentRank);
             m_st.ApplyRecord(m_lineType, m_chapterNum, m_sectionNum - 1,
                              (int)BattleStatistic.GetTotalAccumulateTime(), partySize,
                              m_sectionData.AdvanceStandardClearTime());
