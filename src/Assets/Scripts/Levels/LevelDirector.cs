@@ -310,7 +310,7 @@ public class LevelDirector : MonoBehaviour
 
         if (m_mode == SectionData.Mode.Story)
         {
-            if (m_sectionData.m_sectionLevel > 0 && m_sectionData.m_sectionLevel <= 30)
+            if (m_sectionData.m_sectionLevel > 0 && m_sectionData.m_sectionLevel <= GameDef.MaxLevel)
             {
                 foreach (SectionMobData mob in m_usingWaveList[m_currentEnemyWave].m_mobList)
                 {

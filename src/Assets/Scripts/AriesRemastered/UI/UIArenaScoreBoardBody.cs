@@ -140,7 +140,7 @@ public class UIArenaScoreBoardBody : MonoBehaviour
 		int gainExpUnitCount = 0;
 		foreach (Unit unit in m_unitListRef)
 		{
-			if (unit.Level() < 30)
+			if (unit.Level() < GameDef.MaxLevel)
 			{
 				gainExpUnitCount++;
 			}
@@ -149,7 +149,7 @@ public class UIArenaScoreBoardBody : MonoBehaviour
 		
 		for (int i = 0; i < m_unitListRef.Count; i++)
 		{
-			if (i < m_arenaScoreBoardCharacters.Length && m_unitListRef[i].Level() < 30)
+			if (i < m_arenaScoreBoardCharacters.Length && m_unitListRef[i].Level() < GameDef.MaxLevel)
 			{
 				m_arenaScoreBoardCharacters[i].TweenAddGainExp(separateExp, 1f);
 			}
