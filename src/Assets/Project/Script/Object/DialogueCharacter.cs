@@ -21,7 +21,7 @@ public class DialogueCharacter : MonoBehaviour
             0.3f);
     }
 
-    public void SetTransparant()
+    public void SetTransparent()
     {
         m_characterBody.color = new Color(
             m_characterBody.color.r,
@@ -55,7 +55,7 @@ public class DialogueCharacter : MonoBehaviour
         m_characterShadow.animation.Play(animationName);
     }
 
-    public void PlayParantAnimation(string animationName)
+    public void PlayParentAnimation(string animationName)
     {
         transform.parent.animation.Play(animationName);
     }

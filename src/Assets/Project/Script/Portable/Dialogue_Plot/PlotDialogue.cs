@@ -387,7 +387,7 @@ public class PlotDialogue : MonoBehaviour
 		switch(aniType)
 		{
 		case PlotClip.PlotAniType.FadeIn:
-			dialogCharacter.SetTransparant();
+			dialogCharacter.SetTransparent();
 			dialogCharacter.PlayAnimation("tk2dSpriteFadeIn");
 			characterEmojiSprite.color = new Color(characterEmojiSprite.color.r ,characterEmojiSprite.color.g ,characterEmojiSprite.color.b,0.0f);
 			characterEmojiSprite.animation.Play("tk2dSpriteFadeIn");
@@ -399,27 +399,27 @@ public class PlotDialogue : MonoBehaviour
 			break;
 
 		case PlotClip.PlotAniType.VerticalShake:
-			dialogCharacter.PlayParantAnimation("CharacterVerticalShake");
+			dialogCharacter.PlayParentAnimation("CharacterVerticalShake");
 			break;
 
 		case PlotClip.PlotAniType.HorizontalShake:
-			dialogCharacter.PlayParantAnimation("CharacterHorizontalShake");
+			dialogCharacter.PlayParentAnimation("CharacterHorizontalShake");
 			break;
 
 		case PlotClip.PlotAniType.ShiftLeft:
-			dialogCharacter.PlayParantAnimation("CharacterShiftLeft");
+			dialogCharacter.PlayParentAnimation("CharacterShiftLeft");
 			break;
 
 		case PlotClip.PlotAniType.ShiftRight:
-			dialogCharacter.PlayParantAnimation("CharacterShiftRight");
+			dialogCharacter.PlayParentAnimation("CharacterShiftRight");
 			break;
 
 		case PlotClip.PlotAniType.ShiftFromLeft:
-			dialogCharacter.PlayParantAnimation("CharacterShiftFromLeft");
+			dialogCharacter.PlayParentAnimation("CharacterShiftFromLeft");
 			break;
 
 		case PlotClip.PlotAniType.ShiftFromRight:
-			dialogCharacter.PlayParantAnimation("CharacterShiftFromRight");
+			dialogCharacter.PlayParentAnimation("CharacterShiftFromRight");
 			break;
 		}
 
