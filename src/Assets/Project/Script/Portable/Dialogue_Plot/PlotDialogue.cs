@@ -308,8 +308,8 @@ public class PlotDialogue : MonoBehaviour
 				if(m_currentDisplayingBackGround == m_backGround1)
 				{
 					string spriteName = "zdb_" + m_currentPlayingPlotClip.m_backGroundFileName;
-					tk2dSpriteCollectionData temp = tk2dSystem.LoadResourceByName<tk2dSpriteCollectionData>(spriteName);
-					if(temp != null)m_backGround2.SetSprite(temp, spriteName);
+					tk2dSpriteCollectionData spriteCollection = tk2dSystem.LoadResourceByName<tk2dSpriteCollectionData>(spriteName);
+					if(spriteCollection != null)m_backGround2.SetSprite(spriteCollection, spriteName);
 					else Debug.LogError("Oops! " + spriteName + " load failed.");
 					m_backGround2.animation.Play("tk2dSpriteFadeIn");
 					m_backGround1.animation.Play("tk2dSpriteFadeOut");
@@ -318,8 +318,8 @@ public class PlotDialogue : MonoBehaviour
 				else if(m_currentDisplayingBackGround == m_backGround2)
 				{
 					string spriteName = "zdb_" + m_currentPlayingPlotClip.m_backGroundFileName;					
-					tk2dSpriteCollectionData temp = tk2dSystem.LoadResourceByName<tk2dSpriteCollectionData>(spriteName);
-					if(temp != null)m_backGround1.SetSprite(temp, spriteName);
+					tk2dSpriteCollectionData spriteCollection = tk2dSystem.LoadResourceByName<tk2dSpriteCollectionData>(spriteName);
+					if(spriteCollection != null)m_backGround1.SetSprite(spriteCollection, spriteName);
 					else Debug.LogError("Oops! " + spriteName + " load failed.");	                	
 					m_backGround1.animation.Play("tk2dSpriteFadeIn");
 					m_backGround2.animation.Play("tk2dSpriteFadeOut");
@@ -328,8 +328,8 @@ public class PlotDialogue : MonoBehaviour
 				else
 				{
 					string spriteName = "zdb_" + m_currentPlayingPlotClip.m_backGroundFileName;
-					tk2dSpriteCollectionData temp = tk2dSystem.LoadResourceByName<tk2dSpriteCollectionData>(spriteName);
-					if(temp != null)m_backGround1.SetSprite(temp, spriteName);
+					tk2dSpriteCollectionData spriteCollection = tk2dSystem.LoadResourceByName<tk2dSpriteCollectionData>(spriteName);
+					if(spriteCollection != null)m_backGround1.SetSprite(spriteCollection, spriteName);
 					else Debug.LogError("Oops! " + spriteName + " load failed.");
 					m_backGround1.animation.Play("tk2dSpriteFadeIn");
 					m_currentDisplayingBackGround = m_backGround1;
