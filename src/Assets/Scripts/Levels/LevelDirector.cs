@@ -297,31 +297,31 @@ public class LevelDirector : MonoBehaviour
     {
         m_waveLabel.text = (m_currentEnemyWave + 1).ToString() + "/" + m_usingWaveList.Count.ToString();
 
-        bool isGloomful = false;
+        bool isNewestProgress = false;
 
         if (m_mode == SectionData.Mode.Story)
         {
-            isGloomful = m_st.IsNewestNormalProgress(m_lineType, m_chapterNum, m_sectionNum);
+            isNewestProgress = m_st.IsNewestNormalProgress(m_lineType, m_chapterNum, m_sectionNum);
         }
         else
         {
-            isGloomful = false;
+            isNewestProgress = false;
         }
 
         if (m_mode == SectionData.Mode.Story)
         {
-            if (m_sectionData.m_sectionLevel > 0 && m_sectionData.m_sectionLevel <= 30)
+            if (m_sectionData.m_sectionLevel > 0 && m_sectionData.m_sectionLevel <= GameDef.MaxLevel)
             {
                 foreach (SectionMobData mob in m_usingWaveList[m_currentEnemyWave].m_mobList)
                 {
-                    m_arena.AddEnemyUnitAtMarchingDistance(mob.m_ID, m_sectionData.m_sectionLevel - 1, mob.m_position, isGloomful);
+                    m_arena.AddEnemyUnitAtMarchingDistance(mob.m_ID, m_sectionData.m_sectionLevel - 1, mob.m_position, isNewestProgress);
                 }
             }
             else
             {
                 foreach (SectionMobData mob in m_usingWaveList[m_currentEnemyWave].m_mobList)
                 {
-                    m_arena.AddEnemyUnitAtMarchingDistance(mob.m_ID, mob.m_level - 1, mob.m_position, isGloomful);
+                    m_arena.AddEnemyUnitAtMarchingDistance(mob.m_ID, mob.m_level - 1, mob.m_position, isNewestProgress);
                 }
             }
         }
@@ -329,7 +329,7 @@ public class LevelDirector : MonoBehaviour
         {
             foreach (SectionMobData mob in m_usingWaveList[m_currentEnemyWave].m_mobList)
             {
-                m_arena.AddEnemyUnitAtMarchingDistance(mob.m_ID, 29, mob.m_position, isGloomful);
+                m_arena.AddEnemyUnitAtMarchingDistance(mob.m_ID, 29, mob.m_position, isNewestProgress);
             }
         }
     }
@@ -590,10 +590,10 @@ public class LevelDirector : MonoBehaviour
             SaveRecord oldRecord = m_st.GetRecord(m_lineType, m_chapterNum, m_sectionNum - 1);
             int oldScore = RecordHelper.CalculateScore(oldRecord, standardTime);
 
-            int oldRank = RecordHelper.CalculateRank(currentScore);
+            int currentRank = RecordHelper.CalculateRank(currentScore);
 
             m_arenaScoreBoard.Show(ExitPlayerUnit, m_arena.GetPlayerUnits(), m_arena.ExpGained(),
-                (int)BattleStatistic.GetTotalAccumulateTime(), partySize, currentScore, oldScore, oldRank);
+                (int)BattleStatistic.GetTotalAccumulateTime(), partySize, currentScore, oldScore, currentRank);
             m_st.ApplyRecord(m_lineType, m_chapterNum, m_sectionNum - 1,
                              (int)BattleStatistic.GetTotalAccumulateTime(), partySize,
                              m_sectionData.AdvanceStandardClearTime());

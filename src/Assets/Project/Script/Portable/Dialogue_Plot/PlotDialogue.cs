@@ -308,8 +308,8 @@ public class PlotDialogue : MonoBehaviour
 				if(m_currentDisplayingBackGround == m_backGround1)
 				{
 					string spriteName = "zdb_" + m_currentPlayingPlotClip.m_backGroundFileName;
-					tk2dSpriteCollectionData temp = tk2dSystem.LoadResourceByName<tk2dSpriteCollectionData>(spriteName);
-					if(temp != null)m_backGround2.SetSprite(temp, spriteName);
+					tk2dSpriteCollectionData spriteCollection = tk2dSystem.LoadResourceByName<tk2dSpriteCollectionData>(spriteName);
+					if(spriteCollection != null)m_backGround2.SetSprite(spriteCollection, spriteName);
 					else Debug.LogError("Oops! " + spriteName + " load failed.");
 					m_backGround2.animation.Play("tk2dSpriteFadeIn");
 					m_backGround1.animation.Play("tk2dSpriteFadeOut");
@@ -318,8 +318,8 @@ public class PlotDialogue : MonoBehaviour
 				else if(m_currentDisplayingBackGround == m_backGround2)
 				{
 					string spriteName = "zdb_" + m_currentPlayingPlotClip.m_backGroundFileName;					
-					tk2dSpriteCollectionData temp = tk2dSystem.LoadResourceByName<tk2dSpriteCollectionData>(spriteName);
-					if(temp != null)m_backGround1.SetSprite(temp, spriteName);
+					tk2dSpriteCollectionData spriteCollection = tk2dSystem.LoadResourceByName<tk2dSpriteCollectionData>(spriteName);
+					if(spriteCollection != null)m_backGround1.SetSprite(spriteCollection, spriteName);
 					else Debug.LogError("Oops! " + spriteName + " load failed.");	                	
 					m_backGround1.animation.Play("tk2dSpriteFadeIn");
 					m_backGround2.animation.Play("tk2dSpriteFadeOut");
@@ -328,8 +328,8 @@ public class PlotDialogue : MonoBehaviour
 				else
 				{
 					string spriteName = "zdb_" + m_currentPlayingPlotClip.m_backGroundFileName;
-					tk2dSpriteCollectionData temp = tk2dSystem.LoadResourceByName<tk2dSpriteCollectionData>(spriteName);
-					if(temp != null)m_backGround1.SetSprite(temp, spriteName);
+					tk2dSpriteCollectionData spriteCollection = tk2dSystem.LoadResourceByName<tk2dSpriteCollectionData>(spriteName);
+					if(spriteCollection != null)m_backGround1.SetSprite(spriteCollection, spriteName);
 					else Debug.LogError("Oops! " + spriteName + " load failed.");
 					m_backGround1.animation.Play("tk2dSpriteFadeIn");
 					m_currentDisplayingBackGround = m_backGround1;
@@ -387,7 +387,7 @@ public class PlotDialogue : MonoBehaviour
 		switch(aniType)
 		{
 		case PlotClip.PlotAniType.FadeIn:
-			dialogCharacter.SetTransparant();
+			dialogCharacter.SetTransparent();
 			dialogCharacter.PlayAnimation("tk2dSpriteFadeIn");
 			characterEmojiSprite.color = new Color(characterEmojiSprite.color.r ,characterEmojiSprite.color.g ,characterEmojiSprite.color.b,0.0f);
 			characterEmojiSprite.animation.Play("tk2dSpriteFadeIn");
@@ -399,27 +399,27 @@ public class PlotDialogue : MonoBehaviour
 			break;
 
 		case PlotClip.PlotAniType.VerticalShake:
-			dialogCharacter.PlayParantAnimation("CharacterVerticalShake");
+			dialogCharacter.PlayParentAnimation("CharacterVerticalShake");
 			break;
 
 		case PlotClip.PlotAniType.HorizontalShake:
-			dialogCharacter.PlayParantAnimation("CharacterHorizontalShake");
+			dialogCharacter.PlayParentAnimation("CharacterHorizontalShake");
 			break;
 
 		case PlotClip.PlotAniType.ShiftLeft:
-			dialogCharacter.PlayParantAnimation("CharacterShiftLeft");
+			dialogCharacter.PlayParentAnimation("CharacterShiftLeft");
 			break;
 
 		case PlotClip.PlotAniType.ShiftRight:
-			dialogCharacter.PlayParantAnimation("CharacterShiftRight");
+			dialogCharacter.PlayParentAnimation("CharacterShiftRight");
 			break;
 
 		case PlotClip.PlotAniType.ShiftFromLeft:
-			dialogCharacter.PlayParantAnimation("CharacterShiftFromLeft");
+			dialogCharacter.PlayParentAnimation("CharacterShiftFromLeft");
 			break;
 
 		case PlotClip.PlotAniType.ShiftFromRight:
-			dialogCharacter.PlayParantAnimation("CharacterShiftFromRight");
+			dialogCharacter.PlayParentAnimation("CharacterShiftFromRight");
 			break;
 		}
 
