@@ -17,10 +17,10 @@ public class UIBuddyAspect : MonoBehaviour
 	// 单体攻击 没有分担属性的佣兵（对第1,2,3排）
 	// 魔力回复 第3排佣兵
 	// 圣光回复 第4排佣兵
-	private float MAXRATTING = 7f;
+	private float MAX_RATING = 7f;
 
 	
-	private Dictionary<string ,List<float>> RATTING_DEFINR = new Dictionary<string, List<float>>()
+	private Dictionary<string ,List<float>> RATING_DEFINE = new Dictionary<string, List<float>>()
 		
 	{
 		// Attack, Defence, Taunt, Support Restore
@@ -91,7 +91,7 @@ public class UIBuddyAspect : MonoBehaviour
 	{
 		for (int i = 0; i < m_rattingBars.Length; i++)
 		{
-			m_rattingBars[i].Set(RATTING_DEFINR[unitID][i] / MAXRATTING);
+			m_rattingBars[i].Set(RATING_DEFINE[unitID][i] / MAX_RATING);
 		}
 	}
 	
