@@ -120,7 +120,7 @@ public class UIBuddyCollectionBody : MonoBehaviour
 		{
 			SoundSpecific soundSpecific = Hermes.GetSoundSpecific();
 			Ekho.PlaySound(soundSpecific.m_tabPressSE);
-			switch (this.m_buddyTabs.CurrnetTabIndex())
+			switch (this.m_buddyTabs.CurrentTabIndex())
 			{
 			case 0:
 				this.RefreshBuddyInfo(sc);

@@ -90,7 +90,7 @@ public class UIBuddyTabs : MonoBehaviour
 		}
 	}
 
-	public int CurrnetTabIndex()
+	public int CurrentTabIndex()
 	{
 		return m_currentActiveTabIndex;
 	}
