@@ -40,14 +40,14 @@ public class UIFormationNode : MonoBehaviour
         NGUITools.Broadcast("Refresh");
 	}
 	
-	public void SetNode(string chararacterID, UnitDefine.UnitTacticType tactics, int partyOrder)
+	public void SetNode(string characterID, UnitDefine.UnitTacticType tactics, int partyOrder)
 	{
 		m_button.buttonPressedSprite = "t2";
 		m_button.buttonUpSprite = "t2";
 		m_buttonSprite.SetSprite("t2");
 		m_button.UpdateSpriteIds();
 		
-		m_nodeCharacterSprite.Play(chararacterID);
+		m_nodeCharacterSprite.Play(characterID);
 
         if (tactics == UnitDefine.UnitTacticType.SemiAuto)
         {
