@@ -27,47 +27,47 @@ public class UIBuddyInfo : MonoBehaviour
 	{
 		EquippedUnitStats equippedUnitStats = new EquippedUnitStats(unitData, unitLevelData, armor, weapon, trinket);
 		this.m_expBar.Set(exp);
-		string text = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "role") + ": ";
+		string roleText = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "role") + ": ";
 		switch (unitData.m_role)
 		{
 		case UnitDefine.Role.Tank:
-			text += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "role_tank");
+			roleText += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "role_tank");
 			break;
 		case UnitDefine.Role.Damage:
-			text += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "role_dmg");
+			roleText += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "role_dmg");
 			break;
 		case UnitDefine.Role.Support:
-			text += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "role_support");
+			roleText += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "role_support");
 			break;
 		}
-		this.m_role.text = text;
-		string text2 = string.Empty;
+		this.m_role.text = roleText;
+		string equipmentTypeText = string.Empty;
 		switch (unitData.m_weaponType)
 		{
 		case Weapon.WeaponType.Glove:
-			text2 += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "eqType_Glove");
+			equipmentTypeText += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "eqType_Glove");
 			break;
 		case Weapon.WeaponType.Bracer:
-			text2 += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "eqType_Bracer");
+			equipmentTypeText += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "eqType_Bracer");
 			break;
 		case Weapon.WeaponType.Orb:
-			text2 += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "eqType_Orb");
+			equipmentTypeText += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "eqType_Orb");
 			break;
 		}
-		text2 += " | ";
+		equipmentTypeText += " | ";
 		switch (unitData.m_armorType)
 		{
 		case Armor.ArmorType.Heavy:
-			text2 += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "eqType_HearyArmor");
+			equipmentTypeText += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "eqType_HearyArmor");
 			break;
 		case Armor.ArmorType.Medium:
-			text2 += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "eqType_MediumArmor");
+			equipmentTypeText += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "eqType_MediumArmor");
 			break;
 		case Armor.ArmorType.Light:
-			text2 += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "eqType_LightArmor");
+			equipmentTypeText += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "eqType_LightArmor");
 			break;
 		}
-		this.m_equipmentType.text = text2;
+		this.m_equipmentType.text = equipmentTypeText;
 		this.m_range.text = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "rng") + ": " + unitLevelData.m_rng.ToString();
 		this.m_hp.text = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "hp") + ": " + equippedUnitStats.MaxHP.ToString();
 		this.m_mp.text = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "mp") + ": " + equippedUnitStats.MaxMP.ToString();
@@ -121,14 +121,14 @@ public class UIBuddyInfo : MonoBehaviour
 	}
 	public void ShowEquipmentInfo(Equipment eq)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load(ResourcePath.ItemDialogObject)) as GameObject;
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localPosition = new Vector3(0f, 0f, -10f);
-		NGUITools.AddChild(gameObject);
-		UIItemDialog component = gameObject.GetComponent<UIItemDialog>();
-		if (component != null)
+		GameObject itemDialogObj = UnityEngine.Object.Instantiate(Resources.Load(ResourcePath.ItemDialogObject)) as GameObject;
+		itemDialogObj.transform.parent = base.transform;
+		itemDialogObj.transform.localPosition = new Vector3(0f, 0f, -10f);
+		NGUITools.AddChild(itemDialogObj);
+		UIItemDialog itemDialog = itemDialogObj.GetComponent<UIItemDialog>();
+		if (itemDialog != null)
 		{
-			component.ShowEquipment(eq, null, new Camp.OnUICloseDelegate(this.OnCloseEquipmentInfoDialog), string.Empty, false, true);
+			itemDialog.ShowEquipment(eq, null, new Camp.OnUICloseDelegate(this.OnCloseEquipmentInfoDialog), string.Empty, false, true);
 			SoundSpecific soundSpecific = Hermes.GetSoundSpecific();
 			Ekho.PlaySound(soundSpecific.m_gridPressSE);
 		}
