@@ -21,8 +21,8 @@ public class UIBuddyRatingBar : MonoBehaviour
 			base.gameObject
 		}));
 	}
-	private void OnTweenLengthUpdate(float v)
+	private void OnTweenLengthUpdate(float length)
 	{
-		this.m_bar.scale = new Vector3(v, 1f, 1f);
+		this.m_bar.scale = new Vector3(length, 1f, 1f);
 	}
 }
