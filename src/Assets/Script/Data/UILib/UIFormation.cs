@@ -20,11 +20,11 @@ public class UIFormation : MonoBehaviour {
     }
 
     private void ShowFormation() {
-        GameObject tempOb = GameObject.Instantiate(Resources.Load(ResourcePath.TeamFormationBodyObject), transform.position, Quaternion.identity) as GameObject;
-        if(tempOb != null) {
-            tempOb.transform.parent = transform;
-            NGUITools.AddChild(tempOb);
-            m_formationBody = tempOb.GetComponent<UIFormationBody>();
+        GameObject formationBodyObj = GameObject.Instantiate(Resources.Load(ResourcePath.TeamFormationBodyObject), transform.position, Quaternion.identity) as GameObject;
+        if(formationBodyObj != null) {
+            formationBodyObj.transform.parent = transform;
+            NGUITools.AddChild(formationBodyObj);
+            m_formationBody = formationBodyObj.GetComponent<UIFormationBody>();
             m_formationBody.Initialize(m_cashDisplay);
             m_formationBody.Show(OnFormationBodyClose);
         }
