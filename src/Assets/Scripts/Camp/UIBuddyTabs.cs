@@ -105,8 +105,8 @@ public class UIBuddyTabs : MonoBehaviour
 		gameObject.SetActive(false);
 	}
 
-	public void SetEnable(bool b)
+	public void SetEnable(bool enable)
 	{
-		m_enableOperation = b;	
+		m_enableOperation = enable;	
 	}
 }
