@@ -34,9 +34,9 @@ public class UIFormationBrick : MonoBehaviour
 		gameObject.SetActive(false);	
 	}
 	
-	public void ShowToggle(bool b)
+	public void ShowToggle(bool show)
 	{
-		if(b)
+		if(show)
 		{
 			m_selectToggle.gameObject.SetActive(true);
 		}

@@ -63,11 +63,11 @@ public class UIFormationNode : MonoBehaviour
         }
 	}
 	
-	public void SetNodeUsable(bool b)
+	public void SetNodeUsable(bool usable)
 	{
-		m_usable = b;
+		m_usable = usable;
 		
-		if(b)
+		if(usable)
 		{
 			m_buttonSprite.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 			m_button.enabled = true;
