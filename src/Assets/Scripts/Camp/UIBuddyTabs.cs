@@ -90,7 +90,7 @@ public class UIBuddyTabs : MonoBehaviour
 		}
 	}
 
-	public int CurrnetTabIndex()
+	public int CurrentTabIndex()
 	{
 		return m_currentActiveTabIndex;
 	}
@@ -105,8 +105,8 @@ public class UIBuddyTabs : MonoBehaviour
 		gameObject.SetActive(false);
 	}
 
-	public void SetEnable(bool b)
+	public void SetEnable(bool enable)
 	{
-		m_enableOperation = b;	
+		m_enableOperation = enable;	
 	}
 }
