@@ -92,7 +92,7 @@ public class UIInvTabs : MonoBehaviour
 		}
 	}
 	
-	public int CurrnetTabIndex()
+	public int CurrentTabIndex()
 	{
 		return m_currentActiveTabIndex;
 	}

@@ -39,13 +39,13 @@ public class UIStorageBody : MonoBehaviour
 
     public void RefreshDisplay()
     {
-        InvTabSwitch(m_invTabs.CurrnetTabIndex());
+        InvTabSwitch(m_invTabs.CurrentTabIndex());
         m_uiEquipmentUnit.Setup(m_playerSaveTrunk.m_characterList, ShowUnequipItemDialog, OnDisplayingCharacterChanged);
     }
     
     void OnDisplayingCharacterChanged()
     {
-        InvTabSwitch(m_invTabs.CurrnetTabIndex());
+        InvTabSwitch(m_invTabs.CurrentTabIndex());
         if (m_showingEquipItemDialog != null)
             m_showingEquipItemDialog.SetFunctionButtonActive(m_uiEquipmentUnit.DisplayingCharacter().IsLegalToEquip(m_showingEquipItemDialog.DisplayingEquipment()));
     }

@@ -97,7 +97,7 @@ public class UITradeBody : MonoBehaviour
             m_uiInventory.Show();
             m_invTabs.Show();
             
-            switch(m_invTabs.CurrnetTabIndex())
+            switch(m_invTabs.CurrentTabIndex())
             {
             case 0:
                 m_uiInventory.SetDisplayTradeEquipments(m_weaponGoodsList, ShowBuyEquipItemDialog);
@@ -116,7 +116,7 @@ public class UITradeBody : MonoBehaviour
             m_uiInventory.Show();
             m_invTabs.Show();
             
-            switch(m_invTabs.CurrnetTabIndex())
+            switch(m_invTabs.CurrentTabIndex())
             {
             case 0:
                 m_uiInventory.SetDisplayTradeEquipments(m_playerSaveTrunk.ExtractEQListFrom(Equipment.EquipmentType.Weapon), ShowSellEquipItemDialog);
@@ -149,7 +149,7 @@ public class UITradeBody : MonoBehaviour
         switch(index)
         {
         case 0:
-        	switch(m_tradeTabs.CurrnetTabType())
+        	switch(m_tradeTabs.CurrentTabType())
             {
         	case UITradeTabs.TabType.Buy:
         		m_uiInventory.SetDisplayTradeEquipments(m_weaponGoodsList, ShowBuyEquipItemDialog);
@@ -160,7 +160,7 @@ public class UITradeBody : MonoBehaviour
         	}
             break;
         case 1:            	
-        	switch(m_tradeTabs.CurrnetTabType())
+        	switch(m_tradeTabs.CurrentTabType())
             {
         	case UITradeTabs.TabType.Buy:
         		m_uiInventory.SetDisplayTradeEquipments(m_armorGoodsList, ShowBuyEquipItemDialog);
@@ -171,7 +171,7 @@ public class UITradeBody : MonoBehaviour
         	}
             break;
         case 2:
-            switch(m_tradeTabs.CurrnetTabType())
+            switch(m_tradeTabs.CurrentTabType())
             {
         	case UITradeTabs.TabType.Buy:
         		m_uiInventory.SetDisplayTradeEquipments(m_trinketGoodsList, ShowBuyEquipItemDialog);
@@ -255,7 +255,7 @@ public class UITradeBody : MonoBehaviour
         m_playerSaveTrunk.AddCash(eq.SellValue());        
         m_playerSaveTrunk.DeleteEquipmentFromStorage(eq.m_indexInSave);
         
-        switch(m_invTabs.CurrnetTabIndex())
+        switch(m_invTabs.CurrentTabIndex())
         {
         case 0:
             m_uiInventory.SetDisplayTradeEquipments(m_playerSaveTrunk.ExtractEQListFrom(Equipment.EquipmentType.Weapon), ShowSellEquipItemDialog);
@@ -324,7 +324,7 @@ public class UITradeBody : MonoBehaviour
                 break;
             }
             
-            switch(m_invTabs.CurrnetTabIndex())
+            switch(m_invTabs.CurrentTabIndex())
             {
             case 0:
                 m_uiInventory.SetDisplayTradeEquipments(m_weaponGoodsList, ShowBuyEquipItemDialog);
@@ -456,7 +456,7 @@ public class UITradeBody : MonoBehaviour
                 break;
             }
             
-            switch(m_invTabs.CurrnetTabIndex())
+            switch(m_invTabs.CurrentTabIndex())
             {
             case 0:
                 m_uiInventory.SetDisplayTradeEquipments(m_weaponGoodsList, ShowBuyEquipItemDialog);

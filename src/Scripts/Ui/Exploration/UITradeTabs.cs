@@ -103,7 +103,7 @@ public class UITradeTabs : MonoBehaviour
 		}
 	}
 	
-	public TabType CurrnetTabType()
+	public TabType CurrentTabType()
 	{
 		return (TabType)m_currentActiveTabIndex;
 	}
