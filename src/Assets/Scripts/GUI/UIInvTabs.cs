@@ -108,8 +108,8 @@ public class UIInvTabs : MonoBehaviour
 		gameObject.SetActive(false);
 	}
 	
-	public void SetEnable(bool b)
+	public void SetEnable(bool enable)
 	{
-		m_enableOperation = b;
+		m_enableOperation = enable;
 	}
 }
