@@ -23,12 +23,12 @@ public class UIShop : MonoBehaviour
 
     void ShowBody()
     {
-        GameObject storageBodyObject = Instantiate(Resources.Load(ResourcePath.ShopBodyObject), transform.position, Quaternion.identity) as GameObject;
-        if (storageBodyObject != null)
+        GameObject shopBodyObject = Instantiate(Resources.Load(ResourcePath.ShopBodyObject), transform.position, Quaternion.identity) as GameObject;
+        if (shopBodyObject != null)
         {
-            storageBodyObject.transform.parent = this.transform;
+            shopBodyObject.transform.parent = this.transform;
 
-            m_shopBody = storageBodyObject.GetComponent<UIShopBody>();
+            m_shopBody = shopBodyObject.GetComponent<UIShopBody>();
             m_shopBody.Initialize();
             m_shopBody.Show(OnBodyClose, m_cashDisplay);
         }

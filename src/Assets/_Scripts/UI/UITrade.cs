@@ -166,12 +166,12 @@ public class UITrade : MonoBehaviour
 
     void ShowBody()
     {
-        GameObject storageBodyObject = Instantiate(Resources.Load(ResourcePath.TradeBodyObject), transform.position, Quaternion.identity) as GameObject;
-        if (storageBodyObject != null)
+        GameObject tradeBodyObject = Instantiate(Resources.Load(ResourcePath.TradeBodyObject), transform.position, Quaternion.identity) as GameObject;
+        if (tradeBodyObject != null)
         {
-            storageBodyObject.transform.parent = this.transform;
+            tradeBodyObject.transform.parent = this.transform;
 
-            m_tradeBody = storageBodyObject.GetComponent<UITradeBody>();
+            m_tradeBody = tradeBodyObject.GetComponent<UITradeBody>();
             m_tradeBody.Initialize(m_weaponList, m_armorList, m_trinketList);
             m_tradeBody.Show(OnBodyClose, m_cashDisplay);
         }
