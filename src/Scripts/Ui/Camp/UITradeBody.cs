@@ -232,10 +232,10 @@ public class UITradeBody : MonoBehaviour
         go.transform.parent = transform;
         go.transform.localPosition = new Vector3(78.0f, 0.0f, -5.0f);
         
-        UIItemDialog m_showingDialog = go.GetComponent<UIItemDialog>();
-        if(m_showingDialog != null)
+        UIItemDialog itemDialog = go.GetComponent<UIItemDialog>();
+        if(itemDialog != null)
         {
-            m_showingDialog.ShowEquipment(eq, SellItem, OnCloseSellItemDialog, 
+            itemDialog.ShowEquipment(eq, SellItem, OnCloseSellItemDialog, 
 				Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "trader_sell"),
 				true, false);
             
@@ -575,10 +575,10 @@ public class UITradeBody : MonoBehaviour
         go.transform.parent = transform;
         go.transform.localPosition = new Vector3(-78.5f, 0.0f, -6.0f);
         
-        UIItemDialog m_showingDialog = go.GetComponent<UIItemDialog>();
-        if(m_showingDialog != null)
+        UIItemDialog itemDialog = go.GetComponent<UIItemDialog>();
+        if(itemDialog != null)
         {
-            m_showingDialog.ShowEquipment(eq, null, OnCharacterEquipmentDialogClose, string.Empty, false, true);
+            itemDialog.ShowEquipment(eq, null, OnCharacterEquipmentDialogClose, string.Empty, false, true);
             
             SoundSpecific sfx = Hermes.GetSoundSpecific();            
             Ekho.PlaySound(sfx.m_openTomeSE);
