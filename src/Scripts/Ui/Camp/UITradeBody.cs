@@ -86,12 +86,12 @@ public class UITradeBody : MonoBehaviour
 		}
     }
     
-    void TradeTabSwitch(UITradeTabs.TabType tt)    
+    void TradeTabSwitch(UITradeTabs.TabType tabType)    
     {
         SoundSpecific sfx = Hermes.GetSoundSpecific();            
         Ekho.PlaySound(sfx.m_tabPressSE);
         
-        switch(tt)
+        switch(tabType)
         {
         case UITradeTabs.TabType.Buy:            
             m_uiInventory.Show();
