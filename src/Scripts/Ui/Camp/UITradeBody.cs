@@ -395,13 +395,13 @@ public class UITradeBody : MonoBehaviour
     void GiveRandomEquip()
     {
         bool isEquipNull = true;
-        int randomCount = 0;
+        int randomListIndex = 0;
         
         Equipment eqRandom = null;
         
         do
         {
-            randomCount = Random.Range(0, 3);
+            randomListIndex = Random.Range(0, 3);
             
             Debug.Log("--------------GiveRandomEquip");
             
@@ -410,7 +410,7 @@ public class UITradeBody : MonoBehaviour
                 isEquipNull = false;
             }
             
-            switch(randomCount)
+            switch(randomListIndex)
             {
             case 0:
                 if(m_weaponGoodsList.Count > 0)
