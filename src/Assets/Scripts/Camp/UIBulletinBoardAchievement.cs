@@ -18,7 +18,7 @@ public class UIBulletinBoardAchievement : MonoBehaviour
 	
 	private SaveTrunk m_saveTrunkRef = null;
 	
-	private int m_showingAchevementID = -1;
+	private int m_showingAchievementID = -1;
 	
 	public void Setup(SaveTrunk st, OnRefreshCashDisplayDelegate onRefreshCashDisplayDelegate)
 	{
@@ -131,14 +131,14 @@ public class UIBulletinBoardAchievement : MonoBehaviour
 				hasEarned = true;
 			}	
 
-			m_showingAchevementID = id;
+			m_showingAchievementID = id;
 			achievementDialog.Show(textureID, title, description, hasEarned, AchievementHelper.GetReward(id), OnAchievementDialogClose, OnGetRewardButton);		
 		}			
 	}
 
 	private void OnAchievementDialogClose()
 	{
-		m_showingAchevementID = -1;
+		m_showingAchievementID = -1;
 	}
 
 	private void OnGetRewardButton()
@@ -149,13 +149,13 @@ public class UIBulletinBoardAchievement : MonoBehaviour
 	
 	private void RewardPlayer()
 	{
-		if(m_showingAchevementID != -1)
+		if(m_showingAchievementID != -1)
 		{
-			if(!m_saveTrunkRef.m_rewardedAchievement[m_showingAchevementID])
+			if(!m_saveTrunkRef.m_rewardedAchievement[m_showingAchievementID])
 			{
-				m_saveTrunkRef.m_rewardedAchievement[m_showingAchevementID] = true;
+				m_saveTrunkRef.m_rewardedAchievement[m_showingAchievementID] = true;
 				m_saveTrunkRef.SaveRewardedAchievement();
-				m_saveTrunkRef.AddCash(AchievementHelper.GetReward(m_showingAchevementID));
+				m_saveTrunkRef.AddCash(AchievementHelper.GetReward(m_showingAchievementID));
 				m_saveTrunkRef.SaveCash();
 				
 				
@@ -166,7 +166,7 @@ public class UIBulletinBoardAchievement : MonoBehaviour
 				
 				string notifyStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Achievement_RewardReceive");
                 notifyStr += " ";
-                notifyStr += AchievementHelper.GetReward(m_showingAchevementID).ToString();
+                notifyStr += AchievementHelper.GetReward(m_showingAchievementID).ToString();
 				notifyStr += " ";
 				notifyStr += Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "coin_unit");
 				Notify.ShowString(notifyStr,false);
