@@ -125,14 +125,14 @@ public class UIBulletinBoardAchievement : MonoBehaviour
 			string title = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Achievement, GameDef.UsingLanguage, id.ToString("000") + "_title");
 			string description = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Achievement, GameDef.UsingLanguage, id.ToString("000") + "_content");
 
-			bool hasEarned = false;
+			bool hasReward = false;
 			if(m_saveTrunkRef.m_earnedAchievement[id] && AchievementHelper.GetReward(id) !=0 && !m_saveTrunkRef.m_rewardedAchievement[id])
 			{
-				hasEarned = true;
+				hasReward = true;
 			}	
 
 			m_showingAchievementID = id;
-			achievementDialog.Show(textureID, title, description, hasEarned, AchievementHelper.GetReward(id), OnAchievementDialogClose, OnGetRewardButton);		
+			achievementDialog.Show(textureID, title, description, hasReward, AchievementHelper.GetReward(id), OnAchievementDialogClose, OnGetRewardButton);		
 		}			
 	}
 
