@@ -9,8 +9,8 @@ public static class AchievementHelper
 	{
 		if(m_achievementsDefRef == null)
 		{
-			Object obj = Resources.Load(ResourcePath.SystemDefPrefabPath + ResourcePath.AchievementsDefObjectName);
-			m_achievementsDefRef = ((GameObject)obj).GetComponent<AchievementsDef>();
+			Object achievementsDefObj = Resources.Load(ResourcePath.SystemDefPrefabPath + ResourcePath.AchievementsDefObjectName);
+			m_achievementsDefRef = ((GameObject)achievementsDefObj).GetComponent<AchievementsDef>();
 		}
 	}
 	
