@@ -68,10 +68,10 @@ public class UIFoodTrade : MonoBehaviour {
     }
 
     private void OnIconBtn() {   
-        GameObject tempObj = GameObject.Instantiate(Resources.Load(ResourcePath.SharePrefabPath + ResourcePath.SkillInfoDialogObjectName)) as GameObject;
-        tempObj.transform.parent = transform;
-        tempObj.transform.localPosition = new Vector3(0.0f, 0.0f, -5.0f);
-        UISkillInfoDialog skillInfo = tempObj.GetComponent<UISkillInfoDialog>();
+        GameObject skillInfoDialogObj = GameObject.Instantiate(Resources.Load(ResourcePath.SharePrefabPath + ResourcePath.SkillInfoDialogObjectName)) as GameObject;
+        skillInfoDialogObj.transform.parent = transform;
+        skillInfoDialogObj.transform.localPosition = new Vector3(0.0f, 0.0f, -5.0f);
+        UISkillInfoDialog skillInfo = skillInfoDialogObj.GetComponent<UISkillInfoDialog>();
         if(skillInfo != null) {
             string nameStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Name");
             nameStr += " | ";
@@ -90,10 +90,10 @@ public class UIFoodTrade : MonoBehaviour {
     }
 
     private void OnUpgradeRestoreLevelBtn() {
-        GameObject tempObj = Instantiate(Resources.Load(ResourcePath.SharePrefabPath + ResourcePath.UpgradeConfirmDialogObjectName)) as GameObject;
-        tempObj.transform.parent = transform;
-        tempObj.transform.localPosition = new Vector3(0.0f, 0.0f, -5.0f);
-        UIUpgradeConfirmDialog upgradeConfirmDialog = tempObj.GetComponent<UIUpgradeConfirmDialog>();
+        GameObject upgradeConfirmDialogObj = Instantiate(Resources.Load(ResourcePath.SharePrefabPath + ResourcePath.UpgradeConfirmDialogObjectName)) as GameObject;
+        upgradeConfirmDialogObj.transform.parent = transform;
+        upgradeConfirmDialogObj.transform.localPosition = new Vector3(0.0f, 0.0f, -5.0f);
+        UIUpgradeConfirmDialog upgradeConfirmDialog = upgradeConfirmDialogObj.GetComponent<UIUpgradeConfirmDialog>();
         if(upgradeConfirmDialog != null) {
             string descStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Restore")
                 + ": " + Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "level") + m_saveTrunkRef.CombatItemLevel().ToString();
@@ -123,10 +123,10 @@ public class UIFoodTrade : MonoBehaviour {
     }
 
     private void OnUpgradeCarryLevelBtn() {
-        GameObject tempObj = Instantiate(Resources.Load(ResourcePath.SharePrefabPath + ResourcePath.UpgradeConfirmDialogObjectName)) as GameObject;
-        tempObj.transform.parent = transform;
-        tempObj.transform.localPosition = new Vector3(0.0f, 0.0f, -5.0f);
-        UIUpgradeConfirmDialog upgradeConfirmDialog = tempObj.GetComponent<UIUpgradeConfirmDialog>();
+        GameObject upgradeConfirmDialogObj = Instantiate(Resources.Load(ResourcePath.SharePrefabPath + ResourcePath.UpgradeConfirmDialogObjectName)) as GameObject;
+        upgradeConfirmDialogObj.transform.parent = transform;
+        upgradeConfirmDialogObj.transform.localPosition = new Vector3(0.0f, 0.0f, -5.0f);
+        UIUpgradeConfirmDialog upgradeConfirmDialog = upgradeConfirmDialogObj.GetComponent<UIUpgradeConfirmDialog>();
         if(upgradeConfirmDialog != null) {
             string descStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Carry")
                 + ": " + Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "level") + m_saveTrunkRef.CombatItemCarryLevel().ToString();
