@@ -95,14 +95,14 @@ public class UIFoodTrade : MonoBehaviour {
         upgradeConfirmDialogObj.transform.localPosition = new Vector3(0.0f, 0.0f, -5.0f);
         UIUpgradeConfirmDialog upgradeConfirmDialog = upgradeConfirmDialogObj.GetComponent<UIUpgradeConfirmDialog>();
         if(upgradeConfirmDialog != null) {
-            string descStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Restore")
+            string currentLevelStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Restore")
                 + ": " + Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "level") + m_saveTrunkRef.CombatItemLevel().ToString();
-            string detailStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Restore")
+            string afterLevelStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Restore")
                 + ": " + Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "level") + (m_saveTrunkRef.CombatItemLevel() + 1).ToString();
             string currentRestoreStr = PropertyStrHelper.GetFoodPropertyRestoreStr(GameDef.UsingLanguage, m_saveTrunkRef.CombatItemLevel());
             string afterRestoreStr = PropertyStrHelper.GetFoodPropertyRestoreStr(GameDef.UsingLanguage, m_saveTrunkRef.CombatItemLevel() + 1);
-            upgradeConfirmDialog.Show("00900000a", descStr,
-                detailStr, currentRestoreStr, afterRestoreStr, true,
+            upgradeConfirmDialog.Show("00900000a", currentLevelStr,
+                afterLevelStr, currentRestoreStr, afterRestoreStr, true,
                 GameDef.CombatItemUpgradeRestoreFee[m_saveTrunkRef.CombatItemLevel() - 1],
                 Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "close"),
                 Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "upgrade"), UpgradeRestoreLevel);
@@ -128,14 +128,14 @@ public class UIFoodTrade : MonoBehaviour {
         upgradeConfirmDialogObj.transform.localPosition = new Vector3(0.0f, 0.0f, -5.0f);
         UIUpgradeConfirmDialog upgradeConfirmDialog = upgradeConfirmDialogObj.GetComponent<UIUpgradeConfirmDialog>();
         if(upgradeConfirmDialog != null) {
-            string descStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Carry")
+            string currentLevelStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Carry")
                 + ": " + Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "level") + m_saveTrunkRef.CombatItemCarryLevel().ToString();
-            string detailStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Carry")
+            string afterLevelStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Carry")
                 + ": " + Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "level") + (m_saveTrunkRef.CombatItemCarryLevel() + 1).ToString();
             string currentCarryStr = PropertyStrHelper.GetFoodPropertyCarryStr(GameDef.UsingLanguage, m_saveTrunkRef.CombatItemCarryLevel());
             string afterCarryStr = PropertyStrHelper.GetFoodPropertyCarryStr(GameDef.UsingLanguage, m_saveTrunkRef.CombatItemCarryLevel() + 1);
-            upgradeConfirmDialog.Show("00900000a", descStr,
-                detailStr, currentCarryStr, afterCarryStr, true,
+            upgradeConfirmDialog.Show("00900000a", currentLevelStr,
+                afterLevelStr, currentCarryStr, afterCarryStr, true,
                 GameDef.CombatItemUpgradeCarryFee[m_saveTrunkRef.CombatItemCarryLevel() - 1],
                 Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "close"),
                 Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "upgrade"), UpgradeCarryLevel);
