@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class UIBulletinBoardAchievementGrid : MonoBehaviour 
 {
-	public delegate void OnGridPressDelegate(int index);
+	public delegate void OnGridPressDelegate(int achievementID);
 	
 	private OnGridPressDelegate m_onGridPressDelegate;	
 	
