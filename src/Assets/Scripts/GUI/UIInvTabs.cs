@@ -92,7 +92,7 @@ public class UIInvTabs : MonoBehaviour
 		}
 	}
 	
-	public int CurrnetTabIndex()
+	public int CurrentTabIndex()
 	{
 		return m_currentActiveTabIndex;
 	}
@@ -108,8 +108,8 @@ public class UIInvTabs : MonoBehaviour
 		gameObject.SetActive(false);
 	}
 	
-	public void SetEnable(bool b)
+	public void SetEnable(bool enable)
 	{
-		m_enableOperation = b;
+		m_enableOperation = enable;
 	}
 }

@@ -86,18 +86,18 @@ public class UITradeBody : MonoBehaviour
 		}
     }
     
-    void TradeTabSwitch(UITradeTabs.TabType tt)    
+    void TradeTabSwitch(UITradeTabs.TabType tabType)    
     {
         SoundSpecific sfx = Hermes.GetSoundSpecific();            
         Ekho.PlaySound(sfx.m_tabPressSE);
         
-        switch(tt)
+        switch(tabType)
         {
         case UITradeTabs.TabType.Buy:            
             m_uiInventory.Show();
             m_invTabs.Show();
             
-            switch(m_invTabs.CurrnetTabIndex())
+            switch(m_invTabs.CurrentTabIndex())
             {
             case 0:
                 m_uiInventory.SetDisplayTradeEquipments(m_weaponGoodsList, ShowBuyEquipItemDialog);
@@ -116,7 +116,7 @@ public class UITradeBody : MonoBehaviour
             m_uiInventory.Show();
             m_invTabs.Show();
             
-            switch(m_invTabs.CurrnetTabIndex())
+            switch(m_invTabs.CurrentTabIndex())
             {
             case 0:
                 m_uiInventory.SetDisplayTradeEquipments(m_playerSaveTrunk.ExtractEQListFrom(Equipment.EquipmentType.Weapon), ShowSellEquipItemDialog);
@@ -149,7 +149,7 @@ public class UITradeBody : MonoBehaviour
         switch(index)
         {
         case 0:
-        	switch(m_tradeTabs.CurrnetTabType())
+        	switch(m_tradeTabs.CurrentTabType())
             {
         	case UITradeTabs.TabType.Buy:
         		m_uiInventory.SetDisplayTradeEquipments(m_weaponGoodsList, ShowBuyEquipItemDialog);
@@ -160,7 +160,7 @@ public class UITradeBody : MonoBehaviour
         	}
             break;
         case 1:            	
-        	switch(m_tradeTabs.CurrnetTabType())
+        	switch(m_tradeTabs.CurrentTabType())
             {
         	case UITradeTabs.TabType.Buy:
         		m_uiInventory.SetDisplayTradeEquipments(m_armorGoodsList, ShowBuyEquipItemDialog);
@@ -171,7 +171,7 @@ public class UITradeBody : MonoBehaviour
         	}
             break;
         case 2:
-            switch(m_tradeTabs.CurrnetTabType())
+            switch(m_tradeTabs.CurrentTabType())
             {
         	case UITradeTabs.TabType.Buy:
         		m_uiInventory.SetDisplayTradeEquipments(m_trinketGoodsList, ShowBuyEquipItemDialog);
@@ -232,10 +232,10 @@ public class UITradeBody : MonoBehaviour
         go.transform.parent = transform;
         go.transform.localPosition = new Vector3(78.0f, 0.0f, -5.0f);
         
-        UIItemDialog m_showingDialog = go.GetComponent<UIItemDialog>();
-        if(m_showingDialog != null)
+        UIItemDialog itemDialog = go.GetComponent<UIItemDialog>();
+        if(itemDialog != null)
         {
-            m_showingDialog.ShowEquipment(eq, SellItem, OnCloseSellItemDialog, 
+            itemDialog.ShowEquipment(eq, SellItem, OnCloseSellItemDialog, 
 				Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "trader_sell"),
 				true, false);
             
@@ -255,7 +255,7 @@ public class UITradeBody : MonoBehaviour
         m_playerSaveTrunk.AddCash(eq.SellValue());        
         m_playerSaveTrunk.DeleteEquipmentFromStorage(eq.m_indexInSave);
         
-        switch(m_invTabs.CurrnetTabIndex())
+        switch(m_invTabs.CurrentTabIndex())
         {
         case 0:
             m_uiInventory.SetDisplayTradeEquipments(m_playerSaveTrunk.ExtractEQListFrom(Equipment.EquipmentType.Weapon), ShowSellEquipItemDialog);
@@ -324,7 +324,7 @@ public class UITradeBody : MonoBehaviour
                 break;
             }
             
-            switch(m_invTabs.CurrnetTabIndex())
+            switch(m_invTabs.CurrentTabIndex())
             {
             case 0:
                 m_uiInventory.SetDisplayTradeEquipments(m_weaponGoodsList, ShowBuyEquipItemDialog);
@@ -395,13 +395,13 @@ public class UITradeBody : MonoBehaviour
     void GiveRandomEquip()
     {
         bool isEquipNull = true;
-        int randomCount = 0;
+        int randomListIndex = 0;
         
         Equipment eqRandom = null;
         
         do
         {
-            randomCount = Random.Range(0, 3);
+            randomListIndex = Random.Range(0, 3);
             
             Debug.Log("--------------GiveRandomEquip");
             
@@ -410,7 +410,7 @@ public class UITradeBody : MonoBehaviour
                 isEquipNull = false;
             }
             
-            switch(randomCount)
+            switch(randomListIndex)
             {
             case 0:
                 if(m_weaponGoodsList.Count > 0)
@@ -456,7 +456,7 @@ public class UITradeBody : MonoBehaviour
                 break;
             }
             
-            switch(m_invTabs.CurrnetTabIndex())
+            switch(m_invTabs.CurrentTabIndex())
             {
             case 0:
                 m_uiInventory.SetDisplayTradeEquipments(m_weaponGoodsList, ShowBuyEquipItemDialog);
@@ -575,10 +575,10 @@ public class UITradeBody : MonoBehaviour
         go.transform.parent = transform;
         go.transform.localPosition = new Vector3(-78.5f, 0.0f, -6.0f);
         
-        UIItemDialog m_showingDialog = go.GetComponent<UIItemDialog>();
-        if(m_showingDialog != null)
+        UIItemDialog itemDialog = go.GetComponent<UIItemDialog>();
+        if(itemDialog != null)
         {
-            m_showingDialog.ShowEquipment(eq, null, OnCharacterEquipmentDialogClose, string.Empty, false, true);
+            itemDialog.ShowEquipment(eq, null, OnCharacterEquipmentDialogClose, string.Empty, false, true);
             
             SoundSpecific sfx = Hermes.GetSoundSpecific();            
             Ekho.PlaySound(sfx.m_openTomeSE);

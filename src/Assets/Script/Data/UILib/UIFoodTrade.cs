@@ -68,10 +68,10 @@ public class UIFoodTrade : MonoBehaviour {
     }
 
     private void OnIconBtn() {   
-        GameObject tempObj = GameObject.Instantiate(Resources.Load(ResourcePath.SharePrefabPath + ResourcePath.SkillInfoDialogObjectName)) as GameObject;
-        tempObj.transform.parent = transform;
-        tempObj.transform.localPosition = new Vector3(0.0f, 0.0f, -5.0f);
-        UISkillInfoDialog skillInfo = tempObj.GetComponent<UISkillInfoDialog>();
+        GameObject skillInfoDialogObj = GameObject.Instantiate(Resources.Load(ResourcePath.SharePrefabPath + ResourcePath.SkillInfoDialogObjectName)) as GameObject;
+        skillInfoDialogObj.transform.parent = transform;
+        skillInfoDialogObj.transform.localPosition = new Vector3(0.0f, 0.0f, -5.0f);
+        UISkillInfoDialog skillInfo = skillInfoDialogObj.GetComponent<UISkillInfoDialog>();
         if(skillInfo != null) {
             string nameStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Name");
             nameStr += " | ";
@@ -90,19 +90,19 @@ public class UIFoodTrade : MonoBehaviour {
     }
 
     private void OnUpgradeRestoreLevelBtn() {
-        GameObject tempObj = Instantiate(Resources.Load(ResourcePath.SharePrefabPath + ResourcePath.UpgradeConfirmDialogObjectName)) as GameObject;
-        tempObj.transform.parent = transform;
-        tempObj.transform.localPosition = new Vector3(0.0f, 0.0f, -5.0f);
-        UIUpgradeConfirmDialog upgradeConfirmDialog = tempObj.GetComponent<UIUpgradeConfirmDialog>();
+        GameObject upgradeConfirmDialogObj = Instantiate(Resources.Load(ResourcePath.SharePrefabPath + ResourcePath.UpgradeConfirmDialogObjectName)) as GameObject;
+        upgradeConfirmDialogObj.transform.parent = transform;
+        upgradeConfirmDialogObj.transform.localPosition = new Vector3(0.0f, 0.0f, -5.0f);
+        UIUpgradeConfirmDialog upgradeConfirmDialog = upgradeConfirmDialogObj.GetComponent<UIUpgradeConfirmDialog>();
         if(upgradeConfirmDialog != null) {
-            string descStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Restore")
+            string currentLevelStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Restore")
                 + ": " + Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "level") + m_saveTrunkRef.CombatItemLevel().ToString();
-            string detailStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Restore")
+            string afterLevelStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Restore")
                 + ": " + Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "level") + (m_saveTrunkRef.CombatItemLevel() + 1).ToString();
             string currentRestoreStr = PropertyStrHelper.GetFoodPropertyRestoreStr(GameDef.UsingLanguage, m_saveTrunkRef.CombatItemLevel());
             string afterRestoreStr = PropertyStrHelper.GetFoodPropertyRestoreStr(GameDef.UsingLanguage, m_saveTrunkRef.CombatItemLevel() + 1);
-            upgradeConfirmDialog.Show("00900000a", descStr,
-                detailStr, currentRestoreStr, afterRestoreStr, true,
+            upgradeConfirmDialog.Show("00900000a", currentLevelStr,
+                afterLevelStr, currentRestoreStr, afterRestoreStr, true,
                 GameDef.CombatItemUpgradeRestoreFee[m_saveTrunkRef.CombatItemLevel() - 1],
                 Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "close"),
                 Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "upgrade"), UpgradeRestoreLevel);
@@ -123,19 +123,19 @@ public class UIFoodTrade : MonoBehaviour {
     }
 
     private void OnUpgradeCarryLevelBtn() {
-        GameObject tempObj = Instantiate(Resources.Load(ResourcePath.SharePrefabPath + ResourcePath.UpgradeConfirmDialogObjectName)) as GameObject;
-        tempObj.transform.parent = transform;
-        tempObj.transform.localPosition = new Vector3(0.0f, 0.0f, -5.0f);
-        UIUpgradeConfirmDialog upgradeConfirmDialog = tempObj.GetComponent<UIUpgradeConfirmDialog>();
+        GameObject upgradeConfirmDialogObj = Instantiate(Resources.Load(ResourcePath.SharePrefabPath + ResourcePath.UpgradeConfirmDialogObjectName)) as GameObject;
+        upgradeConfirmDialogObj.transform.parent = transform;
+        upgradeConfirmDialogObj.transform.localPosition = new Vector3(0.0f, 0.0f, -5.0f);
+        UIUpgradeConfirmDialog upgradeConfirmDialog = upgradeConfirmDialogObj.GetComponent<UIUpgradeConfirmDialog>();
         if(upgradeConfirmDialog != null) {
-            string descStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Carry")
+            string currentLevelStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Carry")
                 + ": " + Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "level") + m_saveTrunkRef.CombatItemCarryLevel().ToString();
-            string detailStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Carry")
+            string afterLevelStr = Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "Food_Carry")
                 + ": " + Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "level") + (m_saveTrunkRef.CombatItemCarryLevel() + 1).ToString();
             string currentCarryStr = PropertyStrHelper.GetFoodPropertyCarryStr(GameDef.UsingLanguage, m_saveTrunkRef.CombatItemCarryLevel());
             string afterCarryStr = PropertyStrHelper.GetFoodPropertyCarryStr(GameDef.UsingLanguage, m_saveTrunkRef.CombatItemCarryLevel() + 1);
-            upgradeConfirmDialog.Show("00900000a", descStr,
-                detailStr, currentCarryStr, afterCarryStr, true,
+            upgradeConfirmDialog.Show("00900000a", currentLevelStr,
+                afterLevelStr, currentCarryStr, afterCarryStr, true,
                 GameDef.CombatItemUpgradeCarryFee[m_saveTrunkRef.CombatItemCarryLevel() - 1],
                 Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "close"),
                 Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.General, GameDef.UsingLanguage, "upgrade"), UpgradeCarryLevel);
