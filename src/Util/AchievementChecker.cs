@@ -279,7 +279,7 @@ public static class AchievementChecker
 			bool allCheck = true;
 			for(int i = 0; i < save.m_characterList.Count; ++i)
 			{
-				if( save.m_characterList[i].Level() < 30 )
+				if( save.m_characterList[i].Level() < GameDef.MaxLevel )
 				{
 					allCheck = false;
 					break;
