@@ -65,9 +65,9 @@ public class UIItemDialog : MonoBehaviour
         m_functionButtonText.text = text;
     }
 
-    public void SetFunctionButtonActive(bool b)
+    public void SetFunctionButtonActive(bool active)
     {
-        m_functionButton.SetActive(b);
+        m_functionButton.SetActive(active);
     }
 
     public void SetFunctionButton1DisplayText(string text)
@@ -75,9 +75,9 @@ public class UIItemDialog : MonoBehaviour
         m_functionButton1Text.text = text;
     }
 
-    public void SetFunctionButton1Active(bool b)
+    public void SetFunctionButton1Active(bool active)
     {
-        m_functionButton1.SetActive(b);
+        m_functionButton1.SetActive(active);
     }
 
     void OnFunctionButton()
