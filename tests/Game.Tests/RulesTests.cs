@@ -81,7 +81,7 @@ public class RulesTests : GameTest
             Assert.InRange(coins, rates.GeneralCoinDropMinValue[level], rates.GeneralCoinDropMaxValue[level]);
         }
         Assert.Equal(0, DropLootHelper.DecideCoinDropValue(GameDef.MaxLevel));
-        Assert.True(DropLootHelper.DeciceIfDropCoin());
+        Assert.True(DropLootHelper.DecideIfDropCoin());
 
         for (int i = 0; i < 300; i++)
         {

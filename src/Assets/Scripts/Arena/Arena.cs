@@ -1494,7 +1494,7 @@ public class Arena : MonoBehaviour
 			
             if(unit.UnitLevelData().m_assignCoinDrop){
                 SpreadCoins(unit.UnitLevelData().m_assignCoinDropValue, unit);
-            }else if(DropLootHelper.DeciceIfDropCoin()){
+            }else if(DropLootHelper.DecideIfDropCoin()){
                 int coinValue = DropLootHelper.DecideCoinDropValue(unit.Level()-1);
 
                 SpreadCoins(coinValue, unit);

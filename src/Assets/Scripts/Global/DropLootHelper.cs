@@ -21,7 +21,7 @@ public class DropLootHelper
 	
 	private static DropRateDef dropRateDef = null;
 	
-	public static bool DeciceIfDropCoin()
+	public static bool DecideIfDropCoin()
 	{
 		CacheDropRateDef();
 		
