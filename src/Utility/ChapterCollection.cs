@@ -98,7 +98,7 @@ public class ChapterCollection
             {
                 if (i < st.m_chapterProgress)
                 {
-                    result.AddRange(m_chapterList[i].GetComplpeteDialogueIDs());
+                    result.AddRange(m_chapterList[i].GetCompleteDialogueIDs());
                 }
                 else if (i == st.m_chapterProgress)
                 {

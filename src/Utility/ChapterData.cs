@@ -53,7 +53,7 @@ public class ChapterData
         return count;
     }
 
-    public List<string> GetComplpeteDialogueIDs()
+    public List<string> GetCompleteDialogueIDs()
     {
         List<string> result = new List<string>();
         if (!string.IsNullOrEmpty(m_chapterPlotID))
@@ -62,7 +62,7 @@ public class ChapterData
         }
         for (int i = 0; i < m_sectionList.Count; i++)
         {
-            result.AddRange(m_sectionList[i].GetComplpeteDialogueIDs());
+            result.AddRange(m_sectionList[i].GetCompleteDialogueIDs());
         }
         return result;
     }
@@ -73,7 +73,7 @@ public class ChapterData
         {
             if (i < m_sectionList.Count)
             {
-                result.AddRange(m_sectionList[i].GetComplpeteDialogueIDs());
+                result.AddRange(m_sectionList[i].GetCompleteDialogueIDs());
             }
         }
         return result;

@@ -162,7 +162,7 @@ public class SectionData
         return count;
     }
 
-    public List<string> GetComplpeteDialogueIDs()
+    public List<string> GetCompleteDialogueIDs()
     {
         List<string> result = new List<string>();
         if (!string.IsNullOrEmpty(m_sectionPlotID))

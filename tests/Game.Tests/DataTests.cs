@@ -66,7 +66,7 @@ public class DataTests : GameTest
         List<string> npcs = Hermes.GetNPCDataCollection().m_npcIDs;
         foreach (ChapterData chapter in chapters.m_chapterList.Concat(chapters.m_subChapterList))
         {
-            foreach (string plot in chapter.GetComplpeteDialogueIDs())
+            foreach (string plot in chapter.GetCompleteDialogueIDs())
             {
                 Assert.Contains(plot, plots);
                 Assert.NotEmpty(Hermes.GetPlot(plot).m_plotClips);
