@@ -70,7 +70,7 @@ public class NPCDataCollection
 	/// Delete npc
 	/// </summary>
 	/// <param name="id"></param>
-	public bool DeleteNPCtID(string id)
+	public bool DeleteNPCID(string id)
 	{
 		return m_npcIDs.Remove(id);
 	}
