@@ -29,7 +29,7 @@ public class UnitDefine
         SemiAuto,   //半自动
         Manual, //手动
     }
-    public static float[] SWICH_AGGRO_BASE_RATE = new float[] { 0.33f, 0.20f, 0.25f };
+    public static float[] SWITCH_AGGRO_BASE_RATE = new float[] { 0.33f, 0.20f, 0.25f };
     public static float PRIME_ASPD = 1.75f;
     //有关系数
     public static float BASE_MANA_RECOVER_PERCENTRATE = 0.02f;  //魔法回复，百分比

@@ -1093,7 +1093,7 @@ public partial class Unit
     public override float UnitAggroRate()
     {
         // Default base rate defined by role, compare with 1.0 attack speed.
-        return (UnitDefine.SWICH_AGGRO_BASE_RATE[(int)m_role] * m_aSpd / UnitDefine.PRIME_ASPD);
+        return (UnitDefine.SWITCH_AGGRO_BASE_RATE[(int)m_role] * m_aSpd / UnitDefine.PRIME_ASPD);
     }
 
     public override void UnSetTargetUnit()
