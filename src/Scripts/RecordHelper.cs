@@ -4,14 +4,14 @@ public static class RecordHelper
 	/// 料理の採点を行うスクリプト
 	/// </summary>
 	public static int GeneralStandardClearTime = 1000; // 基準となる時間
-	public static float BounsRatePerManual = 0.1f; // 手動のボーナス增加率
+	public static float BonusRatePerManual = 0.1f; // 手動のボーナス增加率
 	
 	public static int CalculateScore (SaveRecord saveRecord, int standardTime)
 	{
 		if ((saveRecord == null) || (saveRecord.m_recordTime == 0)) // 料理が存在しない又は失敗	
 			return 0;
 
-		return (int)(((float)GeneralStandardClearTime * (float)standardTime / (float)saveRecord.m_recordTime) * (1.0f + BounsRatePerManual * saveRecord.m_recordManualUnitCount));
+		return (int)(((float)GeneralStandardClearTime * (float)standardTime / (float)saveRecord.m_recordTime) * (1.0f + BonusRatePerManual * saveRecord.m_recordManualUnitCount));
 	}
 	
 	public static int CalculateScore (int time, int manualUnitCount, int standardTime)
@@ -19,7 +19,7 @@ public static class RecordHelper
 		if (time == 0) // 料理が存在しない又は失敗	
 			return 0;
 		
-		return (int)(((float)GeneralStandardClearTime * (float)standardTime / (float)time) * (1.0f + BounsRatePerManual * manualUnitCount));
+		return (int)(((float)GeneralStandardClearTime * (float)standardTime / (float)time) * (1.0f + BonusRatePerManual * manualUnitCount));
 	}
 	
 	public static int CalculateRank (int score)
