@@ -50,7 +50,7 @@ public static class SLWiz
         System.Xml.XmlReader xmlReader = System.Xml.XmlReader.Create(stringReader);
         stCache = xmlSer.Deserialize(xmlReader) as SaveTrunk;
         stCache.SetPrefix("0_");
-        stCache.ReadyPresistData();
+        stCache.ReadyPersistData();
         stCache.Save();
     }
 

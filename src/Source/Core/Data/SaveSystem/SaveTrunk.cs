@@ -178,7 +178,7 @@ public class SaveTrunk : ISaveable
         }
     }
 
-    public void ReadyPresistData()
+    public void ReadyPersistData()
     {
         m_storyLevelsPurchased = (PlayerPrefs.GetInt(m_savePrefix + m_kwStoryLevelsPurchased, 1) == 0 ? false : true);
 
