@@ -483,55 +483,55 @@ public class CrashMaker : MonoBehaviour {
                 GUILayout.BeginVertical("box");
                 if (GUILayout.Button("lv 2"))
                 {
-                    saveTrunk.SetLv2TestChatacters();
+                    saveTrunk.SetLv2TestCharacters();
                 }
                 if (GUILayout.Button("lv 6"))
                 {
-                    saveTrunk.SetLv6TestChatacters();
+                    saveTrunk.SetLv6TestCharacters();
                 }
                 if (GUILayout.Button("lv 11"))
                 {
-                    saveTrunk.SetLv11TestChatacters();
+                    saveTrunk.SetLv11TestCharacters();
                 }
                 if (GUILayout.Button("lv 15"))
                 {
-                    saveTrunk.SetLv15TestChatacters();
+                    saveTrunk.SetLv15TestCharacters();
                 }
                 if (GUILayout.Button("lv 20"))
                 {
-                    saveTrunk.SetLv20TestChatacters();
+                    saveTrunk.SetLv20TestCharacters();
                 }
                 if (GUILayout.Button("lv 25"))
                 {
-                    saveTrunk.SetLv25TestChatacters();
+                    saveTrunk.SetLv25TestCharacters();
                 }
                 if (GUILayout.Button("lv 28"))
                 {
-                    saveTrunk.SetLv28TestChatacters();
+                    saveTrunk.SetLv28TestCharacters();
                 }
                 if (GUILayout.Button("lv 30"))
                 {
-                    saveTrunk.SetLv30TestChatacters();
+                    saveTrunk.SetLv30TestCharacters();
                 }
                 if (GUILayout.Button("lv 30 Epic"))
                 {
-                    saveTrunk.SetLv30EpicChatacters();
+                    saveTrunk.SetLv30EpicCharacters();
                 }
                 if (GUILayout.Button("lv 30 Epic/Legend"))
                 {
-                    saveTrunk.SetLv30EpicLegendChatacters();
+                    saveTrunk.SetLv30EpicLegendCharacters();
                 }
                 if (GUILayout.Button("lv 30 Legend"))
                 {
-                    saveTrunk.SetLv30LegendChatacters();
+                    saveTrunk.SetLv30LegendCharacters();
                 }
                 if (GUILayout.Button("lv 30 Legend/Unique"))
                 {
-                    saveTrunk.SetLv30LegendUniqueChatacters();
+                    saveTrunk.SetLv30LegendUniqueCharacters();
                 }
                 if (GUILayout.Button("lv 30 Unique"))
                 {
-                    saveTrunk.SetLv30UniqueChatacters();
+                    saveTrunk.SetLv30UniqueCharacters();
                 }
                 if (GUILayout.Button("Back"))
                 {

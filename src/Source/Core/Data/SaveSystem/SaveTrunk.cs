@@ -1833,7 +1833,7 @@ public class SaveTrunk : ISaveable
         return null;
     }
 
-    public void SetLv2TestChatacters()
+    public void SetLv2TestCharacters()
     {
         RemoveAllCharacters();
         AddCharacter("001", (int)GameDef.RequireTotalExpForLevel(1), 1, 1, 10, 1, 0, "0100501", "0100301", string.Empty);
@@ -1850,7 +1850,7 @@ public class SaveTrunk : ISaveable
         AddCharacter("012", (int)GameDef.RequireTotalExpForLevel(1), 1, 1, -1, -1, 0, "0100401", "0100201", string.Empty);
     }
 
-    public void SetLv6TestChatacters()
+    public void SetLv6TestCharacters()
     {
         RemoveAllCharacters();
         AddCharacter("001", (int)GameDef.RequireTotalExpForLevel(5), 2, 1, 10, 1, 0, "0100502", "0100302", string.Empty);
@@ -1867,7 +1867,7 @@ public class SaveTrunk : ISaveable
         AddCharacter("012", (int)GameDef.RequireTotalExpForLevel(5), 2, 1, -1, -1, 0, "0100402", "0100202", string.Empty);
     }
 
-    public void SetLv11TestChatacters()
+    public void SetLv11TestCharacters()
     {
         RemoveAllCharacters();
         AddCharacter("001", (int)GameDef.RequireTotalExpForLevel(10), 3, 2, 10, 1, 0, "0100503", "0100303", string.Empty);
@@ -1884,7 +1884,7 @@ public class SaveTrunk : ISaveable
         AddCharacter("012", (int)GameDef.RequireTotalExpForLevel(10), 3, 2, -1, -1, 0, "0100403", "0100203", string.Empty);
     }
 
-    public void SetLv15TestChatacters()
+    public void SetLv15TestCharacters()
     {
         RemoveAllCharacters();
         AddCharacter("001", (int)GameDef.RequireTotalExpForLevel(14), 4, 3, 10, 1, 0, "0100504", "0100304", string.Empty);
@@ -1901,7 +1901,7 @@ public class SaveTrunk : ISaveable
         AddCharacter("012", (int)GameDef.RequireTotalExpForLevel(14), 4, 3, -1, -1, 0, "0100404", "0100204", string.Empty);
     }
 
-    public void SetLv20TestChatacters()
+    public void SetLv20TestCharacters()
     {
         RemoveAllCharacters();
         AddCharacter("001", (int)GameDef.RequireTotalExpForLevel(19), 4, 4, 10, 1, 0, "0100505", "0100305", string.Empty);
@@ -1918,7 +1918,7 @@ public class SaveTrunk : ISaveable
         AddCharacter("012", (int)GameDef.RequireTotalExpForLevel(19), 4, 4, -1, -1, 0, "0100405", "0100205", string.Empty);
     }
 
-    public void SetLv25TestChatacters()
+    public void SetLv25TestCharacters()
     {
         RemoveAllCharacters();
         AddCharacter("001", (int)GameDef.RequireTotalExpForLevel(24), 5, 5, 10, 1, 0, "0100506", "0100306", string.Empty);
@@ -1935,7 +1935,7 @@ public class SaveTrunk : ISaveable
         AddCharacter("012", (int)GameDef.RequireTotalExpForLevel(24), 5, 5, -1, -1, 0, "0100406", "0100206", string.Empty);
     }
 
-    public void SetLv28TestChatacters()
+    public void SetLv28TestCharacters()
     {
         RemoveAllCharacters();
         AddCharacter("001", (int)GameDef.RequireTotalExpForLevel(27), 6, 5, 10, 1, 0, "0100506", "0100306", string.Empty);
@@ -1952,7 +1952,7 @@ public class SaveTrunk : ISaveable
         AddCharacter("012", (int)GameDef.RequireTotalExpForLevel(27), 6, 5, -1, -1, 0, "0100406", "0100206", string.Empty);
     }
 
-    public void SetLv30TestChatacters()
+    public void SetLv30TestCharacters()
     {
         RemoveAllCharacters();
         AddCharacter("001", (int)GameDef.RequireTotalExpForLevel(29), 6, 5, 10, 1, 0, "0100507", "0100307", string.Empty);
@@ -1969,7 +1969,7 @@ public class SaveTrunk : ISaveable
         AddCharacter("012", (int)GameDef.RequireTotalExpForLevel(29), 6, 5, -1, -1, 0, "0100407", "0100207", string.Empty);
     }
 
-    public void SetLv30EpicChatacters()
+    public void SetLv30EpicCharacters()
     {
         RemoveAllCharacters();
         AddCharacter("001", (int)GameDef.RequireTotalExpForLevel(30), 6, 5, 10, 1, 0, "0100507", "01123603", "0100307", "01113601", "0100807", "01133603");
@@ -1986,7 +1986,7 @@ public class SaveTrunk : ISaveable
         AddCharacter("012", (int)GameDef.RequireTotalExpForLevel(30), 6, 5, -1, -1, 0, "0100407", "01123603", "0100207", "01113603", "0100807", "01133603");
     }
 
-    public void SetLv30EpicLegendChatacters()
+    public void SetLv30EpicLegendCharacters()
     {
         RemoveAllCharacters();
         AddCharacter("001", (int)GameDef.RequireTotalExpForLevel(30), 6, 5, 10, 1, 0, "0100507", "01123603", "0100307", "01113601", "0100807", "01134601");
@@ -2003,7 +2003,7 @@ public class SaveTrunk : ISaveable
         AddCharacter("012", (int)GameDef.RequireTotalExpForLevel(30), 6, 5, -1, -1, 0, "0100407", "01123603", "0100207", "01114601", "0100807", "01134602");
     }
 
-    public void SetLv30LegendChatacters()
+    public void SetLv30LegendCharacters()
     {
         RemoveAllCharacters();
         AddCharacter("001", (int)GameDef.RequireTotalExpForLevel(30), 6, 5, 10, 1, 0, "0100507", "01124601", "0100307", "01114601", "0100807", "01134601");
@@ -2020,7 +2020,7 @@ public class SaveTrunk : ISaveable
         AddCharacter("012", (int)GameDef.RequireTotalExpForLevel(30), 6, 5, -1, -1, 0, "0100407", "01124602", "0100207", "01114601", "0100807", "01134602");
     }
 
-    public void SetLv30LegendUniqueChatacters()
+    public void SetLv30LegendUniqueCharacters()
     {
         RemoveAllCharacters();
         AddCharacter("001", (int)GameDef.RequireTotalExpForLevel(30), 6, 5, 10, 1, 0, "0100507", "01124601", "0100307", "01114601", "0100807", "01008070101");
@@ -2037,7 +2037,7 @@ public class SaveTrunk : ISaveable
         AddCharacter("012", (int)GameDef.RequireTotalExpForLevel(30), 6, 5, -1, -1, 0, "0100407", "01124602", "0100207", "01114601", "0100807", "01008070104");
     }
 
-    public void SetLv30UniqueChatacters()
+    public void SetLv30UniqueCharacters()
     {
         RemoveAllCharacters();
         AddCharacter("001", (int)GameDef.RequireTotalExpForLevel(30), 6, 5, 10, 1, 0, "0100507", "01005070101", "0100307", "01003070101", "0100807", "01008070101");
