@@ -96,7 +96,7 @@ public class UIStorageBody : MonoBehaviour
         {
             Ekho.PlaySound(ss.m_equipSE);
 
-            if (m_uiEquipmentUnit.DisplayingCharacter().IsEquiping(eq.m_eqType) == true)
+            if (m_uiEquipmentUnit.DisplayingCharacter().IsEquipping(eq.m_eqType) == true)
             {
                 m_playerSaveTrunk.AddEquipmentToStorage(m_uiEquipmentUnit.DisplayingCharacter().EquipmentID(eq.m_eqType), m_uiEquipmentUnit.DisplayingCharacter().EquipmentAdditionID(eq.m_eqType));
                 m_uiEquipmentUnit.DisplayingCharacter().RemoveEquipment(eq.m_eqType);
@@ -120,7 +120,7 @@ public class UIStorageBody : MonoBehaviour
 
     public bool UnequipItem(Equipment eq)
     {
-        if (m_uiEquipmentUnit.DisplayingCharacter().IsEquiping(eq.m_eqType) == true)
+        if (m_uiEquipmentUnit.DisplayingCharacter().IsEquipping(eq.m_eqType) == true)
         {
             SoundSpecific ss = Hermes.GetSoundSpecific();
             Ekho.PlaySound(ss.m_equipSE);

@@ -365,7 +365,7 @@ public class UITradeBody : MonoBehaviour
             {
                 Ekho.PlaySound(sfx.m_equipSE);
                 
-                if(m_uiEquipmentUnit.DisplayingCharacter().IsEquiping(eq.m_eqType))
+                if(m_uiEquipmentUnit.DisplayingCharacter().IsEquipping(eq.m_eqType))
                 {
                     m_playerSaveTrunk.AddEquipmentToStorage(m_uiEquipmentUnit.DisplayingCharacter().EquipmentID(eq.m_eqType), 
                                                             m_uiEquipmentUnit.DisplayingCharacter().EquipmentAdditionID(eq.m_eqType));

@@ -261,7 +261,7 @@ public class SaveCharacter : ISaveable
         }
     }
 
-    public bool IsEquiping(Equipment.EquipmentType eqType)
+    public bool IsEquipping(Equipment.EquipmentType eqType)
     {
         switch (eqType)
         {
