@@ -1660,7 +1660,7 @@ public class SaveTrunk : ISaveable
         else
         {
             // sub lines
-            if ((int)chapterNum <= (int)SubLineType.SubLineD && m_subLineProgress[(int)chapterNum] == sectionNum)
+            if (chapterNum <= (int)SubLineType.SubLineD && m_subLineProgress[chapterNum] == sectionNum)
             {
                 isNewest = true;
             }
@@ -1683,7 +1683,7 @@ public class SaveTrunk : ISaveable
         else
         {
             // sub lines
-            if ((int)chapterNum <= (int)SubLineType.SubLineD && m_advanceSubLineProgress[(int)chapterNum] == sectionNum)
+            if (chapterNum <= (int)SubLineType.SubLineD && m_advanceSubLineProgress[chapterNum] == sectionNum)
             {
                 isNewest = true;
             }
