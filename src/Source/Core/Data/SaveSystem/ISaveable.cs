@@ -305,11 +305,11 @@ public class SaveCharacter : ISaveable
                     Armor armor = (Armor)eq;
                     if (armor.m_armorAdditionData != null)
                     {
-                        SetArmor(((Armor)eq).m_armorData.m_ID, ((Armor)eq).m_armorAdditionData.m_ID);
+                        SetArmor(armor.m_armorData.m_ID, armor.m_armorAdditionData.m_ID);
                     }
                     else
                     {
-                        SetArmor(((Armor)eq).m_armorData.m_ID, string.Empty);
+                        SetArmor(armor.m_armorData.m_ID, string.Empty);
                     }
                 }
                 break;
@@ -318,11 +318,11 @@ public class SaveCharacter : ISaveable
                     Weapon weapon = (Weapon)eq;
                     if (weapon.m_weaponAdditionData != null)
                     {
-                        SetWeapon(((Weapon)eq).m_weaponData.m_ID, ((Weapon)eq).m_weaponAdditionData.m_ID);
+                        SetWeapon(weapon.m_weaponData.m_ID, weapon.m_weaponAdditionData.m_ID);
                     }
                     else
                     {
-                        SetWeapon(((Weapon)eq).m_weaponData.m_ID, string.Empty);
+                        SetWeapon(weapon.m_weaponData.m_ID, string.Empty);
                     }
                 }
                 break;
@@ -331,11 +331,11 @@ public class SaveCharacter : ISaveable
                     Trinket trinket = (Trinket)eq;
                     if (trinket.m_trinketAdditionData != null)
                     {
-                        SetTrinket(((Trinket)eq).m_trinketData.m_ID, ((Trinket)eq).m_trinketAdditionData.m_ID);
+                        SetTrinket(trinket.m_trinketData.m_ID, trinket.m_trinketAdditionData.m_ID);
                     }
                     else
                     {
-                        SetTrinket(((Trinket)eq).m_trinketData.m_ID, string.Empty);
+                        SetTrinket(trinket.m_trinketData.m_ID, string.Empty);
                     }
                 }
                 break;
