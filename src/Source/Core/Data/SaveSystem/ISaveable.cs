@@ -426,7 +426,7 @@ public class SaveCharacter : ISaveable
         PlayerPrefs.SetInt(m_savePrefix + m_kwSkillBLevel, m_skillBLevel);
         PlayerPrefs.SetInt(m_savePrefix + m_kwArenaFormationPos, m_arenaFormationPos);
         PlayerPrefs.SetInt(m_savePrefix + m_kwarenaPartyOrder, m_arenaPartyOrder);
-        PlayerPrefs.SetInt(m_savePrefix + m_kwTactics, System.Convert.ToInt32(m_tactics));
+        PlayerPrefs.SetInt(m_savePrefix + m_kwTactics, m_tactics);
         PlayerPrefs.SetString(m_savePrefix + m_kwWeaponID, m_weaponID);
         PlayerPrefs.SetString(m_savePrefix + m_kwArmorID, m_armorID);
         PlayerPrefs.SetString(m_savePrefix + m_kwTrinketID, m_trinketID);
