@@ -176,7 +176,7 @@ public class Ekho : MonoBehaviour
             AudioSource audioSource = gameObject.audio;
             if (audioSource == null)
             {
-                audioSource = (AudioSource)gameObject.AddComponent<AudioSource>();
+                audioSource = gameObject.AddComponent<AudioSource>();
                 audioSource.priority = 126;
                 audioSource.rolloffMode = AudioRolloffMode.Linear;
                 audioSource.maxDistance = 100;
@@ -192,7 +192,7 @@ public class Ekho : MonoBehaviour
             AudioSource audioSource = gameObject.audio;
             if (audioSource == null)
             {
-                audioSource = (AudioSource)gameObject.AddComponent<AudioSource>();
+                audioSource = gameObject.AddComponent<AudioSource>();
                 audioSource.priority = 126;
                 audioSource.rolloffMode = AudioRolloffMode.Linear;
                 audioSource.maxDistance = 100;
