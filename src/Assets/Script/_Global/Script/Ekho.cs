@@ -54,9 +54,9 @@ public class Ekho : MonoBehaviour
             Debug.Log("Oops! Make sure there are exactly two audio sources component on GlobalSoundManager.");
         }
     }
-	public static void setMusicEnable(bool istrue)
+	public static void setMusicEnable(bool enable)
 	{
-		if(istrue)
+		if(enable)
 		{
 			m_audioSourceMainBGMChannel.enabled=true;
 			m_audioSourceSEChannel.enabled=true;
@@ -103,11 +103,11 @@ public class Ekho : MonoBehaviour
         }
     }
 
-    public static void SetBGMMute(bool b)
+    public static void SetBGMMute(bool mute)
     {
-        m_BGMMute = b;
-        m_audioSourceMainBGMChannel.mute = b;
-        if (b)
+        m_BGMMute = mute;
+        m_audioSourceMainBGMChannel.mute = mute;
+        if (mute)
         {
             PlayerPrefs.SetInt(m_BGMMutePrefName, 1);
         }
@@ -116,11 +116,11 @@ public class Ekho : MonoBehaviour
             PlayerPrefs.SetInt(m_BGMMutePrefName, 0);
         }
     }
-    public static void SetSEMute(bool b)
+    public static void SetSEMute(bool mute)
     {
-        m_SEMute = b;
-        m_audioSourceSEChannel.mute = b;
-        if (b)
+        m_SEMute = mute;
+        m_audioSourceSEChannel.mute = mute;
+        if (mute)
         {
             PlayerPrefs.SetInt(m_SEMutePrefName, 1);
         }
