@@ -50,10 +50,10 @@ public class GameWiz : MonoBehaviour {
 	
 	void PlayLogoAni()
 	{
-        GameObject obj = GameObject.Find("LogoCam");
-        if (obj != null)
+        GameObject logoCam = GameObject.Find("LogoCam");
+        if (logoCam != null)
         {
-            obj.animation.Play();
+            logoCam.animation.Play();
         }
     }
     void OnApplicationQuit()
