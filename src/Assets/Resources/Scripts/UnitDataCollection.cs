@@ -50,16 +50,16 @@ public class UnitDataCollection
 
     public bool AddUnit(string ID)
     {
-        bool overrideID = false;
+        bool alreadyHave = false;
         foreach (UnitData ud in m_unitDataList)
         {
             if (ud.m_ID == ID)
             {
-                overrideID = true;
+                alreadyHave = true;
                 break;
             }
         }
-        if (overrideID)
+        if (alreadyHave)
         {
             return false;
         }

@@ -38,17 +38,17 @@ public class StageCollection
 
     public bool AddStage(string ID)
     {
-        bool overrideID = false;
+        bool alreadyHave = false;
         foreach (StageCompound stage in m_stageComoundList)
         {
             if(stage.m_ID == ID)
             {
-                overrideID = true;
+                alreadyHave = true;
                 break;
             }
         }
 
-        if(overrideID)
+        if(alreadyHave)
         {
             return false;
         }
