@@ -32,24 +32,24 @@ public class SectionWaveData
 	
 	public int StandardClearTime()
 	{
-		int val = 0;
+		int clearTime = 0;
 		
 		foreach(SectionMobData data in m_mobList)
 		{
 			if(data.m_ID.StartsWith("7"))
 			{
-				val += UnitDefine.STD_CLEAR_TIME_BBOSS;
+				clearTime += UnitDefine.STD_CLEAR_TIME_BBOSS;
 			}
 			else if(data.m_ID.StartsWith("6"))
 			{
-				val += UnitDefine.STD_CLEAR_TIME_MBOSS;
+				clearTime += UnitDefine.STD_CLEAR_TIME_MBOSS;
 			}
 			else
 			{
-				val += UnitDefine.STD_CLEAR_TIME_MOB;
+				clearTime += UnitDefine.STD_CLEAR_TIME_MOB;
 			}
 		}
 		
-		return val;
+		return clearTime;
 	}
 }
