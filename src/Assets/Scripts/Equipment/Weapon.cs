@@ -41,9 +41,7 @@ public class Weapon : Equipment
 	
 	public override int SellValue ()
 	{
-		int weaponSellValue = (int)(BuyValue () / 10.00f);
-		
-		return weaponSellValue;
+		return (int)(BuyValue () / 10.00f);
 	}
 	
 	public override string EqID ()
