@@ -222,8 +222,7 @@ public class DropLootHelper
 	{
 		if (dropRateDef == null)
 		{
-			UnityEngine.Object dropRateDefObj = Resources.Load(ResourcePath.SystemDefPrefabPath + ResourcePath.DropRateDefObjectName);
-      		dropRateDef = ((GameObject)dropRateDefObj).GetComponent<DropRateDef>();
+			dropRateDef = ((GameObject)Resources.Load(ResourcePath.SystemDefPrefabPath + ResourcePath.DropRateDefObjectName)).GetComponent<DropRateDef>();
 		}
 	}
 	
