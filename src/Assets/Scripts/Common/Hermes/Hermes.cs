@@ -205,9 +205,7 @@ public class Hermes {
 
 	public static List<string> GetDialogueIDsToProgress(SaveTrunk st)
 	{
-		ChapterCollection chapterCollection = GetChapterCollection();
-
-		return chapterCollection.GetDialogueIDsToProgress(st);
+		return GetChapterCollection().GetDialogueIDsToProgress(st);
 	}
 
 	
