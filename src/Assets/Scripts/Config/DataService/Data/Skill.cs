@@ -66,8 +66,7 @@ public class SkillDataCollection
         
 		foreach (SkillData skillData in m_skillDataList)
         {
-			string skillNameID = skillData.m_ID + "_name";
-			skillIDs.Add(skillData.m_ID + "(" + Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Skill, lang, skillNameID) + ")");
+			skillIDs.Add(skillData.m_ID + "(" + Hermes.GetLocalizedString(Hermes.LocalizedStringCatType.Skill, lang, skillData.m_ID + "_name") + ")");
         }
 		
 		return skillIDs;
