@@ -230,7 +230,7 @@ public class UnitData
 
     public void Initialize()
     {
-        for(int i = 0; i < 30; ++i)
+        for(int i = 0; i < GameDef.MaxLevel; ++i)
         {
             UnitLevelData levelData = new UnitLevelData();
             levelData.m_level = i + 1;

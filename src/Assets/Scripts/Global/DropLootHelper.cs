@@ -34,7 +34,7 @@ public class DropLootHelper
 	
 	public static int DecideCoinDropValue(int mobLevel)
 	{
-		if (mobLevel >= 0 && mobLevel < 30)
+		if (mobLevel >= 0 && mobLevel < GameDef.MaxLevel)
 		{
 			CacheDropRateDef();
 			
