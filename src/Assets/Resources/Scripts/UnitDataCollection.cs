@@ -50,16 +50,16 @@ public class UnitDataCollection
 
     public bool AddUnit(string ID)
     {
-        bool overrideID = false;
+        bool alreadyHave = false;
         foreach (UnitData ud in m_unitDataList)
         {
             if (ud.m_ID == ID)
             {
-                overrideID = true;
+                alreadyHave = true;
                 break;
             }
         }
-        if (overrideID)
+        if (alreadyHave)
         {
             return false;
         }
@@ -230,7 +230,7 @@ public class UnitData
 
     public void Initialize()
     {
-        for(int i = 0; i < 30; ++i)
+        for(int i = 0; i < GameDef.MaxLevel; ++i)
         {
             UnitLevelData levelData = new UnitLevelData();
             levelData.m_level = i + 1;

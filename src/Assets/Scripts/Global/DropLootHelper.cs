@@ -21,7 +21,7 @@ public class DropLootHelper
 	
 	private static DropRateDef dropRateDef = null;
 	
-	public static bool DeciceIfDropCoin()
+	public static bool DecideIfDropCoin()
 	{
 		CacheDropRateDef();
 		
@@ -34,7 +34,7 @@ public class DropLootHelper
 	
 	public static int DecideCoinDropValue(int mobLevel)
 	{
-		if (mobLevel >= 0 && mobLevel < 30)
+		if (mobLevel >= 0 && mobLevel < GameDef.MaxLevel)
 		{
 			CacheDropRateDef();
 			
@@ -222,8 +222,7 @@ public class DropLootHelper
 	{
 		if (dropRateDef == null)
 		{
-			UnityEngine.Object dropRateDefObj = Resources.Load(ResourcePath.SystemDefPrefabPath + ResourcePath.DropRateDefObjectName);
-      		dropRateDef = ((GameObject)dropRateDefObj).GetComponent<DropRateDef>();
+			dropRateDef = ((GameObject)Resources.Load(ResourcePath.SystemDefPrefabPath + ResourcePath.DropRateDefObjectName)).GetComponent<DropRateDef>();
 		}
 	}
 	

@@ -50,7 +50,7 @@ public static class SLWiz
         System.Xml.XmlReader xmlReader = System.Xml.XmlReader.Create(stringReader);
         stCache = xmlSer.Deserialize(xmlReader) as SaveTrunk;
         stCache.SetPrefix("0_");
-        stCache.ReadyPresistData();
+        stCache.ReadyPersistData();
         stCache.Save();
     }
 
@@ -261,7 +261,7 @@ public class SaveCharacter : ISaveable
         }
     }
 
-    public bool IsEquiping(Equipment.EquipmentType eqType)
+    public bool IsEquipping(Equipment.EquipmentType eqType)
     {
         switch (eqType)
         {
@@ -305,11 +305,11 @@ public class SaveCharacter : ISaveable
                     Armor armor = (Armor)eq;
                     if (armor.m_armorAdditionData != null)
                     {
-                        SetArmor(((Armor)eq).m_armorData.m_ID, ((Armor)eq).m_armorAdditionData.m_ID);
+                        SetArmor(armor.m_armorData.m_ID, armor.m_armorAdditionData.m_ID);
                     }
                     else
                     {
-                        SetArmor(((Armor)eq).m_armorData.m_ID, string.Empty);
+                        SetArmor(armor.m_armorData.m_ID, string.Empty);
                     }
                 }
                 break;
@@ -318,11 +318,11 @@ public class SaveCharacter : ISaveable
                     Weapon weapon = (Weapon)eq;
                     if (weapon.m_weaponAdditionData != null)
                     {
-                        SetWeapon(((Weapon)eq).m_weaponData.m_ID, ((Weapon)eq).m_weaponAdditionData.m_ID);
+                        SetWeapon(weapon.m_weaponData.m_ID, weapon.m_weaponAdditionData.m_ID);
                     }
                     else
                     {
-                        SetWeapon(((Weapon)eq).m_weaponData.m_ID, string.Empty);
+                        SetWeapon(weapon.m_weaponData.m_ID, string.Empty);
                     }
                 }
                 break;
@@ -331,11 +331,11 @@ public class SaveCharacter : ISaveable
                     Trinket trinket = (Trinket)eq;
                     if (trinket.m_trinketAdditionData != null)
                     {
-                        SetTrinket(((Trinket)eq).m_trinketData.m_ID, ((Trinket)eq).m_trinketAdditionData.m_ID);
+                        SetTrinket(trinket.m_trinketData.m_ID, trinket.m_trinketAdditionData.m_ID);
                     }
                     else
                     {
-                        SetTrinket(((Trinket)eq).m_trinketData.m_ID, string.Empty);
+                        SetTrinket(trinket.m_trinketData.m_ID, string.Empty);
                     }
                 }
                 break;
@@ -426,7 +426,7 @@ public class SaveCharacter : ISaveable
         PlayerPrefs.SetInt(m_savePrefix + m_kwSkillBLevel, m_skillBLevel);
         PlayerPrefs.SetInt(m_savePrefix + m_kwArenaFormationPos, m_arenaFormationPos);
         PlayerPrefs.SetInt(m_savePrefix + m_kwarenaPartyOrder, m_arenaPartyOrder);
-        PlayerPrefs.SetInt(m_savePrefix + m_kwTactics, System.Convert.ToInt32(m_tactics));
+        PlayerPrefs.SetInt(m_savePrefix + m_kwTactics, m_tactics);
         PlayerPrefs.SetString(m_savePrefix + m_kwWeaponID, m_weaponID);
         PlayerPrefs.SetString(m_savePrefix + m_kwArmorID, m_armorID);
         PlayerPrefs.SetString(m_savePrefix + m_kwTrinketID, m_trinketID);
