@@ -2,7 +2,7 @@ using UnityEngine;
 
 public partial class Unit
 {
-    // OMC Commands
+    // Player's commands
     public bool CommandMoveToPoint(Vector2 targetPoint)
     {
         m_hasAssignedATargetPoint = true;
