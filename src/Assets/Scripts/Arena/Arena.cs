@@ -751,7 +751,7 @@ public class Arena : MonoBehaviour
         for(int i=0; i<(int)TeamType.Enemy+1; i++){
             if(getterTeamID != i){
                 foreach(Unit u in m_teamUnits[i]){
-                    if(!u.CrowdControled()){
+                    if(!u.CrowdControlled()){
                         collection.Add(u);
                     }else{
                         ccUnits.Add(u);
@@ -804,7 +804,7 @@ public class Arena : MonoBehaviour
                 foreach(Unit u in m_teamUnits[i]){
                     allCollection.Add(u);
                     
-                    if(!u.CrowdControled()){
+                    if(!u.CrowdControlled()){
                         if(u.TargetUnit() != null && u.TargetUnit().UnitRole() != UnitDefine.Role.Assistant){
                             enemyUnitAttackAlly.Add(u);
                         }else{
@@ -851,7 +851,7 @@ public class Arena : MonoBehaviour
                 foreach(Unit u in m_teamUnits[i]){
                     allCollection.Add(u);
                     
-                    if(!u.CrowdControled()){
+                    if(!u.CrowdControlled()){
                         if(u.TargetUnit() != null && u.TargetUnit().UnitRole() != UnitDefine.Role.Assistant){
                             enemyUnitAttackAlly.Add(u);
                         }else{
@@ -912,7 +912,7 @@ public class Arena : MonoBehaviour
 		for(int i=0; i<(int)TeamType.Enemy+1; i++){
 			if(getterTeamID != i){
                 foreach(Unit u in m_teamUnits[i]){
-                    if(!u.CrowdControled()){
+                    if(!u.CrowdControlled()){
                         collection.Add(u);
                     }
                     
@@ -993,7 +993,7 @@ public class Arena : MonoBehaviour
 		for(int i=0; i<(int)TeamType.Enemy+1; i++){
             if(getter.TeamType() != (Arena.TeamType)i){
                 foreach(Unit u in m_teamUnits[i]){
-                    if(!u.CrowdControled()){
+                    if(!u.CrowdControlled()){
                         candidates.Add(u);
                     }else{
                         ccCandidates.Add(u);
@@ -1135,7 +1135,7 @@ public class Arena : MonoBehaviour
         }
         
         foreach(Unit u in candidates){
-            if(u.CrowdControled()){
+            if(u.CrowdControlled()){
                 return true;
             }
         }
@@ -1180,7 +1180,7 @@ public class Arena : MonoBehaviour
 		for(int i=0; i<(int)TeamType.Enemy+1; i++){
 			if(getterTeamID != i){
                 foreach(Unit u in m_teamUnits[i]){
-                    if(!u.CrowdControled()){
+                    if(!u.CrowdControlled()){
                         collection.Add(u);
                     }
                 }
@@ -1211,7 +1211,7 @@ public class Arena : MonoBehaviour
         }
         
         foreach(Unit u in allCollection){
-            if(!u.CrowdControled()){
+            if(!u.CrowdControlled()){
                 if(u.CurrentPosition().x < position.x + range){
                     if(u.CurrentPosition().x > position.x - range){
                         range1Enemies.Add(u);
@@ -1238,7 +1238,7 @@ public class Arena : MonoBehaviour
         
         if(facing == UnitDefine.UnitFacing.Right){
             foreach(Unit u in allCollection){
-                if(!u.CrowdControled()){
+                if(!u.CrowdControlled()){
                     if(u.CurrentPosition().x < position.x + range){
                         if(u.CurrentPosition().x > position.x){
                             range1Enemies.Add(u);
@@ -1248,7 +1248,7 @@ public class Arena : MonoBehaviour
             }
         }else{
             foreach(Unit u in allCollection){
-                if(!u.CrowdControled()){
+                if(!u.CrowdControlled()){
                     if(u.CurrentPosition().x > position.x - range){
                         if(u.CurrentPosition().x < position.x){
                             range1Enemies.Add(u);

@@ -19,7 +19,7 @@ public partial class Unit : Blackboard
     // Data caches
     private UnitDefine.Role m_role;
     private float m_unitHeight = 20.0f;
-    private Vector3[] m_projecttileLaunchPositionFix = new Vector3[] { new Vector3(15f, -9f, -0.01f), new Vector3(-15f, -9f, -0.01f) };
+    private Vector3[] m_projectileLaunchPositionFix = new Vector3[] { new Vector3(15f, -9f, -0.01f), new Vector3(-15f, -9f, -0.01f) };
     private float m_projectileHitHeightFix = -9.0f;
     private bool m_effectProjectile;
     private UnitDefine.AttackAct m_attackAct;
@@ -77,12 +77,12 @@ public partial class Unit : Blackboard
     private bool m_taunted;
     private bool m_invulnerable;
     private bool m_feedback;
-    private bool m_crowdControled;
-    private bool m_stuned;
+    private bool m_crowdControlled;
+    private bool m_stunned;
     private bool m_isCasting;
     private Vector2 m_formUpPoint = Vector2.zero;
     private List<Effect> m_effects = new List<Effect>();
-    private List<Effect> m_scheduledWareoffEffectThisFrame = new List<Effect>();
+    private List<Effect> m_scheduledWearOffEffectThisFrame = new List<Effect>();
     private List<Skill> m_skills = new List<Skill>();
     private Behavior m_ai;
     private Behavior m_defaultAi;
@@ -129,7 +129,7 @@ public partial class Unit : Blackboard
         m_tacticType = tacticType;
         m_hitNumColor = HitNumColorDefine[(int)teamType];
         m_unitHeight = unitData.m_unitHeight;
-        m_projecttileLaunchPositionFix = unitData.m_projectileLaunchPositionFix;
+        m_projectileLaunchPositionFix = unitData.m_projectileLaunchPositionFix;
         m_projectileHitHeightFix = unitData.m_projectileHitHeightFix;
         m_maxSP = unitLevelData.m_maxSP;
         m_rng = unitLevelData.m_rng;
@@ -388,7 +388,7 @@ public partial class Unit : Blackboard
     public void Run(float deltaTime)
     {
         if (m_currentHP > 0) {
-            if (m_ai != null && !m_stuned) {
+            if (m_ai != null && !m_stunned) {
                 m_ai.tick(this, deltaTime);
                 CoolDownAtk(deltaTime);
                 CoolDownSwipe(deltaTime);
@@ -401,20 +401,20 @@ public partial class Unit : Blackboard
                     i.Run(deltaTime, m_combatItemCount);
                 }
             }
-            m_crowdControled = false;
+            m_crowdControlled = false;
             foreach (Effect e in m_effects) {
                 if (e.Run(deltaTime)) {
-                    m_scheduledWareoffEffectThisFrame.Add(e);
+                    m_scheduledWearOffEffectThisFrame.Add(e);
                 }
-                if (!m_crowdControled && e.IsCCEffect()) {
-                    m_crowdControled = true;
+                if (!m_crowdControlled && e.IsCCEffect()) {
+                    m_crowdControlled = true;
                 }
             }
-            foreach (Effect e in m_scheduledWareoffEffectThisFrame) {
+            foreach (Effect e in m_scheduledWearOffEffectThisFrame) {
                 e.OnEnd();
                 m_effects.Remove(e);
             }
-            m_scheduledWareoffEffectThisFrame.Clear();
+            m_scheduledWearOffEffectThisFrame.Clear();
             m_castBar.Run(deltaTime);
             if (m_teamType == Arena.TeamType.Ally) {
                 DoRecoverSP(deltaTime);
@@ -499,9 +499,9 @@ public partial class Unit : Blackboard
         m_healthBar.Hide();
     }
 
-    public bool CrowdControled()
+    public bool CrowdControlled()
     {
-        return m_crowdControled;
+        return m_crowdControlled;
     }
 
     public bool IsCasting()

@@ -95,7 +95,7 @@ public partial class Unit
     public bool CastSkill(string skillID, int level, int spendMana, int spendStam)
     {
         // Cast a skill manually if default ai.
-        if ((m_enableSkillCast && !m_stuned && m_ai == m_defaultAi) || (skillID == "00900202" && m_enableSkillCast)) {
+        if ((m_enableSkillCast && !m_stunned && m_ai == m_defaultAi) || (skillID == "00900202" && m_enableSkillCast)) {
             if (SkillBehaviorBuilder.EnvironmentMeetCastingRequire(skillID, m_arenaRef, (int)m_teamType)) {
                 if (m_currentMP >= spendMana && m_currentSP >= spendStam) {
                     Behavior skillBehavior = SkillBehaviorBuilder.GetSkillBehavior(skillID, level);
@@ -379,7 +379,7 @@ public partial class Unit
             DecideSwitchAggro(aggroRate, attacker);
         }
 
-        if (m_crowdControled) {
+        if (m_crowdControlled) {
             BreakCCEffects();
         }
 
@@ -466,7 +466,7 @@ public partial class Unit
             DecideSwitchAggro(aggroRate, attacker);
         }
 
-        if (m_crowdControled) {
+        if (m_crowdControlled) {
             BreakCCEffects();
         }
 
@@ -538,7 +538,7 @@ public partial class Unit
             DecideSwitchAggro(aggroRate, attacker);
         }
 
-        if (m_crowdControled) {
+        if (m_crowdControlled) {
             BreakCCEffects();
         }
 

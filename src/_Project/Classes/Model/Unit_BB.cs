@@ -780,7 +780,7 @@ public partial class Unit
         if (m_targetUnit != null) {
             Projectile.Fire(
               projectileName,
-              m_bodySpriteAnimator.transform.position + m_projecttileLaunchPositionFix[(int)m_unitFacing],
+              m_bodySpriteAnimator.transform.position + m_projectileLaunchPositionFix[(int)m_unitFacing],
               m_targetUnit.SpriteWorldPosition() + new Vector3(0, m_targetUnit.ProjectileHitFix(), 0), isEffect);
         }
     }
@@ -791,7 +791,7 @@ public partial class Unit
             Projectile.Fire(
               projectileName,
               m_targetUnit.SpriteWorldPosition() + new Vector3(0, m_targetUnit.ProjectileHitFix(), 0),
-              m_bodySpriteAnimator.transform.position + m_projecttileLaunchPositionFix[(int)m_unitFacing], isEffect);
+              m_bodySpriteAnimator.transform.position + m_projectileLaunchPositionFix[(int)m_unitFacing], isEffect);
         }
     }
 
@@ -983,7 +983,7 @@ public partial class Unit
     {
         foreach (Effect e in m_effects) {
             if (e.ID() == "fear" || e.ID() == "seal") {
-                m_scheduledWareoffEffectThisFrame.Add(e);
+                m_scheduledWearOffEffectThisFrame.Add(e);
             }
         }
     }
@@ -992,7 +992,7 @@ public partial class Unit
     {
         foreach (Effect e in m_effects) {
             if (e.IsDebuff()) {
-                m_scheduledWareoffEffectThisFrame.Add(e);
+                m_scheduledWearOffEffectThisFrame.Add(e);
                 PlayParticle("Cleansed", false);
                 SoundSpecific sfxSet = Hermes.GetSoundSpecific();
                 Ekho.PlaySound(sfxSet.m_cleansedSE);
@@ -1007,7 +1007,7 @@ public partial class Unit
         bool playedFx = false;
         foreach (Effect e in m_effects) {
             if (e.IsDebuff()) {
-                m_scheduledWareoffEffectThisFrame.Add(e);
+                m_scheduledWearOffEffectThisFrame.Add(e);
                 playedFx = true;
             }
         }
@@ -1022,7 +1022,7 @@ public partial class Unit
     {
         foreach (Effect e in m_effects) {
             if (e.EffectType() == Effect.Type.Buff) {
-                m_scheduledWareoffEffectThisFrame.Add(e);
+                m_scheduledWearOffEffectThisFrame.Add(e);
                 PlayParticle("Dispel", false);
                 SoundSpecific sfxSet = Hermes.GetSoundSpecific();
                 Ekho.PlaySound(sfxSet.m_dispelSE);

@@ -23,7 +23,7 @@ public partial class Unit
     {
         if (!IsResistToCC()) {
             PlayUnitAnimation(UnitDefine.UnitAnimationType.None, true);
-            m_stuned = true;
+            m_stunned = true;
             m_bodySpriteAnimator.Pause();
             if (IsCasting()) {
                 TakeInterruptCasting();
@@ -38,7 +38,7 @@ public partial class Unit
 
     public void EndStun()
     {
-        m_stuned = false;
+        m_stunned = false;
         m_bodySpriteAnimator.Resume();
     }
 
