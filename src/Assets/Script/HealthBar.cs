@@ -33,8 +33,8 @@ public class HealthBar : UnityEngine.MonoBehaviour {
 		m_frameSprite.gameObject.layer = 31;
 	}
 
-	public void SetAggroMarkVis(bool b) {
-		if (b) {
+	public void SetAggroMarkVis(bool visible) {
+		if (visible) {
 			m_aggroMark.gameObject.layer = 11;
 		} else {
 			m_aggroMark.gameObject.layer = 31;

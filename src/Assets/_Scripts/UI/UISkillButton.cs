@@ -45,9 +45,9 @@ public class UISkillButton : MonoBehaviour
             m_skillRef.Cast();
     }
 
-    public void SetButtonEnable(bool b)
+    public void SetButtonEnable(bool enable)
     {
-        m_button.enabled = b;
+        m_button.enabled = enable;
     }
 
     public void SetButtonColor(Color color)

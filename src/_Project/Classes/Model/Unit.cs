@@ -431,9 +431,9 @@ public partial class Unit : Blackboard
         m_unitRoot.transform.localPosition += new Vector3(distance, 0.0f, 0.0f);
     }
 
-    public void SetSkillCastEnable(bool b)
+    public void SetSkillCastEnable(bool enable)
     {
-        m_enableSkillCast = b;
+        m_enableSkillCast = enable;
     }
 
     // Formation

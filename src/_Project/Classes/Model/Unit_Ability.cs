@@ -310,30 +310,30 @@ public partial class Unit
         int dmg,
         Color color,
         bool doubleScale,
-        string hitPartical,
+        string hitParticle,
         string hitSound,
         float aggroRate,
         Unit attacker)
     {
         if (m_feedback) {
-            attacker.TakeDamage(dmg, color, doubleScale, hitPartical, hitSound, aggroRate, this);
+            attacker.TakeDamage(dmg, color, doubleScale, hitParticle, hitSound, aggroRate, this);
             EffectSpecific sfxSet = Hermes.GetEffectSpecific();
             Ekho.PlaySound(sfxSet.feedbackHittedSound);
             return 0;
         } else {
-            return TakeDamage(dmg, color, doubleScale, hitPartical, hitSound, aggroRate, attacker);
+            return TakeDamage(dmg, color, doubleScale, hitParticle, hitSound, aggroRate, attacker);
         }
     }
 
     public int TakePercentageOfMaxHealthDamage(float percent, Color color, bool doubleScale,
-    string hitPartical, string hitSound, float aggroRate, Unit attacker)
+    string hitParticle, string hitSound, float aggroRate, Unit attacker)
     {
         if (m_invulnerable) {
             EffectSpecific sfxSet = Hermes.GetEffectSpecific();
             Ekho.PlaySound(sfxSet.invulnerableHittedSound);
             HitNumKeeper.ShowHitNum("0", Color.white, SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0),
             true);
-            ParticleKeeper.ShowParticle(hitPartical,
+            ParticleKeeper.ShowParticle(hitParticle,
                 SpriteWorldPosition() + new Vector3(0, m_projectileHitHeightFix, -1f));
             return 0;
         }
@@ -350,7 +350,7 @@ public partial class Unit
         HitNumKeeper.ShowHitNum(receivedHP.ToString(), color, SpriteWorldPosition() + new Vector3(0f,
         m_unitHeight + 5f, 0), doubleScale);
 
-        ParticleKeeper.ShowParticle(hitPartical,
+        ParticleKeeper.ShowParticle(hitParticle,
             SpriteWorldPosition() + new Vector3(0, m_projectileHitHeightFix, -1f));
 
         if (!m_unitRoot.animation.isPlaying) {
@@ -408,7 +408,7 @@ public partial class Unit
     }
 
     public int TakePercentageOfCurrentHealthDamage(float percent, Color color, bool doubleScale,
-    string hitPartical, string hitSound, float aggroRate, Unit attacker)
+    string hitParticle, string hitSound, float aggroRate, Unit attacker)
     {
         if (attacker != null) {
             //life & mana steal.
@@ -421,7 +421,7 @@ public partial class Unit
             Ekho.PlaySound(sfxSet.invulnerableHittedSound);
             HitNumKeeper.ShowHitNum("0", Color.white, SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0),
             true);
-            ParticleKeeper.ShowParticle(hitPartical,
+            ParticleKeeper.ShowParticle(hitParticle,
             SpriteWorldPosition() + new Vector3(0, m_projectileHitHeightFix, -1f));
             return 0;
         }
@@ -438,7 +438,7 @@ public partial class Unit
         HitNumKeeper.ShowHitNum(receivedHP.ToString(), color, SpriteWorldPosition() + new Vector3(0f,
         m_unitHeight + 5f, 0), doubleScale);
 
-        ParticleKeeper.ShowParticle(hitPartical,
+        ParticleKeeper.ShowParticle(hitParticle,
             SpriteWorldPosition() + new Vector3(0, m_projectileHitHeightFix, -1f));
 
         if (!m_unitRoot.animation.isPlaying) {
@@ -477,7 +477,7 @@ public partial class Unit
       int dmg,
       Color color,
       bool doubleScale,
-      string hitPartical,
+      string hitParticle,
       string hitSound,
       float aggroRate,
       Unit attacker)
@@ -493,7 +493,7 @@ public partial class Unit
             Ekho.PlaySound(sfxSet.invulnerableHittedSound);
             HitNumKeeper.ShowHitNum("0", Color.white, SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0),
             true);
-            ParticleKeeper.ShowParticle(hitPartical,
+            ParticleKeeper.ShowParticle(hitParticle,
             SpriteWorldPosition() + new Vector3(0, m_projectileHitHeightFix, -1f));
             return 0;
         }
@@ -510,7 +510,7 @@ public partial class Unit
         HitNumKeeper.ShowHitNum(receivedHP.ToString(), color, SpriteWorldPosition() + new Vector3(0f,
         m_unitHeight + 5f, 0), doubleScale);
 
-        ParticleKeeper.ShowParticle(hitPartical,
+        ParticleKeeper.ShowParticle(hitParticle,
             SpriteWorldPosition() + new Vector3(0, m_projectileHitHeightFix, -1f));
 
         if (!m_unitRoot.animation.isPlaying) {
@@ -705,13 +705,13 @@ public partial class Unit
         }
     }
 
-    public void ShowAggroMark(bool b)
+    public void ShowAggroMark(bool show)
     {
         if (m_healthBar != null) {
-            m_healthBar.SetAggroMarkVis(b);
+            m_healthBar.SetAggroMarkVis(show);
         }
         if (m_uiArenaTeamUnit != null) {
-            m_uiArenaTeamUnit.SetDisplayAggroMark(b);
+            m_uiArenaTeamUnit.SetDisplayAggroMark(show);
         }
     }
 

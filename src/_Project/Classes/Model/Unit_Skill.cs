@@ -47,9 +47,9 @@ public partial class Unit
         m_ai = ai;
     }
 
-    public void SetInvulnerable(bool b)
+    public void SetInvulnerable(bool invulnerable)
     {
-        m_invulnerable = b;
+        m_invulnerable = invulnerable;
     }
 
     public bool IsInvulnerable()
@@ -57,9 +57,9 @@ public partial class Unit
         return m_invulnerable;
     }
 
-    public void SetFeedback(bool b)
+    public void SetFeedback(bool feedback)
     {
-        m_feedback = b;
+        m_feedback = feedback;
     }
 
     public bool IsFeedback()
@@ -87,9 +87,9 @@ public partial class Unit
         }
     }
 
-    public void MountParticleOnRoot(string name, bool aboveHead, bool ignoeExist)
+    public void MountParticleOnRoot(string name, bool aboveHead, bool ignoreExist)
     {
-        if (ignoeExist || m_unitRoot.transform.Find(name) == null) {
+        if (ignoreExist || m_unitRoot.transform.Find(name) == null) {
             if (!string.IsNullOrEmpty(name)) {
                 Object prefab = Resources.Load(ResourcePath.ParticlePath + name);
                 GameObject particle = prefab != null ? (GameObject)GameObject.Instantiate(prefab) : null;

@@ -247,9 +247,9 @@ public class UIArenaTeamUnit : MonoBehaviour
 		}
 	}
 	
-	public void SetDisplayAggroMark(bool b)
+	public void SetDisplayAggroMark(bool display)
 	{
-		m_aggroMark.gameObject.SetActive(b);	
+		m_aggroMark.gameObject.SetActive(display);	
 	}
 	
 	public bool IsSelected()
