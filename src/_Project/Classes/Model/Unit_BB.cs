@@ -414,7 +414,7 @@ public partial class Unit
 
     public override void SwipeWeapon()
     {
-        if ((int)m_attackAct == (int)(UnitDefine.AttackAct.melee)) {
+        if (m_attackAct == UnitDefine.AttackAct.melee) {
             if (!UnitAnimationIsPlaying(UnitDefine.UnitAnimationType.AtkA) && !UnitAnimationIsPlaying(UnitDefine.UnitAnimationType.AtkB) && !UnitAnimationIsPlaying(UnitDefine.UnitAnimationType.AtkC) && !UnitAnimationIsPlaying(UnitDefine.UnitAnimationType.AtkD)) {
                 m_swipeWeaponType = Random.Range(0, 4);
                 PlayUnitAnimation((UnitDefine.UnitAnimationType)m_swipeWeaponType, true);
@@ -423,7 +423,7 @@ public partial class Unit
             // range or melee attack type.
             if (Mathf.Abs(m_targetUnit.CurrentPosition().x - CurrentPosition().x) < m_rangerMeleeDistance) {
                 if (!UnitAnimationIsPlaying(UnitDefine.UnitAnimationType.AtkE)) {
-                    m_swipeWeaponType = 4;
+                    m_swipeWeaponType = (int)UnitDefine.UnitAnimationType.AtkE;
                     PlayUnitAnimation((UnitDefine.UnitAnimationType)m_swipeWeaponType, true);
                 }
             } else {

@@ -205,8 +205,7 @@ public partial class Unit
     public float UnitAnimationClipLength(UnitDefine.UnitAnimationType animationType)
     {
         tk2dSpriteAnimationClip clip = m_bodySpriteAnimator.GetClipByName(UnitDefine.UNIT_ANIMATION_NAMES[(int)animationType]);
-        int frame = clip.frames.Length;
-        return frame;
+        return clip.frames.Length;
     }
 
     public void TurnToSealObject(string sealObjectName)
