@@ -513,7 +513,7 @@ public class Arena : MonoBehaviour
                     m_teamUnits[(int)Arena.TeamType.Player].Add(unit);
                     
                     unit.SetUIArenaTeamUnit(m_uiTeamList.m_teamUnits[m_teamUnits[(int)Arena.TeamType.Player].Count-1]);
-					unit.SetUISkillButtonSet(m_uiActionButtonSet);
+					unit.SetUIActionButtonSet(m_uiActionButtonSet);
 					unit.SetUIUnitSkillButtons(m_uiActionButtonSet.m_unitActionButtons[m_teamUnits[(int)Arena.TeamType.Player].Count-1]);
 					unit.SetUICombatItemButton(m_uiActionButtonSet.GetUICombatButton(m_teamUnits[(int)Arena.TeamType.Player].Count-1, 0));
 

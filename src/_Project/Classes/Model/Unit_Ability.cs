@@ -54,7 +54,7 @@ public partial class Unit
         m_uiArenaTeamUnit = uiArenaTeamUnit;
     }
 
-    public void SetUISkillButtonSet(UIActionButtonSet uiActionButtonSet)
+    public void SetUIActionButtonSet(UIActionButtonSet uiActionButtonSet)
     {
         m_uiActionButtonSet = uiActionButtonSet;
     }
