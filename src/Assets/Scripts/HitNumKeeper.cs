@@ -9,9 +9,9 @@ public static class HitNumKeeper {
 			GameObject hitNumGO = NGUITools.AddChild(UIRoot.list[0].gameObject, numPrefab);
 			hitNumGO.transform.position = position;
 			hitNumGO.name = "hitNum";
-			HitNum hnTemp = hitNumGO.GetComponent<HitNum>();
-			if (hnTemp != null) {
-				hnTemp.Go(numText, color, doubleScale);
+			HitNum hitNum = hitNumGO.GetComponent<HitNum>();
+			if (hitNum != null) {
+				hitNum.Go(numText, color, doubleScale);
 			}
 		}
 	}
@@ -22,14 +22,14 @@ public static class HitNumKeeper {
 			GameObject hitNumGO = NGUITools.AddChild(UIRoot.list[0].gameObject, numPrefab);
 			hitNumGO.transform.position = new Vector3(position.x + UnityEngine.Random.Range(-1.0f,1.0f), position.y + UnityEngine.Random.Range(-1.0f,1.0f), position.z); ;
 			hitNumGO.name = "healNum";
-			HitNum hnTemp = hitNumGO.GetComponent<HitNum>();
-			if (hnTemp != null) {
-				hnTemp.Go(numText, color, doubleScale);
+			HitNum hitNum = hitNumGO.GetComponent<HitNum>();
+			if (hitNum != null) {
+				hitNum.Go(numText, color, doubleScale);
 			}
 		}
 	}
 
-	public static void ShowImmue(Vector3 position) {
+	public static void ShowImmune(Vector3 position) {
 		ShowHealNum("Immue",Color.white,position, false);
 	}
 

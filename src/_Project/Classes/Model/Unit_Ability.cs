@@ -572,7 +572,7 @@ public partial class Unit
             } else {
                 EffectSpecific sfxSet = Hermes.GetEffectSpecific();
                 Ekho.PlaySound(sfxSet.invulnerableHittedSound);
-                HitNumKeeper.ShowImmue(SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0));
+                HitNumKeeper.ShowImmune(SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0));
                 return false;
             }
         }

@@ -844,7 +844,7 @@ public partial class Unit
         if (effect.IsDebuff() && m_invulnerable) {
             EffectSpecific sfxSet = Hermes.GetEffectSpecific();
             Ekho.PlaySound(sfxSet.invulnerableHittedSound);
-            HitNumKeeper.ShowImmue(SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0));
+            HitNumKeeper.ShowImmune(SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0));
             return;
         }
 
@@ -852,7 +852,7 @@ public partial class Unit
             if (IsResistToCC()) {
                 EffectSpecific sfxSet = Hermes.GetEffectSpecific();
                 Ekho.PlaySound(sfxSet.invulnerableHittedSound);
-                HitNumKeeper.ShowImmue(SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0));
+                HitNumKeeper.ShowImmune(SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0));
                 return;
             }
         }

@@ -29,10 +29,10 @@ public partial class Unit
                 TakeInterruptCasting();
             }
         } else {
-            // Immue to stun.
+            // Immune to stun.
             EffectSpecific sfxSet = Hermes.GetEffectSpecific();
             Ekho.PlaySound(sfxSet.invulnerableHittedSound);
-            HitNumKeeper.ShowImmue(SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0));
+            HitNumKeeper.ShowImmune(SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0));
         }
     }
 
