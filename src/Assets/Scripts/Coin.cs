@@ -61,7 +61,7 @@ public class Coin : MonoBehaviour {
 
 	void Suicide () {
 		if (m_attachedLayer != null) {
-			m_attachedLayer.DettachCoin (this);
+			m_attachedLayer.DetachCoin (this);
 		}
 		GameObject.Destroy (this.gameObject);
 	}

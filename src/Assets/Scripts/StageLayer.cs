@@ -65,7 +65,7 @@ public class StageLayer : MonoBehaviour
 		m_coinAttached.Add(coin);
 	}
 
-	public void DettachCoin(Coin coin)
+	public void DetachCoin(Coin coin)
 	{
 		m_coinAttached.Remove(coin);
 	}
@@ -75,7 +75,7 @@ public class StageLayer : MonoBehaviour
 		m_lootEqAttached.Add(lootEq);
 	}
 
-	public void DettachLootEq(LootEq lootEq)
+	public void DetachLootEq(LootEq lootEq)
 	{
 		m_lootEqAttached.Remove(lootEq);
 	}
@@ -85,7 +85,7 @@ public class StageLayer : MonoBehaviour
 		m_lootExpAttached.Add(lootExp);
 	}
 
-	public void DettachLootExp(LootExp lootExp)
+	public void DetachLootExp(LootExp lootExp)
 	{
 		m_lootExpAttached.Remove(lootExp);
 	}

@@ -73,7 +73,7 @@ public class LootEq : MonoBehaviour {
 
 	private void Suicide() {
 		if (m_attachedLayer != null) {
-			m_attachedLayer.DettachLootEq(this);
+			m_attachedLayer.DetachLootEq(this);
 		}
 
 		GameObject.Destroy(gameObject);

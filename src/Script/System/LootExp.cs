@@ -51,7 +51,7 @@ public class LootExp : MonoBehaviour {
 
 	private void Suicide() {
 		if (m_attachedLayer != null) {
-			m_attachedLayer.DettachLootExp(this);
+			m_attachedLayer.DetachLootExp(this);
 		}
 
 		GameObject.Destroy(gameObject);
