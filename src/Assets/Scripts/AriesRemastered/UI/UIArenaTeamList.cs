@@ -45,7 +45,7 @@ public class UIArenaTeamList : MonoBehaviour
 		}
 	}
 	
-	public void HightLightUnit(int index)
+	public void HighLightUnit(int index)
 	{
 		if (index >= 0 && index < m_teamUnits.Length)
 		{

@@ -14,7 +14,7 @@ public class Tutorial20 : TutorialInterface
         UIArenaTeamList uiArenaTeamList = (UIArenaTeamList)FindObjectOfType(typeof(UIArenaTeamList));
         if (uiArenaTeamList != null)
         {
-            uiArenaTeamList.HightLightUnit(1);
+            uiArenaTeamList.HighLightUnit(1);
         }
         TutoHelper.CheckAndRunTutorial(21);
     }

@@ -11,7 +11,7 @@ public class Tutorial22 : TutorialInterface
         UIArenaTeamList uiArenaTeamList = (UIArenaTeamList)FindObjectOfType(typeof(UIArenaTeamList));
         if (uiArenaTeamList != null)
         {
-            uiArenaTeamList.HightLightUnit(1);
+            uiArenaTeamList.HighLightUnit(1);
         }
     }
 

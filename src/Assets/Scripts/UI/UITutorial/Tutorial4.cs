@@ -14,7 +14,7 @@ public class Tutorial4 : TutorialInterface
         UIArenaTeamList uiArenaTeamList = (UIArenaTeamList)FindObjectOfType(typeof(UIArenaTeamList));
         if (uiArenaTeamList != null)
         {
-            uiArenaTeamList.HightLightUnit(0);
+            uiArenaTeamList.HighLightUnit(0);
         }
         TutoHelper.CheckAndRunTutorial(5);
     }
