@@ -55,16 +55,16 @@ public class LootEq : MonoBehaviour {
 		SaveTrunk playerSave = SLWiz.GetSave();
 		
 		string eqID = string.Empty;
-		string resultID = string.Empty;
+		string additionID = string.Empty;
 		
 		if (m_eqData != null) {
 			eqID = m_eqData.m_ID;
 		}
 		if (m_additionData != null) {
-			resultID = m_additionData.m_ID;
+			additionID = m_additionData.m_ID;
 		}
 
-		playerSave.AddEquipmentToStorage(eqID, resultID);
+		playerSave.AddEquipmentToStorage(eqID, additionID);
 	}
 
 	public void Bounce() {
