@@ -80,7 +80,7 @@ public class Coin : MonoBehaviour {
 		m_receiveAniTargetPos = targetPos;
 	}
 
-	public void SetCashDisplayUI (UIArenaLootDisplay uiArenaCashDisplay) {
-		m_uiArenaLootDisplayRef = uiArenaCashDisplay;
+	public void SetLootDisplayUI (UIArenaLootDisplay uiArenaLootDisplay) {
+		m_uiArenaLootDisplayRef = uiArenaLootDisplay;
 	}
 }

@@ -92,8 +92,8 @@ public class LootEq : MonoBehaviour {
 		m_receiveAniTargetPos = targetPos;
 	}
 
-	public void SetCashDisplayUI(UIArenaLootDisplay uiArenaCashDisplay) {
-		m_uiArenaLootDisplayRef = uiArenaCashDisplay;
+	public void SetLootDisplayUI(UIArenaLootDisplay uiArenaLootDisplay) {
+		m_uiArenaLootDisplayRef = uiArenaLootDisplay;
 	}
 
 	// 設定這顆秘寶是啥

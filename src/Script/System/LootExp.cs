@@ -70,8 +70,8 @@ public class LootExp : MonoBehaviour {
 		m_receiveAniTargetPos = targetPos;
 	}
 
-	public void SetCashDisplayUI(UIArenaLootDisplay uiArenaCashDisplay) {
-		m_uiArenaLootDisplayRef = uiArenaCashDisplay;
+	public void SetLootDisplayUI(UIArenaLootDisplay uiArenaLootDisplay) {
+		m_uiArenaLootDisplayRef = uiArenaLootDisplay;
 	}
 
 	public void SetArenaRef(Arena arena) {

@@ -1612,7 +1612,7 @@ public class Arena : MonoBehaviour
         Coin coinScript = newCoin.GetComponent<Coin>();
         coinScript.AttachToStageLayer(m_coinAttachLayer);
         coinScript.SetReceiveAnimationPosition(m_lootDisplay.GetIconWorldPosition());
-        coinScript.SetCashDisplayUI(m_lootDisplay);
+        coinScript.SetLootDisplayUI(m_lootDisplay);
         
         if(coinScript != null){
             coinScript.Bounce();
@@ -1632,7 +1632,7 @@ public class Arena : MonoBehaviour
         LootEq eqScript = newEq.GetComponent<LootEq>();
         eqScript.AttachToStageLayer(m_coinAttachLayer);
         eqScript.SetReceiveAnimationPosition(m_lootDisplay.GetIconWorldPosition());
-        eqScript.SetCashDisplayUI(m_lootDisplay);
+        eqScript.SetLootDisplayUI(m_lootDisplay);
         
         if(eqScript != null){
             eqScript.SetData(eqData, additionData);
@@ -1661,7 +1661,7 @@ public class Arena : MonoBehaviour
         LootExp expScript = newExp.GetComponent<LootExp>();
         expScript.AttachToStageLayer(m_coinAttachLayer);
         expScript.SetReceiveAnimationPosition(m_lootDisplay.GetIconWorldPosition());
-        expScript.SetCashDisplayUI(m_lootDisplay);
+        expScript.SetLootDisplayUI(m_lootDisplay);
         
         if(expScript != null){
             expScript.SetArenaRef(this);
