@@ -25,7 +25,7 @@ public class Arena : MonoBehaviour
 
     public delegate void MatchFinishDelegate();
     public delegate void FightResultDelegate(bool playerWin);
-    private MatchFinishDelegate m_matchFinishDelegate;
+    private MatchFinishDelegate m_marchFinishDelegate;
     private FightResultDelegate m_fightResultDelegate;
 
     public delegate void FormUpFinishDelegate();
@@ -313,7 +313,7 @@ public class Arena : MonoBehaviour
     
     public void SetMarchFinishDelegate(MatchFinishDelegate marchFinishDelegate)
     {
-        m_matchFinishDelegate = marchFinishDelegate;
+        m_marchFinishDelegate = marchFinishDelegate;
     }
     
     public void SetArenaResultDelegate(FightResultDelegate fightResultDelegate)
@@ -371,8 +371,8 @@ public class Arena : MonoBehaviour
                 m_remainMarchingDistance = 0;
                 m_marchingAllUnit = false;
                 
-                if(m_matchFinishDelegate != null){
-                    m_matchFinishDelegate();
+                if(m_marchFinishDelegate != null){
+                    m_marchFinishDelegate();
                 }
             }
         }
