@@ -287,22 +287,22 @@ public class Arena : MonoBehaviour
 			if(Input.GetMouseButton(0))
 			if(hitInfo != null){
 				foreach(RaycastHit rh in hitInfo){
-					CoinTrigger ct = rh.collider.GetComponent<CoinTrigger>();
-					if(ct != null){
-						Coin coin = ct.transform.parent.GetComponent<Coin>();
+					CoinTrigger coinTrigger = rh.collider.GetComponent<CoinTrigger>();
+					if(coinTrigger != null){
+						Coin coin = coinTrigger.transform.parent.GetComponent<Coin>();
 						coin.OnTrigger();
 						break;
 					}
-					LootExpTrigger les = rh.collider.GetComponent<LootExpTrigger>();
-					if(les != null){
-						LootExp les2 = les.transform.parent.GetComponent<LootExp>();
-						les2.OnTrigger();
+					LootExpTrigger lootExpTrigger = rh.collider.GetComponent<LootExpTrigger>();
+					if(lootExpTrigger != null){
+						LootExp lootExp = lootExpTrigger.transform.parent.GetComponent<LootExp>();
+						lootExp.OnTrigger();
 						break;
 					}
-					LootEqTrigger leqt = rh.collider.GetComponent<LootEqTrigger>();
-					if(leqt != null){
-						LootEq leq = leqt.transform.parent.GetComponent<LootEq>();
-						leq.OnTrigger();
+					LootEqTrigger lootEqTrigger = rh.collider.GetComponent<LootEqTrigger>();
+					if(lootEqTrigger != null){
+						LootEq lootEq = lootEqTrigger.transform.parent.GetComponent<LootEq>();
+						lootEq.OnTrigger();
 						break;
 					}
 				}
