@@ -794,8 +794,8 @@ public class Arena : MonoBehaviour
         List<Unit> enemyUnitAttackAlly = new List<Unit>();
         List<Unit> enemyUnitAttackAllyAndCCed = new List<Unit>();
         
-		List<Unit> nonAttackAlley = new List<Unit>();
-        List<Unit> nonAttackAlleyAndeCCed = new List<Unit>();
+		List<Unit> nonAttackAlly = new List<Unit>();
+        List<Unit> nonAttackAllyAndCCed = new List<Unit>();
         
         List<Unit> allCollection = new List<Unit>();
         
@@ -808,13 +808,13 @@ public class Arena : MonoBehaviour
                         if(u.TargetUnit() != null && u.TargetUnit().UnitRole() != UnitDefine.Role.Assistant){
                             enemyUnitAttackAlly.Add(u);
                         }else{
-                            nonAttackAlley.Add(u);
+                            nonAttackAlly.Add(u);
                         }
                     }else{
                         if(u.TargetUnit() != null && u.TargetUnit().UnitRole() != UnitDefine.Role.Assistant){
                             enemyUnitAttackAllyAndCCed.Add(u);
                         }else{
-                            nonAttackAlleyAndeCCed.Add(u);
+                            nonAttackAllyAndCCed.Add(u);
                         }
                     }
                 }
@@ -824,12 +824,12 @@ public class Arena : MonoBehaviour
         if(allCollection.Count > 0){
             if(enemyUnitAttackAlly.Count > 0){
                 return enemyUnitAttackAlly[Random.Range(0, enemyUnitAttackAlly.Count)];
-            }else if(nonAttackAlley.Count > 0){
-                return nonAttackAlley[Random.Range(0, nonAttackAlley.Count)];
+            }else if(nonAttackAlly.Count > 0){
+                return nonAttackAlly[Random.Range(0, nonAttackAlly.Count)];
             }else if(enemyUnitAttackAllyAndCCed.Count > 0){
                 return enemyUnitAttackAllyAndCCed[Random.Range(0, enemyUnitAttackAllyAndCCed.Count)];
             }else{
-                return nonAttackAlleyAndeCCed[Random.Range(0, nonAttackAlleyAndeCCed.Count)];
+                return nonAttackAllyAndCCed[Random.Range(0, nonAttackAllyAndCCed.Count)];
             }
         }
         
@@ -841,8 +841,8 @@ public class Arena : MonoBehaviour
         List<Unit> enemyUnitAttackAlly = new List<Unit>();
         List<Unit> enemyUnitAttackAllyAndCCed = new List<Unit>();
         
-        List<Unit> nonAttackAlley = new List<Unit>();
-        List<Unit> nonAttackAlleyAndeCCed = new List<Unit>();
+        List<Unit> nonAttackAlly = new List<Unit>();
+        List<Unit> nonAttackAllyAndCCed = new List<Unit>();
         
         List<Unit> allCollection = new List<Unit>();
         
@@ -855,13 +855,13 @@ public class Arena : MonoBehaviour
                         if(u.TargetUnit() != null && u.TargetUnit().UnitRole() != UnitDefine.Role.Assistant){
                             enemyUnitAttackAlly.Add(u);
                         }else{
-                            nonAttackAlley.Add(u);
+                            nonAttackAlly.Add(u);
                         }
                     }else{
                         if(u.TargetUnit() != null && u.TargetUnit().UnitRole() != UnitDefine.Role.Assistant){
                             enemyUnitAttackAllyAndCCed.Add(u);
                         }else{
-                            nonAttackAlleyAndeCCed.Add(u);
+                            nonAttackAllyAndCCed.Add(u);
                         }
                     }
                 }
@@ -877,7 +877,7 @@ public class Arena : MonoBehaviour
                 }
             }
             
-            foreach(Unit u in nonAttackAlley){
+            foreach(Unit u in nonAttackAlly){
                 ret.Add(u);
                 if(ret.Count == count){
                     return ret;
@@ -891,7 +891,7 @@ public class Arena : MonoBehaviour
                 }
             }
             
-            foreach(Unit u in nonAttackAlleyAndeCCed){
+            foreach(Unit u in nonAttackAllyAndCCed){
                 ret.Add(u);
                 if(ret.Count == count){
                     return ret;
@@ -1198,7 +1198,7 @@ public class Arena : MonoBehaviour
     
     public List<Unit> GetAllEnemiesInPositionRange(int getterTeamID, Vector2 position, float range)
     {
-        List<Unit> range1Enemies = new List<Unit>();
+        List<Unit> enemiesInRange = new List<Unit>();
         
         List<Unit> allCollection = new List<Unit>();
         
@@ -1214,18 +1214,18 @@ public class Arena : MonoBehaviour
             if(!u.CrowdControlled()){
                 if(u.CurrentPosition().x < position.x + range){
                     if(u.CurrentPosition().x > position.x - range){
-                        range1Enemies.Add(u);
+                        enemiesInRange.Add(u);
                     }
                 }
             }
         }
         
-        return range1Enemies;
+        return enemiesInRange;
     }
     
     public List<Unit> GetAllEnemiesInPositionFacingRange(int getterTeamID, Vector2 position, float range, UnitDefine.UnitFacing facing)
     {
-        List<Unit> range1Enemies = new List<Unit>();        
+        List<Unit> enemiesInRange = new List<Unit>();        
         List<Unit> allCollection = new List<Unit>();
         
 		for(int i=0; i<(int)TeamType.Enemy+1; i++){
@@ -1241,7 +1241,7 @@ public class Arena : MonoBehaviour
                 if(!u.CrowdControlled()){
                     if(u.CurrentPosition().x < position.x + range){
                         if(u.CurrentPosition().x > position.x){
-                            range1Enemies.Add(u);
+                            enemiesInRange.Add(u);
                         }
                     }
                 }
@@ -1251,19 +1251,19 @@ public class Arena : MonoBehaviour
                 if(!u.CrowdControlled()){
                     if(u.CurrentPosition().x > position.x - range){
                         if(u.CurrentPosition().x < position.x){
-                            range1Enemies.Add(u);
+                            enemiesInRange.Add(u);
                         }
                     }
                 }
             }
         }
         
-        return range1Enemies;
+        return enemiesInRange;
     }
     
     public List<Unit> GetAllEnemiesAttackingMe(Unit getterUnit)
     {
-        List<Unit> range1Enemies = new List<Unit>();
+        List<Unit> attackingEnemies = new List<Unit>();
         List<Unit> allCollection = new List<Unit>();
         
 		for(int i=0; i<(int)TeamType.Enemy+1; i++){
@@ -1276,11 +1276,11 @@ public class Arena : MonoBehaviour
         
         foreach(Unit u in allCollection){
             if(u.TargetUnit() == getterUnit){
-                range1Enemies.Add(u);
+                attackingEnemies.Add(u);
             }
         }
         
-        return range1Enemies;
+        return attackingEnemies;
     }
     
     public Unit GetAnAllyByRole(int getterTeamID, UnitDefine.Role role, bool forceReturn)
