@@ -239,10 +239,10 @@ public class Arena : MonoBehaviour
 										
 										Unit unit = m_uiTeamList.CurrentSelectingUnit();
 										if(unit != null && unit.TacticType() == UnitDefine.UnitTacticType.Manual){
-											Vector2 p = WorldToLegalArenaLocalPoint(hitInfo[0].point);
-											unit.CommandMoveToPoint(p);
+											Vector2 movePoint = WorldToLegalArenaLocalPoint(hitInfo[0].point);
+											unit.CommandMoveToPoint(movePoint);
 											
-											ParticleKeeper.ShowParticle(ResourcePath.TargetGroundObjectName, ArenaLocalToWorldPoint(p));
+											ParticleKeeper.ShowParticle(ResourcePath.TargetGroundObjectName, ArenaLocalToWorldPoint(movePoint));
 										}
 									}
 								}
@@ -657,10 +657,10 @@ public class Arena : MonoBehaviour
         m_uiTeamList.Hide();
 		m_uiActionButtonSet.HideAll();
 
-        Vector2[] ap = m_assemblePositions[m_teamUnits[(int)Arena.TeamType.Player].Count];
+        Vector2[] assemblePositions = m_assemblePositions[m_teamUnits[(int)Arena.TeamType.Player].Count];
                 
         for(int i=0; i<m_teamUnits[(int)Arena.TeamType.Player].Count; i++){
-            m_teamUnits[(int)Arena.TeamType.Player][i].Assemble(ap[i]);
+            m_teamUnits[(int)Arena.TeamType.Player][i].Assemble(assemblePositions[i]);
         }
         
         m_assemblingPlayerUnit = true;
@@ -1304,23 +1304,23 @@ public class Arena : MonoBehaviour
 
     public List<Unit> GetAlliesByRoleAndAttackAct(int getterTeamID, UnitDefine.Role role, UnitDefine.AttackAct attackAct)
     {
-        List<Unit> raas = new List<Unit>();
+        List<Unit> matchingAllies = new List<Unit>();
         foreach(Unit u in m_teamUnits[getterTeamID]){
             if(u.UnitRole() == role && u.UnitAttackAct() == attackAct){
-                raas.Add(u);
+                matchingAllies.Add(u);
             }
         }
         
-        return raas;
+        return matchingAllies;
     }
 
     public Unit GetAnAllyWithLowestHPPercent(int getterTeamID)
     {
-        float pHP = 1f;
+        float lowestHealthRate = 1f;
         Unit ret = null;
         foreach(Unit u in m_teamUnits[getterTeamID]){
-            if(u.HealthRate() < pHP){
-                pHP = u.HealthRate();
+            if(u.HealthRate() < lowestHealthRate){
+                lowestHealthRate = u.HealthRate();
                 ret = u;
             }
         }
