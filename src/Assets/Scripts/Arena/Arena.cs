@@ -1154,7 +1154,7 @@ public class Arena : MonoBehaviour
         return false;
     }
     
-    public bool HasEnemysInArena(int getterTeamID)
+    public bool HasEnemiesInArena(int getterTeamID)
     {
         List<Unit> candidates = new List<Unit>();
         

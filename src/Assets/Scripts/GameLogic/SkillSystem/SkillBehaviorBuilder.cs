@@ -1229,6 +1229,6 @@ public static  class SkillBehaviorBuilder {
 
     private static bool HasEnemyInArena(Arena arena,int casterTeamID)
     {
-        return arena.HasEnemysInArena(casterTeamID);
+        return arena.HasEnemiesInArena(casterTeamID);
     }
 }
