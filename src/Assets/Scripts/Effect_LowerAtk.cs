@@ -23,16 +23,14 @@ public class Effect_LowerAtk : Effect {
 	}
 
 	public override void OnStart() {
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.MountParticle(effectSpec.lowerAtkParticle, true);
 		m_effectedUnit.SetAtkModFactor(m_effectedUnit.AtkModFactor() - m_atkLowerRate);
 		Ekho.PlaySound(effectSpec.lowerAtkSound);
 	}
 
 	public override void OnEnd() {
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.UnMountParticle(effectSpec.lowerAtkParticle);
 		m_effectedUnit.SetAtkModFactor(m_effectedUnit.AtkModFactor() + m_atkLowerRate);
 	}

@@ -31,21 +31,18 @@ public class Effect_Poison : Effect {
 	}
 
 	public override void OnStart() {
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.MountParticle(effectSpec.poisonParticle, false);
 		Ekho.PlaySound(effectSpec.poisonSound);
 	}
 
 	public override void OnEnd() {
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.UnMountParticle(effectSpec.poisonParticle);
 	}
 
 	private void OnTick() {
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.TakeSkillDamage((int)m_damagePerTick, ColorDef.ForestGreen, true, string.Empty, effectSpec.poisonSound, m_castUnit.UnitAggroRate(), m_castUnit);
 	}
 

@@ -23,8 +23,7 @@ public class Effect_Seal : Effect {
 	}
 
 	public override void OnStart() {
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.MountParticle(effectSpec.sealParticle, false);
 		Ekho.PlaySound(effectSpec.sealSound);
 		m_effectedUnit.SwitchAI(GeneralUnitBehaviorBuilder.NullAI());
@@ -38,8 +37,7 @@ public class Effect_Seal : Effect {
 	}
 
 	public override void OnEnd() {
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		Ekho.PlaySound(effectSpec.sealSound);
 		m_effectedUnit.SwitchToDefaultAI();
 		m_effectedUnit.RestoreFromSeal();
@@ -52,8 +50,7 @@ public class Effect_Seal : Effect {
 	}
 
 	public override void OnRefresh() { 
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		Ekho.PlaySound(effectSpec.sealSound);
 		m_effectedUnit.MountParticle(effectSpec.sealParticle, false);
 		m_effectedUnit.RestoreFromSeal();

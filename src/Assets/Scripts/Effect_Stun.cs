@@ -21,16 +21,14 @@ public class Effect_Stun : Effect {
 
 	public override void OnStart() {
 		m_effectedUnit.SetStun();
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.MountParticle(effectSpec.stunnedParticle, true);
 	}
 
 	public override void OnEnd() {
 		m_effectedUnit.EndStun();
 
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.UnMountParticle(effectSpec.stunnedParticle);
 	}
 

@@ -29,21 +29,18 @@ public class Effect_SuddenDeath : Effect {
 	}
 
 	public override void OnStart() {
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.MountParticle(effectSpec.suddenDeathParticle, true);
 		Ekho.PlaySound(effectSpec.suddenDeathSound);
 	}
 
 	public override void OnEnd() {
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.UnMountParticle(effectSpec.suddenDeathParticle);
 	}
 
 	private void OnTick() {
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.TakePercentageOfCurrentHealthDamage(1.0f, UnityEngine.Color.white, true, effectSpec.suddenDeathHittedParticle, effectSpec.suddenDeathHittedSound, m_castUnit.UnitAggroRate(), m_castUnit);
 
 		TheStar.ExecuteSlowMotion();// 執行慢動作

@@ -22,8 +22,7 @@ public class Effect_Taunted : Effect {
 	public override void OnStart() {
 		m_effectedUnit.SetTaunted(m_castUnit);
 
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.MountParticle(effectSpec.tauntedParticle, true);
 		Ekho.PlaySound(effectSpec.tauntedSound);
 	}
@@ -31,14 +30,12 @@ public class Effect_Taunted : Effect {
 	public override void OnEnd() {
 		m_effectedUnit.EndTaunted();
 
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.UnMountParticle(effectSpec.tauntedParticle);
 	}
 
 	public override void SwitchCasterUnit(Unit casterUnit) {
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 
 		m_castUnit = casterUnit;
 		m_effectedUnit.SetTaunted(m_castUnit);

@@ -23,16 +23,14 @@ public class Effect_Weaken : Effect {
 	}
 
 	public override void OnStart() {
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.MountParticle(effectSpec.weakenParticle, false);
 		Ekho.PlaySound(effectSpec.weakenSound);
 		m_effectedUnit.SetAtkModFactor(m_effectedUnit.AtkModFactor() - m_atkReduceRate);
 	}
 
 	public override void OnEnd() {
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.UnMountParticle(effectSpec.weakenParticle);
 		m_effectedUnit.SetAtkModFactor(m_effectedUnit.AtkModFactor() + m_atkReduceRate);
 	}
@@ -42,8 +40,7 @@ public class Effect_Weaken : Effect {
 	}
 	
 	public override void OnRefresh() {
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		Ekho.PlaySound(effectSpec.weakenSound);
 	}
 }

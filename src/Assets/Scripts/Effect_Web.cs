@@ -21,15 +21,13 @@ public class Effect_Web : Effect {
 
 	public override void OnStart() {
 		m_effectedUnit.SetStun();
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.MountParticle(effectSpec.webParticle, false);
 	}
 
 	public override void OnEnd() {
 		m_effectedUnit.EndStun();
-		EffectSpecific effectSpec;
-		effectSpec = Hermes.GetEffectSpecific();
+		EffectSpecific effectSpec = Hermes.GetEffectSpecific();
 		m_effectedUnit.UnMountParticle(effectSpec.webParticle);
 	}
 
