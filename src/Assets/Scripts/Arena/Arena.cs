@@ -573,9 +573,7 @@ public class Arena : MonoBehaviour
         
         if(ud != null){
             if(ud.m_unitLevelDataList.Count > level && level >= 0){
-                Unit unit;
-                
-                unit = new Unit(teamType, unitID, ud, ud.m_unitLevelDataList[level], this, 
+                Unit unit = new Unit(teamType, unitID, ud, ud.m_unitLevelDataList[level], this, 
                                 RandomPoint2(), OnUnitDead, UnitDefine.UnitTacticType.Auto, 0, 0,
 							    true, null, null, null, 0, m_useEmo, Color.white);
                 m_summonedUnits.Add(unit);
