@@ -61,7 +61,7 @@ public class Coin : MonoBehaviour {
 
 	void Suicide () {
 		if (m_attachedLayer != null) {
-			m_attachedLayer.DettachCoin (this);
+			m_attachedLayer.DetachCoin (this);
 		}
 		GameObject.Destroy (this.gameObject);
 	}
@@ -80,7 +80,7 @@ public class Coin : MonoBehaviour {
 		m_receiveAniTargetPos = targetPos;
 	}
 
-	public void SetCashDisplayUI (UIArenaLootDisplay uiArenaCashDisplay) {
-		m_uiArenaLootDisplayRef = uiArenaCashDisplay;
+	public void SetLootDisplayUI (UIArenaLootDisplay uiArenaLootDisplay) {
+		m_uiArenaLootDisplayRef = uiArenaLootDisplay;
 	}
 }

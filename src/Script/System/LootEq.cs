@@ -55,16 +55,16 @@ public class LootEq : MonoBehaviour {
 		SaveTrunk playerSave = SLWiz.GetSave();
 		
 		string eqID = string.Empty;
-		string resultID = string.Empty;
+		string additionID = string.Empty;
 		
 		if (m_eqData != null) {
 			eqID = m_eqData.m_ID;
 		}
 		if (m_additionData != null) {
-			resultID = m_additionData.m_ID;
+			additionID = m_additionData.m_ID;
 		}
 
-		playerSave.AddEquipmentToStorage(eqID, resultID);
+		playerSave.AddEquipmentToStorage(eqID, additionID);
 	}
 
 	public void Bounce() {
@@ -73,7 +73,7 @@ public class LootEq : MonoBehaviour {
 
 	private void Suicide() {
 		if (m_attachedLayer != null) {
-			m_attachedLayer.DettachLootEq(this);
+			m_attachedLayer.DetachLootEq(this);
 		}
 
 		GameObject.Destroy(gameObject);
@@ -92,8 +92,8 @@ public class LootEq : MonoBehaviour {
 		m_receiveAniTargetPos = targetPos;
 	}
 
-	public void SetCashDisplayUI(UIArenaLootDisplay uiArenaCashDisplay) {
-		m_uiArenaLootDisplayRef = uiArenaCashDisplay;
+	public void SetLootDisplayUI(UIArenaLootDisplay uiArenaLootDisplay) {
+		m_uiArenaLootDisplayRef = uiArenaLootDisplay;
 	}
 
 	// 設定這顆秘寶是啥

@@ -25,7 +25,7 @@ public class Arena : MonoBehaviour
 
     public delegate void MatchFinishDelegate();
     public delegate void FightResultDelegate(bool playerWin);
-    private MatchFinishDelegate m_matchFinishDelegate;
+    private MatchFinishDelegate m_marchFinishDelegate;
     private FightResultDelegate m_fightResultDelegate;
 
     public delegate void FormUpFinishDelegate();
@@ -239,10 +239,10 @@ public class Arena : MonoBehaviour
 										
 										Unit unit = m_uiTeamList.CurrentSelectingUnit();
 										if(unit != null && unit.TacticType() == UnitDefine.UnitTacticType.Manual){
-											Vector2 p = WorldToLegalArenaLocalPoint(hitInfo[0].point);
-											unit.CommandMoveToPoint(p);
+											Vector2 movePoint = WorldToLegalArenaLocalPoint(hitInfo[0].point);
+											unit.CommandMoveToPoint(movePoint);
 											
-											ParticleKeeper.ShowParticle(ResourcePath.TargetGroundObjectName, ArenaLocalToWorldPoint(p));
+											ParticleKeeper.ShowParticle(ResourcePath.TargetGroundObjectName, ArenaLocalToWorldPoint(movePoint));
 										}
 									}
 								}
@@ -287,22 +287,22 @@ public class Arena : MonoBehaviour
 			if(Input.GetMouseButton(0))
 			if(hitInfo != null){
 				foreach(RaycastHit rh in hitInfo){
-					CoinTrigger ct = rh.collider.GetComponent<CoinTrigger>();
-					if(ct != null){
-						Coin coin = ct.transform.parent.GetComponent<Coin>();
+					CoinTrigger coinTrigger = rh.collider.GetComponent<CoinTrigger>();
+					if(coinTrigger != null){
+						Coin coin = coinTrigger.transform.parent.GetComponent<Coin>();
 						coin.OnTrigger();
 						break;
 					}
-					LootExpTrigger les = rh.collider.GetComponent<LootExpTrigger>();
-					if(les != null){
-						LootExp les2 = les.transform.parent.GetComponent<LootExp>();
-						les2.OnTrigger();
+					LootExpTrigger lootExpTrigger = rh.collider.GetComponent<LootExpTrigger>();
+					if(lootExpTrigger != null){
+						LootExp lootExp = lootExpTrigger.transform.parent.GetComponent<LootExp>();
+						lootExp.OnTrigger();
 						break;
 					}
-					LootEqTrigger leqt = rh.collider.GetComponent<LootEqTrigger>();
-					if(leqt != null){
-						LootEq leq = leqt.transform.parent.GetComponent<LootEq>();
-						leq.OnTrigger();
+					LootEqTrigger lootEqTrigger = rh.collider.GetComponent<LootEqTrigger>();
+					if(lootEqTrigger != null){
+						LootEq lootEq = lootEqTrigger.transform.parent.GetComponent<LootEq>();
+						lootEq.OnTrigger();
 						break;
 					}
 				}
@@ -313,7 +313,7 @@ public class Arena : MonoBehaviour
     
     public void SetMarchFinishDelegate(MatchFinishDelegate marchFinishDelegate)
     {
-        m_matchFinishDelegate = marchFinishDelegate;
+        m_marchFinishDelegate = marchFinishDelegate;
     }
     
     public void SetArenaResultDelegate(FightResultDelegate fightResultDelegate)
@@ -371,8 +371,8 @@ public class Arena : MonoBehaviour
                 m_remainMarchingDistance = 0;
                 m_marchingAllUnit = false;
                 
-                if(m_matchFinishDelegate != null){
-                    m_matchFinishDelegate();
+                if(m_marchFinishDelegate != null){
+                    m_marchFinishDelegate();
                 }
             }
         }
@@ -513,7 +513,7 @@ public class Arena : MonoBehaviour
                     m_teamUnits[(int)Arena.TeamType.Player].Add(unit);
                     
                     unit.SetUIArenaTeamUnit(m_uiTeamList.m_teamUnits[m_teamUnits[(int)Arena.TeamType.Player].Count-1]);
-					unit.SetUISkillButtonSet(m_uiActionButtonSet);
+					unit.SetUIActionButtonSet(m_uiActionButtonSet);
 					unit.SetUIUnitSkillButtons(m_uiActionButtonSet.m_unitActionButtons[m_teamUnits[(int)Arena.TeamType.Player].Count-1]);
 					unit.SetUICombatItemButton(m_uiActionButtonSet.GetUICombatButton(m_teamUnits[(int)Arena.TeamType.Player].Count-1, 0));
 
@@ -573,9 +573,7 @@ public class Arena : MonoBehaviour
         
         if(ud != null){
             if(ud.m_unitLevelDataList.Count > level && level >= 0){
-                Unit unit;
-                
-                unit = new Unit(teamType, unitID, ud, ud.m_unitLevelDataList[level], this, 
+                Unit unit = new Unit(teamType, unitID, ud, ud.m_unitLevelDataList[level], this, 
                                 RandomPoint2(), OnUnitDead, UnitDefine.UnitTacticType.Auto, 0, 0,
 							    true, null, null, null, 0, m_useEmo, Color.white);
                 m_summonedUnits.Add(unit);
@@ -657,10 +655,10 @@ public class Arena : MonoBehaviour
         m_uiTeamList.Hide();
 		m_uiActionButtonSet.HideAll();
 
-        Vector2[] ap = m_assemblePositions[m_teamUnits[(int)Arena.TeamType.Player].Count];
+        Vector2[] assemblePositions = m_assemblePositions[m_teamUnits[(int)Arena.TeamType.Player].Count];
                 
         for(int i=0; i<m_teamUnits[(int)Arena.TeamType.Player].Count; i++){
-            m_teamUnits[(int)Arena.TeamType.Player][i].Assemble(ap[i]);
+            m_teamUnits[(int)Arena.TeamType.Player][i].Assemble(assemblePositions[i]);
         }
         
         m_assemblingPlayerUnit = true;
@@ -751,7 +749,7 @@ public class Arena : MonoBehaviour
         for(int i=0; i<(int)TeamType.Enemy+1; i++){
             if(getterTeamID != i){
                 foreach(Unit u in m_teamUnits[i]){
-                    if(!u.CrowdControled()){
+                    if(!u.CrowdControlled()){
                         collection.Add(u);
                     }else{
                         ccUnits.Add(u);
@@ -794,8 +792,8 @@ public class Arena : MonoBehaviour
         List<Unit> enemyUnitAttackAlly = new List<Unit>();
         List<Unit> enemyUnitAttackAllyAndCCed = new List<Unit>();
         
-		List<Unit> nonAttackAlley = new List<Unit>();
-        List<Unit> nonAttackAlleyAndeCCed = new List<Unit>();
+		List<Unit> nonAttackAlly = new List<Unit>();
+        List<Unit> nonAttackAllyAndCCed = new List<Unit>();
         
         List<Unit> allCollection = new List<Unit>();
         
@@ -804,17 +802,17 @@ public class Arena : MonoBehaviour
                 foreach(Unit u in m_teamUnits[i]){
                     allCollection.Add(u);
                     
-                    if(!u.CrowdControled()){
+                    if(!u.CrowdControlled()){
                         if(u.TargetUnit() != null && u.TargetUnit().UnitRole() != UnitDefine.Role.Assistant){
                             enemyUnitAttackAlly.Add(u);
                         }else{
-                            nonAttackAlley.Add(u);
+                            nonAttackAlly.Add(u);
                         }
                     }else{
                         if(u.TargetUnit() != null && u.TargetUnit().UnitRole() != UnitDefine.Role.Assistant){
                             enemyUnitAttackAllyAndCCed.Add(u);
                         }else{
-                            nonAttackAlleyAndeCCed.Add(u);
+                            nonAttackAllyAndCCed.Add(u);
                         }
                     }
                 }
@@ -824,12 +822,12 @@ public class Arena : MonoBehaviour
         if(allCollection.Count > 0){
             if(enemyUnitAttackAlly.Count > 0){
                 return enemyUnitAttackAlly[Random.Range(0, enemyUnitAttackAlly.Count)];
-            }else if(nonAttackAlley.Count > 0){
-                return nonAttackAlley[Random.Range(0, nonAttackAlley.Count)];
+            }else if(nonAttackAlly.Count > 0){
+                return nonAttackAlly[Random.Range(0, nonAttackAlly.Count)];
             }else if(enemyUnitAttackAllyAndCCed.Count > 0){
                 return enemyUnitAttackAllyAndCCed[Random.Range(0, enemyUnitAttackAllyAndCCed.Count)];
             }else{
-                return nonAttackAlleyAndeCCed[Random.Range(0, nonAttackAlleyAndeCCed.Count)];
+                return nonAttackAllyAndCCed[Random.Range(0, nonAttackAllyAndCCed.Count)];
             }
         }
         
@@ -841,8 +839,8 @@ public class Arena : MonoBehaviour
         List<Unit> enemyUnitAttackAlly = new List<Unit>();
         List<Unit> enemyUnitAttackAllyAndCCed = new List<Unit>();
         
-        List<Unit> nonAttackAlley = new List<Unit>();
-        List<Unit> nonAttackAlleyAndeCCed = new List<Unit>();
+        List<Unit> nonAttackAlly = new List<Unit>();
+        List<Unit> nonAttackAllyAndCCed = new List<Unit>();
         
         List<Unit> allCollection = new List<Unit>();
         
@@ -851,17 +849,17 @@ public class Arena : MonoBehaviour
                 foreach(Unit u in m_teamUnits[i]){
                     allCollection.Add(u);
                     
-                    if(!u.CrowdControled()){
+                    if(!u.CrowdControlled()){
                         if(u.TargetUnit() != null && u.TargetUnit().UnitRole() != UnitDefine.Role.Assistant){
                             enemyUnitAttackAlly.Add(u);
                         }else{
-                            nonAttackAlley.Add(u);
+                            nonAttackAlly.Add(u);
                         }
                     }else{
                         if(u.TargetUnit() != null && u.TargetUnit().UnitRole() != UnitDefine.Role.Assistant){
                             enemyUnitAttackAllyAndCCed.Add(u);
                         }else{
-                            nonAttackAlleyAndeCCed.Add(u);
+                            nonAttackAllyAndCCed.Add(u);
                         }
                     }
                 }
@@ -877,7 +875,7 @@ public class Arena : MonoBehaviour
                 }
             }
             
-            foreach(Unit u in nonAttackAlley){
+            foreach(Unit u in nonAttackAlly){
                 ret.Add(u);
                 if(ret.Count == count){
                     return ret;
@@ -891,7 +889,7 @@ public class Arena : MonoBehaviour
                 }
             }
             
-            foreach(Unit u in nonAttackAlleyAndeCCed){
+            foreach(Unit u in nonAttackAllyAndCCed){
                 ret.Add(u);
                 if(ret.Count == count){
                     return ret;
@@ -912,7 +910,7 @@ public class Arena : MonoBehaviour
 		for(int i=0; i<(int)TeamType.Enemy+1; i++){
 			if(getterTeamID != i){
                 foreach(Unit u in m_teamUnits[i]){
-                    if(!u.CrowdControled()){
+                    if(!u.CrowdControlled()){
                         collection.Add(u);
                     }
                     
@@ -993,7 +991,7 @@ public class Arena : MonoBehaviour
 		for(int i=0; i<(int)TeamType.Enemy+1; i++){
             if(getter.TeamType() != (Arena.TeamType)i){
                 foreach(Unit u in m_teamUnits[i]){
-                    if(!u.CrowdControled()){
+                    if(!u.CrowdControlled()){
                         candidates.Add(u);
                     }else{
                         ccCandidates.Add(u);
@@ -1135,7 +1133,7 @@ public class Arena : MonoBehaviour
         }
         
         foreach(Unit u in candidates){
-            if(u.CrowdControled()){
+            if(u.CrowdControlled()){
                 return true;
             }
         }
@@ -1154,7 +1152,7 @@ public class Arena : MonoBehaviour
         return false;
     }
     
-    public bool HasEnemysInArena(int getterTeamID)
+    public bool HasEnemiesInArena(int getterTeamID)
     {
         List<Unit> candidates = new List<Unit>();
         
@@ -1180,7 +1178,7 @@ public class Arena : MonoBehaviour
 		for(int i=0; i<(int)TeamType.Enemy+1; i++){
 			if(getterTeamID != i){
                 foreach(Unit u in m_teamUnits[i]){
-                    if(!u.CrowdControled()){
+                    if(!u.CrowdControlled()){
                         collection.Add(u);
                     }
                 }
@@ -1198,7 +1196,7 @@ public class Arena : MonoBehaviour
     
     public List<Unit> GetAllEnemiesInPositionRange(int getterTeamID, Vector2 position, float range)
     {
-        List<Unit> range1Enemies = new List<Unit>();
+        List<Unit> enemiesInRange = new List<Unit>();
         
         List<Unit> allCollection = new List<Unit>();
         
@@ -1211,21 +1209,21 @@ public class Arena : MonoBehaviour
         }
         
         foreach(Unit u in allCollection){
-            if(!u.CrowdControled()){
+            if(!u.CrowdControlled()){
                 if(u.CurrentPosition().x < position.x + range){
                     if(u.CurrentPosition().x > position.x - range){
-                        range1Enemies.Add(u);
+                        enemiesInRange.Add(u);
                     }
                 }
             }
         }
         
-        return range1Enemies;
+        return enemiesInRange;
     }
     
     public List<Unit> GetAllEnemiesInPositionFacingRange(int getterTeamID, Vector2 position, float range, UnitDefine.UnitFacing facing)
     {
-        List<Unit> range1Enemies = new List<Unit>();        
+        List<Unit> enemiesInRange = new List<Unit>();        
         List<Unit> allCollection = new List<Unit>();
         
 		for(int i=0; i<(int)TeamType.Enemy+1; i++){
@@ -1238,32 +1236,32 @@ public class Arena : MonoBehaviour
         
         if(facing == UnitDefine.UnitFacing.Right){
             foreach(Unit u in allCollection){
-                if(!u.CrowdControled()){
+                if(!u.CrowdControlled()){
                     if(u.CurrentPosition().x < position.x + range){
                         if(u.CurrentPosition().x > position.x){
-                            range1Enemies.Add(u);
+                            enemiesInRange.Add(u);
                         }
                     }
                 }
             }
         }else{
             foreach(Unit u in allCollection){
-                if(!u.CrowdControled()){
+                if(!u.CrowdControlled()){
                     if(u.CurrentPosition().x > position.x - range){
                         if(u.CurrentPosition().x < position.x){
-                            range1Enemies.Add(u);
+                            enemiesInRange.Add(u);
                         }
                     }
                 }
             }
         }
         
-        return range1Enemies;
+        return enemiesInRange;
     }
     
     public List<Unit> GetAllEnemiesAttackingMe(Unit getterUnit)
     {
-        List<Unit> range1Enemies = new List<Unit>();
+        List<Unit> attackingEnemies = new List<Unit>();
         List<Unit> allCollection = new List<Unit>();
         
 		for(int i=0; i<(int)TeamType.Enemy+1; i++){
@@ -1276,11 +1274,11 @@ public class Arena : MonoBehaviour
         
         foreach(Unit u in allCollection){
             if(u.TargetUnit() == getterUnit){
-                range1Enemies.Add(u);
+                attackingEnemies.Add(u);
             }
         }
         
-        return range1Enemies;
+        return attackingEnemies;
     }
     
     public Unit GetAnAllyByRole(int getterTeamID, UnitDefine.Role role, bool forceReturn)
@@ -1304,23 +1302,23 @@ public class Arena : MonoBehaviour
 
     public List<Unit> GetAlliesByRoleAndAttackAct(int getterTeamID, UnitDefine.Role role, UnitDefine.AttackAct attackAct)
     {
-        List<Unit> raas = new List<Unit>();
+        List<Unit> matchingAllies = new List<Unit>();
         foreach(Unit u in m_teamUnits[getterTeamID]){
             if(u.UnitRole() == role && u.UnitAttackAct() == attackAct){
-                raas.Add(u);
+                matchingAllies.Add(u);
             }
         }
         
-        return raas;
+        return matchingAllies;
     }
 
     public Unit GetAnAllyWithLowestHPPercent(int getterTeamID)
     {
-        float pHP = 1f;
+        float lowestHealthRate = 1f;
         Unit ret = null;
         foreach(Unit u in m_teamUnits[getterTeamID]){
-            if(u.HealthRate() < pHP){
-                pHP = u.HealthRate();
+            if(u.HealthRate() < lowestHealthRate){
+                lowestHealthRate = u.HealthRate();
                 ret = u;
             }
         }
@@ -1612,7 +1610,7 @@ public class Arena : MonoBehaviour
         Coin coinScript = newCoin.GetComponent<Coin>();
         coinScript.AttachToStageLayer(m_coinAttachLayer);
         coinScript.SetReceiveAnimationPosition(m_lootDisplay.GetIconWorldPosition());
-        coinScript.SetCashDisplayUI(m_lootDisplay);
+        coinScript.SetLootDisplayUI(m_lootDisplay);
         
         if(coinScript != null){
             coinScript.Bounce();
@@ -1632,7 +1630,7 @@ public class Arena : MonoBehaviour
         LootEq eqScript = newEq.GetComponent<LootEq>();
         eqScript.AttachToStageLayer(m_coinAttachLayer);
         eqScript.SetReceiveAnimationPosition(m_lootDisplay.GetIconWorldPosition());
-        eqScript.SetCashDisplayUI(m_lootDisplay);
+        eqScript.SetLootDisplayUI(m_lootDisplay);
         
         if(eqScript != null){
             eqScript.SetData(eqData, additionData);
@@ -1661,7 +1659,7 @@ public class Arena : MonoBehaviour
         LootExp expScript = newExp.GetComponent<LootExp>();
         expScript.AttachToStageLayer(m_coinAttachLayer);
         expScript.SetReceiveAnimationPosition(m_lootDisplay.GetIconWorldPosition());
-        expScript.SetCashDisplayUI(m_lootDisplay);
+        expScript.SetLootDisplayUI(m_lootDisplay);
         
         if(expScript != null){
             expScript.SetArenaRef(this);

@@ -414,7 +414,7 @@ public partial class Unit
 
     public override void SwipeWeapon()
     {
-        if ((int)m_attackAct == (int)(UnitDefine.AttackAct.melee)) {
+        if (m_attackAct == UnitDefine.AttackAct.melee) {
             if (!UnitAnimationIsPlaying(UnitDefine.UnitAnimationType.AtkA) && !UnitAnimationIsPlaying(UnitDefine.UnitAnimationType.AtkB) && !UnitAnimationIsPlaying(UnitDefine.UnitAnimationType.AtkC) && !UnitAnimationIsPlaying(UnitDefine.UnitAnimationType.AtkD)) {
                 m_swipeWeaponType = Random.Range(0, 4);
                 PlayUnitAnimation((UnitDefine.UnitAnimationType)m_swipeWeaponType, true);
@@ -423,7 +423,7 @@ public partial class Unit
             // range or melee attack type.
             if (Mathf.Abs(m_targetUnit.CurrentPosition().x - CurrentPosition().x) < m_rangerMeleeDistance) {
                 if (!UnitAnimationIsPlaying(UnitDefine.UnitAnimationType.AtkE)) {
-                    m_swipeWeaponType = 4;
+                    m_swipeWeaponType = (int)UnitDefine.UnitAnimationType.AtkE;
                     PlayUnitAnimation((UnitDefine.UnitAnimationType)m_swipeWeaponType, true);
                 }
             } else {
@@ -780,7 +780,7 @@ public partial class Unit
         if (m_targetUnit != null) {
             Projectile.Fire(
               projectileName,
-              m_bodySpriteAnimator.transform.position + m_projecttileLaunchPositionFix[(int)m_unitFacing],
+              m_bodySpriteAnimator.transform.position + m_projectileLaunchPositionFix[(int)m_unitFacing],
               m_targetUnit.SpriteWorldPosition() + new Vector3(0, m_targetUnit.ProjectileHitFix(), 0), isEffect);
         }
     }
@@ -791,7 +791,7 @@ public partial class Unit
             Projectile.Fire(
               projectileName,
               m_targetUnit.SpriteWorldPosition() + new Vector3(0, m_targetUnit.ProjectileHitFix(), 0),
-              m_bodySpriteAnimator.transform.position + m_projecttileLaunchPositionFix[(int)m_unitFacing], isEffect);
+              m_bodySpriteAnimator.transform.position + m_projectileLaunchPositionFix[(int)m_unitFacing], isEffect);
         }
     }
 
@@ -844,7 +844,7 @@ public partial class Unit
         if (effect.IsDebuff() && m_invulnerable) {
             EffectSpecific sfxSet = Hermes.GetEffectSpecific();
             Ekho.PlaySound(sfxSet.invulnerableHittedSound);
-            HitNumKeeper.ShowImmue(SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0));
+            HitNumKeeper.ShowImmune(SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0));
             return;
         }
 
@@ -852,7 +852,7 @@ public partial class Unit
             if (IsResistToCC()) {
                 EffectSpecific sfxSet = Hermes.GetEffectSpecific();
                 Ekho.PlaySound(sfxSet.invulnerableHittedSound);
-                HitNumKeeper.ShowImmue(SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0));
+                HitNumKeeper.ShowImmune(SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0));
                 return;
             }
         }
@@ -983,7 +983,7 @@ public partial class Unit
     {
         foreach (Effect e in m_effects) {
             if (e.ID() == "fear" || e.ID() == "seal") {
-                m_scheduledWareoffEffectThisFrame.Add(e);
+                m_scheduledWearOffEffectThisFrame.Add(e);
             }
         }
     }
@@ -992,7 +992,7 @@ public partial class Unit
     {
         foreach (Effect e in m_effects) {
             if (e.IsDebuff()) {
-                m_scheduledWareoffEffectThisFrame.Add(e);
+                m_scheduledWearOffEffectThisFrame.Add(e);
                 PlayParticle("Cleansed", false);
                 SoundSpecific sfxSet = Hermes.GetSoundSpecific();
                 Ekho.PlaySound(sfxSet.m_cleansedSE);
@@ -1007,7 +1007,7 @@ public partial class Unit
         bool playedFx = false;
         foreach (Effect e in m_effects) {
             if (e.IsDebuff()) {
-                m_scheduledWareoffEffectThisFrame.Add(e);
+                m_scheduledWearOffEffectThisFrame.Add(e);
                 playedFx = true;
             }
         }
@@ -1022,7 +1022,7 @@ public partial class Unit
     {
         foreach (Effect e in m_effects) {
             if (e.EffectType() == Effect.Type.Buff) {
-                m_scheduledWareoffEffectThisFrame.Add(e);
+                m_scheduledWearOffEffectThisFrame.Add(e);
                 PlayParticle("Dispel", false);
                 SoundSpecific sfxSet = Hermes.GetSoundSpecific();
                 Ekho.PlaySound(sfxSet.m_dispelSE);

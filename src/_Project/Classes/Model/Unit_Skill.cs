@@ -23,22 +23,22 @@ public partial class Unit
     {
         if (!IsResistToCC()) {
             PlayUnitAnimation(UnitDefine.UnitAnimationType.None, true);
-            m_stuned = true;
+            m_stunned = true;
             m_bodySpriteAnimator.Pause();
             if (IsCasting()) {
                 TakeInterruptCasting();
             }
         } else {
-            // Immue to stun.
+            // Immune to stun.
             EffectSpecific sfxSet = Hermes.GetEffectSpecific();
             Ekho.PlaySound(sfxSet.invulnerableHittedSound);
-            HitNumKeeper.ShowImmue(SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0));
+            HitNumKeeper.ShowImmune(SpriteWorldPosition() + new Vector3(0f, m_unitHeight + 5f, 0));
         }
     }
 
     public void EndStun()
     {
-        m_stuned = false;
+        m_stunned = false;
         m_bodySpriteAnimator.Resume();
     }
 
@@ -47,9 +47,9 @@ public partial class Unit
         m_ai = ai;
     }
 
-    public void SetInvulnerable(bool b)
+    public void SetInvulnerable(bool invulnerable)
     {
-        m_invulnerable = b;
+        m_invulnerable = invulnerable;
     }
 
     public bool IsInvulnerable()
@@ -57,9 +57,9 @@ public partial class Unit
         return m_invulnerable;
     }
 
-    public void SetFeedback(bool b)
+    public void SetFeedback(bool feedback)
     {
-        m_feedback = b;
+        m_feedback = feedback;
     }
 
     public bool IsFeedback()
@@ -87,9 +87,9 @@ public partial class Unit
         }
     }
 
-    public void MountParticleOnRoot(string name, bool aboveHead, bool ignoeExist)
+    public void MountParticleOnRoot(string name, bool aboveHead, bool ignoreExist)
     {
-        if (ignoeExist || m_unitRoot.transform.Find(name) == null) {
+        if (ignoreExist || m_unitRoot.transform.Find(name) == null) {
             if (!string.IsNullOrEmpty(name)) {
                 Object prefab = Resources.Load(ResourcePath.ParticlePath + name);
                 GameObject particle = prefab != null ? (GameObject)GameObject.Instantiate(prefab) : null;
@@ -205,8 +205,7 @@ public partial class Unit
     public float UnitAnimationClipLength(UnitDefine.UnitAnimationType animationType)
     {
         tk2dSpriteAnimationClip clip = m_bodySpriteAnimator.GetClipByName(UnitDefine.UNIT_ANIMATION_NAMES[(int)animationType]);
-        int frame = clip.frames.Length;
-        return frame;
+        return clip.frames.Length;
     }
 
     public void TurnToSealObject(string sealObjectName)
