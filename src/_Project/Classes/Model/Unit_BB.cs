@@ -676,7 +676,7 @@ public partial class Unit
 
     public override void CauseSkillMultiplyDamageToTarget(
       float multiply,
-      string hitParticalName,
+      string hitParticleName,
       string hitSound,
       Color color)
     {
@@ -685,7 +685,7 @@ public partial class Unit
               (int)(Atk() * multiply),
               color,
               true,
-              hitParticalName,
+              hitParticleName,
               hitSound,
               UnitAggroRate(),
               this);
@@ -694,7 +694,7 @@ public partial class Unit
 
     public override List<Unit> CauseSkillAoeMultiplyDamageToTarget(
       float multiply,
-      string hitParticalName,
+      string hitParticleName,
       string hitSound,
       float range,
       Color color)
@@ -708,7 +708,7 @@ public partial class Unit
                   (int)(Atk() * multiply),
                   color,
                   true,
-                  hitParticalName,
+                  hitParticleName,
                   hitSound,
                   UnitAggroRate(),
                   this);
@@ -718,7 +718,7 @@ public partial class Unit
     }
 
     public override int CauseSkillAoeMultiplyDamageToAllEnemies(float multiply,
-      string hitParticalName,
+      string hitParticleName,
       string hitSound,
       Color color)
     {
@@ -729,7 +729,7 @@ public partial class Unit
               (int)(Atk() * multiply),
               color,
               true,
-              hitParticalName,
+              hitParticleName,
               hitSound,
               UnitAggroRate(),
               this);
@@ -738,7 +738,7 @@ public partial class Unit
     }
 
     public override List<Unit> CauseSkillAoeMultiplyDamageToEnemiesInFront(float multiply,
-      string hitParticalName,
+      string hitParticleName,
       string hitSound,
       float range,
       Color color)
@@ -750,7 +750,7 @@ public partial class Unit
               (int)(Atk() * multiply),
               color,
               true,
-              hitParticalName,
+              hitParticleName,
               hitSound,
               UnitAggroRate(),
               this);
