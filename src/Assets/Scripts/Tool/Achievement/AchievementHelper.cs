@@ -9,8 +9,7 @@ public static class AchievementHelper
 	{
 		if(m_achievementsDefRef == null)
 		{
-			Object achievementsDefObj = Resources.Load(ResourcePath.SystemDefPrefabPath + ResourcePath.AchievementsDefObjectName);
-			m_achievementsDefRef = ((GameObject)achievementsDefObj).GetComponent<AchievementsDef>();
+			m_achievementsDefRef = ((GameObject)Resources.Load(ResourcePath.SystemDefPrefabPath + ResourcePath.AchievementsDefObjectName)).GetComponent<AchievementsDef>();
 		}
 	}
 	
