@@ -795,11 +795,17 @@ public partial class Unit
         }
     }
 
+    // The particle's prefab as a new object; null when no such particle loads.
+    private GameObject InstantiateParticle(string name)
+    {
+        Object prefab = Resources.Load(ResourcePath.ParticlePath + name);
+        return prefab != null ? (GameObject)GameObject.Instantiate(prefab) : null;
+    }
+
     public override void PlayParticle(string name, bool aboveHead)
     {
         if (!string.IsNullOrEmpty(name)) {
-            Object prefab = Resources.Load(ResourcePath.ParticlePath + name);
-            GameObject particle = prefab != null ? (GameObject)GameObject.Instantiate(prefab) : null;
+            GameObject particle = InstantiateParticle(name);
             if (particle != null) {
                 particle.transform.parent = m_bodySpriteAnimator.transform;
                 particle.transform.position = m_bodySpriteAnimator.transform.position
@@ -816,8 +822,7 @@ public partial class Unit
     public override void PlayParticle(string name, Vector3[] fixedVecs)
     {
         if (!string.IsNullOrEmpty(name)) {
-            Object prefab = Resources.Load(ResourcePath.ParticlePath + name);
-            GameObject particle = prefab != null ? (GameObject)GameObject.Instantiate(prefab) : null;
+            GameObject particle = InstantiateParticle(name);
             if (particle != null) {
                 particle.transform.parent = m_bodySpriteAnimator.transform;
                 particle.transform.position = m_bodySpriteAnimator.transform.position

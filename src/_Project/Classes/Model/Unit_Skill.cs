@@ -71,8 +71,7 @@ public partial class Unit
     {
         if (m_bodySpriteAnimator.transform.Find(name) == null) {
             if (!string.IsNullOrEmpty(name)) {
-                Object prefab = Resources.Load(ResourcePath.ParticlePath + name);
-                GameObject particle = prefab != null ? (GameObject)GameObject.Instantiate(prefab) : null;
+                GameObject particle = InstantiateParticle(name);
                 if (particle != null) {
                     particle.transform.parent = m_bodySpriteAnimator.transform;
                     particle.transform.position = m_bodySpriteAnimator.transform.position
@@ -91,8 +90,7 @@ public partial class Unit
     {
         if (ignoreExist || m_unitRoot.transform.Find(name) == null) {
             if (!string.IsNullOrEmpty(name)) {
-                Object prefab = Resources.Load(ResourcePath.ParticlePath + name);
-                GameObject particle = prefab != null ? (GameObject)GameObject.Instantiate(prefab) : null;
+                GameObject particle = InstantiateParticle(name);
                 if (particle != null) {
                     particle.transform.parent = m_unitRoot.transform;
                     particle.transform.localPosition = new Vector3(0, 0, -0.1f);
